@@ -388,6 +388,7 @@ namespace BelveNex.Communications.Server
             var session = new BPAExecutionServerSession();
             session.ClientType = Request.ClientType;
             session.Isx64 = Request.Isx64;
+            session.ClientVersion = Request.ClientVersion ?? string.Empty;
 
             OpenSessionResponseMessage ResponseMessage = null;
             ResponseMessage = m_ServerImplementor.OpenSessionRequest(Request, ref session);
@@ -689,11 +690,18 @@ namespace BelveNex.Communications.Server
         public void OpenSessionRequestAsync(OpenSessionRequestMessage Request)
         {
             WCFDebuggingFunnel();
+            // The context belongs to the calling thread; the task below reads this copy.
+            OperationContext callerContext = OperationContext.Current;
             Task.Run(() =>
             {
                 var session = new BPAExecutionServerSession();
                 session.ClientType = Request.ClientType;
                 session.Isx64 = Request.Isx64;
+                session.ClientVersion = Request.ClientVersion ?? string.Empty;
+                // A one-way call returns nothing, so the agent names the session in ConnectionID
+                // and finds the reply in that session's queue.
+                if (!string.IsNullOrWhiteSpace(Request.ConnectionID))
+                    session.SessionID = Request.ConnectionID;
 
                 OpenSessionResponseMessage ResponseMessage = null;
                 ResponseMessage = m_ServerImplementor.OpenSessionRequest(Request, ref session);
@@ -703,7 +711,7 @@ namespace BelveNex.Communications.Server
                     TransportHelper.SecureAgentPropertiesContruct(ResponseMessage.AgentProperties, false); //ensure no null references
                     ResponseMessage.ConnectionID = session.SessionID;
 
-                    OperationContext operationContext = OperationContext.Current;
+                    OperationContext operationContext = callerContext;
                     MessageProperties messageProperties = operationContext.IncomingMessageProperties;
                     var messageProperty = messageProperties[RemoteEndpointMessageProperty.Name] as RemoteEndpointMessageProperty;
 
@@ -732,7 +740,7 @@ namespace BelveNex.Communications.Server
                 }
                 else
                 {
-                    object[] args = { OperationContext.Current.Channel };
+                    object[] args = { callerContext.Channel };
                     ThreadPool.QueueUserWorkItem(CloseChannel, args);
                 }
 
