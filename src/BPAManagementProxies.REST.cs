@@ -12,7 +12,7 @@ using System.Xml.Serialization;
 using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
 using BelveNex.Utilities.v11;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using SWAGGER=Swagger;
 
 #pragma warning disable 1591
@@ -111,7 +111,8 @@ namespace BelveNex.Communications.Server
         ///GetListOfAllAgentGroups
         public Response<List<AgentGroupConstruct>> GetListOfAllAgentGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfAllxxx<AgentGroupConstruct>(ConstructType.AgentGroup, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return BaseMethod<List<AgentGroupConstruct>>((Entry) => LogListCall(Entry, "GetListOfAllAgentGroups (/agent_groups/list)", FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize),
+                (theResponse, theSession) => GetList(ConstructType.AgentGroup, theResponse, theSession, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize));
         }	// GetListOfAllAgentGroups
 
         #endregion
@@ -141,7 +142,7 @@ namespace BelveNex.Communications.Server
         ///UpdateAgentGroup
         public Response<Object> UpdateAgentGroup(String ID, AgentGroupConstruct theAgentGroup)
         {
-            return Updatexxx(theAgentGroup);
+            return Updatexxx(ID, theAgentGroup);
         }	// UpdateAgentGroup
 
         #endregion
@@ -275,7 +276,8 @@ namespace BelveNex.Communications.Server
         ///GetListOfAllUsers
         public Response<List<UserConstruct>> GetListOfAllUsers(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfAllxxx<UserConstruct>(ConstructType.User, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return BaseMethod<List<UserConstruct>>((Entry) => LogListCall(Entry, "GetListOfAllUsers (/users/list)", FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize),
+                (theResponse, theSession) => GetList(ConstructType.User, theResponse, theSession, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize));
         }	// GetListOfAllUsers
 
         #endregion
@@ -305,7 +307,7 @@ namespace BelveNex.Communications.Server
         ///UpdateUser
         public Response<Object> UpdateUser(String ID, UserConstruct theUser)
         {
-            return Updatexxx(theUser);
+            return Updatexxx(ID, theUser);
         }	// UpdateUser
 
         #endregion
@@ -479,7 +481,8 @@ namespace BelveNex.Communications.Server
         ///GetListOfAllUserGroups
         public Response<List<UserGroupConstruct>> GetListOfAllUserGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfAllxxx<UserGroupConstruct>(ConstructType.UserGroup, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return BaseMethod<List<UserGroupConstruct>>((Entry) => LogListCall(Entry, "GetListOfAllUserGroups (/user_groups/list)", FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize),
+                (theResponse, theSession) => GetList(ConstructType.UserGroup, theResponse, theSession, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize));
         }	// GetListOfAllUserGroups
 
         #endregion
@@ -509,7 +512,7 @@ namespace BelveNex.Communications.Server
         ///UpdateUserGroup
         public Response<Object> UpdateUserGroup(String ID, UserGroupConstruct theUserGroup)
         {
-            return Updatexxx(theUserGroup);
+            return Updatexxx(ID, theUserGroup);
         }	// UpdateUserGroup
 
         #endregion

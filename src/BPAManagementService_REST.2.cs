@@ -10,9 +10,6 @@ using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
 using BelveNex.Utilities.v11;
 using BelveNex.Communications.Server;
-using BelveNex.Communications.Common;
-using BelveNex.Communications.Factories;
-using BelveNex.Communications.Server.BPAManagement;
 
 namespace BelveNex.Communications.Server
 {
@@ -23,11 +20,11 @@ namespace BelveNex.Communications.Server
         /// The construct's Type picks both the log line and the request message, so Type must match
         /// the runtime class of the object.
         /// </summary>
-        private Response<object> Updatexxx(AutomationConstruct theConstruct)
+        private Response<object> Updatexxx(string ConstructID, AutomationConstruct theConstruct)
         {
             // The first delegate writes the log entry text. The second does the work with the
             // outgoing response and the caller's session.
-            return this.BaseMethod(
+            return this.BaseMethod<object>(
                 Entry =>
                 {
                     Entry.AppendLine();
@@ -80,6 +77,7 @@ namespace BelveNex.Communications.Server
                 {
                     // Stays null until one of the cases below assigns the server's reply.
                     ResponseMessageBase theResult = null;
+                    theConstruct.ID = ConstructID;
 
                     switch (theConstruct.Type)
                     {
@@ -181,7 +179,7 @@ namespace BelveNex.Communications.Server
         /// </summary>
         private Response<object> Deletexxx(ConstructType theType, string ConstructID)
         {
-            return this.BaseMethod(
+            return this.BaseMethod<object>(
                 Entry =>
                 {
                     Entry.AppendLine();
@@ -283,7 +281,7 @@ namespace BelveNex.Communications.Server
         /// </summary>
         private Response<object> Createxxx(AutomationConstruct theConstruct)
         {
-            return this.BaseMethod(
+            return this.BaseMethod<object>(
                 Entry =>
                 {
                     Entry.AppendLine();
@@ -437,7 +435,7 @@ namespace BelveNex.Communications.Server
         /// </summary>
         private Response<object> ToggleConstructEnableState(ConstructType theType, string ConstructID, bool ShouldEnable)
         {
-            return this.BaseMethod(
+            return this.BaseMethod<object>(
                 Entry =>
                 {
                     Entry.AppendLine();

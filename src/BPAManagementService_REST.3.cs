@@ -8,7 +8,6 @@ using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
 
 using BelveNex.Utilities.v11;
-using BelveNex.Utilities.v11.wp;
 
 namespace BelveNex.Communications.Server
 {
@@ -179,6 +178,7 @@ namespace BelveNex.Communications.Server
 
                     ModifyItemPermissionsRequestMessage Request = new ModifyItemPermissionsRequestMessage();
                     Request.Action = ActionType.Insert;
+                    newPermission.ConstructID = ConstructID;
                     Request.ItemPermissions.Add(newPermission);
 
                     // Execute the operation request on the server
@@ -307,6 +307,8 @@ namespace BelveNex.Communications.Server
 
                     ModifyItemPermissionsRequestMessage Request = new ModifyItemPermissionsRequestMessage();
                     Request.Action = ActionType.Modify;
+                    thePermission.ID = PermissionID;
+                    thePermission.ConstructID = ConstructID;
                     Request.ItemPermissions.Add(thePermission);
 
                     // Execute the operation request on the server

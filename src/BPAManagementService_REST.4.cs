@@ -14,16 +14,8 @@ using System.ServiceModel.Web;
 
 namespace BelveNex.Communications.Server
 {
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
-    [Guid("98E7604F-1A2B-4E9F-94FD-12243283D467")]
-    public class BPAManagementService_REST : RESTServiceBase, IBPAManagementService_REST
+    public partial class BPAManagementService_REST : RESTServiceBase, IBPAManagementService_REST
     {
-        #region Variables
-
-        private IBPAManagementServer m_ServerImplementor;
-
-        #endregion
-
         #region Public Methods
 
         #region Workflow Methods
@@ -182,7 +174,8 @@ namespace BelveNex.Communications.Server
 
         public Response<List<WorkFlowConstructEx>> GetListOfAllWorkflows(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfAllxxx<WorkFlowConstructEx>(ConstructType.WorkFlow, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return BaseMethod<List<WorkFlowConstructEx>>((Entry) => LogListCall(Entry, "GetListOfAllWorkflows (/workflows/list)", FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize),
+                (theResponse, theSession) => GetList(ConstructType.WorkFlow, theResponse, theSession, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize));
         }
 
 
@@ -198,7 +191,7 @@ namespace BelveNex.Communications.Server
 
         public Response<object> UpdateWorkflow(string ID, WorkFlowConstruct theWorkflow)
         {
-            return Updatexxx(theWorkflow);
+            return Updatexxx(ID, theWorkflow);
         }
 
         public Response<object> DeleteWorkflow(string ID)
@@ -337,6 +330,7 @@ namespace BelveNex.Communications.Server
                 ModifyWorkflowPropertiesRequestMessage req = new ModifyWorkflowPropertiesRequestMessage();
 
                 req.Action = ActionType.Update;
+                req.WorkflowID = WorkflowID;
                 req.WorkflowProperties = theWorkflowProperties;
 
                 ModifyWorkflowPropertiesResponseMessage resp = null;

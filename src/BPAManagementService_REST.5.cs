@@ -7,9 +7,8 @@ using System.ServiceModel.Channels;
 using System.Threading.Tasks;
 
 using BelveNex.Constructs.v11;
-using BelveNex.Messages.WCF.v11;
 using BelveNex.Utilities.v11;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.IO;
 using System.ServiceModel.Web;
 using System.Linq;

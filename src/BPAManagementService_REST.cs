@@ -28,7 +28,7 @@ namespace BelveNex.Communications.Server
     /// </summary>
     [ServiceBehavior(InstanceContextMode = InstanceContextMode.Single, ConcurrencyMode = ConcurrencyMode.Single)]
     [Guid("98E7604F-1A2B-4E9F-94FD-12243283D467")]
-    public class BPAManagementService_REST : RESTServiceBase, IBPAManagementService_REST
+    public partial class BPAManagementService_REST : RESTServiceBase, IBPAManagementService_REST
     {
         #region Server Class Interface
         /// <summary>
@@ -155,6 +155,37 @@ namespace BelveNex.Communications.Server
                 filteredList = theList;
             }
             return filteredList;
+        }
+
+        /// <summary>
+        /// The name one output field is given, as GetListOfAllxxx writes it into each item.
+        /// </summary>
+        private class PropertyValue
+        {
+            public string Value { get; set; }
+        }
+
+        /// <summary>
+        /// Pairs the requested properties with the properties of theConstruct's runtime type that
+        /// read them: every data member, under its DataMember name where one is set, and any other
+        /// property that SortFieldName or FilterSets names, under its own name.
+        /// </summary>
+        private List<KeyValuePair<PropertyValue, PropertyInfo>> FilterProperties(string FilterSets, string SortFieldName, AutomationConstruct theConstruct)
+        {
+            List<KeyValuePair<PropertyValue, PropertyInfo>> thePairs = new List<KeyValuePair<PropertyValue, PropertyInfo>>();
+            foreach (PropertyInfo theProperty in theConstruct.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (!theProperty.CanRead || theProperty.GetIndexParameters().Length > 0)
+                    continue;
+                var theMember = (System.Runtime.Serialization.DataMemberAttribute)Attribute.GetCustomAttribute(theProperty, typeof(System.Runtime.Serialization.DataMemberAttribute));
+                bool isNamed = theProperty.Name == SortFieldName || (FilterSets ?? string.Empty).Contains("\"" + theProperty.Name + "\"");
+                if (theMember == null && !isNamed)
+                    continue;
+                PropertyValue theName = new PropertyValue();
+                theName.Value = (theMember != null && !string.IsNullOrEmpty(theMember.Name)) ? theMember.Name : theProperty.Name;
+                thePairs.Add(new KeyValuePair<PropertyValue, PropertyInfo>(theName, theProperty));
+            }
+            return thePairs;
         }
         
         #endregion

@@ -336,7 +336,7 @@ namespace BelveNex.Communications.Server
 				{
                     // Authorization comes first, so an unauthorized caller learns nothing about
                     // whether any events exist.
-                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, ItemPermissionType: Constructs.v11.ItemPermissionType.Read))
+                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, null, Constructs.v11.ItemPermissionType.Read))
                     {
                         SetUserUnAuthorizedReponse(theResponse);
                         return;
@@ -426,7 +426,7 @@ namespace BelveNex.Communications.Server
 				},
 				(theResponse, theSession) =>
 				{
-                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, ItemPermissionType: Constructs.v11.ItemPermissionType.Read))
+                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, null, Constructs.v11.ItemPermissionType.Read))
                     {
                         SetUserUnAuthorizedReponse(theResponse);
                         return;
@@ -507,7 +507,7 @@ namespace BelveNex.Communications.Server
 				},
 				(theResponse, theSession) =>
 				{
-                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, ItemPermissionType: Constructs.v11.ItemPermissionType.Read))
+                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, null, Constructs.v11.ItemPermissionType.Read))
                     {
                         SetUserUnAuthorizedReponse(theResponse);
                         return;
@@ -596,7 +596,7 @@ namespace BelveNex.Communications.Server
 				},
 				(theResponse, theSession) =>
 				{
-                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, ItemPermissionType: Constructs.v11.ItemPermissionType.Read))
+                    if(!AuthorizeOperation(theSession.User.ID, ConstructID, theType, null, Constructs.v11.ItemPermissionType.Read))
                     {
                         SetUserUnAuthorizedReponse(theResponse);
                         return;

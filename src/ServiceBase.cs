@@ -4,7 +4,7 @@ using BelveNex.Utilities.v11;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Linq.Dynamic;
+using System.Linq.Dynamic.Core;
 using System.Reflection;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -356,7 +356,7 @@ namespace BelveNex.Communications.Server
                         switch (val)
                         {
                             case CompletionState.Failed:
-                                Completed.Add(item);
+                                Failed.Add(item);
                                 break;
                             case CompletionState.Running:
                                 Running.Add(item);
@@ -365,7 +365,7 @@ namespace BelveNex.Communications.Server
                                 Stopped.Add(item);
                                 break;
                             case CompletionState.Complete:
-                                Failed.Add(item);
+                                Completed.Add(item);
                                 break;
                             default:
                                 break;
@@ -464,6 +464,7 @@ namespace BelveNex.Communications.Server
 
             if (theList.Count == 0)
                 return theList;
+            FilterSets = FilterSetsFromRequest(FilterSets);
 
             List<T> Result = new List<T>();
 
@@ -638,6 +639,28 @@ namespace BelveNex.Communications.Server
             }
 
             return Result;
+        }
+
+        /// <summary>
+        /// Mono's query binding cuts a query value at its first '=', so the filter "Name","=","a"
+        /// arrives as "Name",". This reads filter_sets again from the request URI, and keeps the
+        /// bound value unless the URI's value extends it.
+        /// </summary>
+        protected static string FilterSetsFromRequest(string FilterSets)
+        {
+            try
+            {
+                foreach (string thePart in WebOperationContext.Current.IncomingRequest.UriTemplateMatch.RequestUri.Query.TrimStart('?').Split('&'))
+                {
+                    if (!thePart.StartsWith("filter_sets=", StringComparison.OrdinalIgnoreCase))
+                        continue;
+                    string theValue = System.Net.WebUtility.UrlDecode(thePart.Substring("filter_sets=".Length));
+                    if (FilterSets == null || theValue.StartsWith(FilterSets))
+                        return theValue;
+                }
+            }
+            catch (Exception) { }
+            return FilterSets;
         }
 
         protected static void SplitParamters(string Set, out string FilterFieldName, out string FilterOperation, out string FilterValue)

@@ -39,6 +39,11 @@ namespace BelveNex.Constructs.v11
     {
         [DataMember] public string AgentID { get; set; }
         [DataMember] public Dictionary<string, string> Properties { get; set; }
+
+        public AgentPropertiesConstruct()
+        {
+            Properties = new Dictionary<string, string>();
+        }
     }
 
     /// <summary>

@@ -127,3 +127,101 @@ namespace BelveNex.Constructs.v11
         [EnumMember] Skipped = 6
     }
 }
+
+namespace BelveNex.Constructs.v11
+{
+    #region Requests and permissions
+
+    /// <summary>
+    /// What a modify request asks the server to do. Callers name a read View, Get or GetDetails,
+    /// a creation Create or Insert and a change Update or Modify; each meaning has one value.
+    /// </summary>
+    [DataContract]
+    public enum ActionType
+    {
+        [EnumMember] View = 0,
+        [EnumMember] Get = View,
+        [EnumMember] GetDetails = View,
+        [EnumMember] Create = 1,
+        [EnumMember] Insert = Create,
+        [EnumMember] Update = 2,
+        [EnumMember] Modify = Update,
+        [EnumMember] Delete = 3,
+        [EnumMember] IndexOfItemPermissions = 4
+    }
+
+    /// <summary>
+    /// A right on one item of the repository. View, AllowedToView, Read and ReadItems all mean
+    /// the right to see the item and what it holds: one value under every name.
+    /// </summary>
+    [DataContract]
+    public enum ItemPermissionType
+    {
+        [EnumMember] View = 0,
+        [EnumMember] AllowedToView = View,
+        [EnumMember] Read = View,
+        [EnumMember] ReadItems = View,
+        [EnumMember] Edit = 1,
+        [EnumMember] Delete = 2,
+        [EnumMember] RunAndPause = 3,
+        [EnumMember] ResumeFromFailure = 4
+    }
+
+    /// <summary>
+    /// A right on the server as a whole.
+    /// </summary>
+    [DataContract]
+    public enum SystemPermissionType
+    {
+        [EnumMember] BPAEventLogConfiguration = 0,
+        [EnumMember] ServerMetrics = 1
+    }
+
+    /// <summary>
+    /// A right to list one kind of construct through the REST API.
+    /// </summary>
+    [DataContract]
+    public enum ApiPermissionType
+    {
+        [EnumMember] GetWFList = 0,
+        [EnumMember] GetFolderList = 1,
+        [EnumMember] GetTaskList = 2,
+        [EnumMember] GetPSList = 3,
+        [EnumMember] GetTriggerList = 4,
+        [EnumMember] GetAgentList = 5,
+        [EnumMember] GetUserList = 6,
+        [EnumMember] GetUserGroupList = 7,
+        [EnumMember] GetAgentGroupList = 8
+    }
+
+    #endregion
+
+    #region Triggers
+
+    /// <summary>
+    /// The kind of a trigger (condition). Schedule and Recurring both name the timed trigger:
+    /// one value under both names. Every other kind reacts to an event on the agent.
+    /// </summary>
+    [DataContract]
+    public enum TriggerType
+    {
+        [EnumMember] Unknown = 0,
+        [EnumMember] Schedule = 1,
+        [EnumMember] Recurring = Schedule,
+        [EnumMember] EventLog = 2,
+        [EnumMember] File = 3,
+        [EnumMember] Idle = 4,
+        [EnumMember] Key = 5,
+        [EnumMember] Performance = 6,
+        [EnumMember] Process = 7,
+        [EnumMember] Service = 8,
+        [EnumMember] SNMP = 9,
+        [EnumMember] Window = 10,
+        [EnumMember] Startup = 11,
+        [EnumMember] WMI = 12,
+        [EnumMember] Database = 13,
+        [EnumMember] SharePoint = 14
+    }
+
+    #endregion
+}

@@ -16,6 +16,10 @@ namespace BelveNex.Messages.WCF
         [DataMember] public ClientType ClientType { get; set; }
         [DataMember] public bool Isx64 { get; set; }
         [DataMember] public string ClientVersion { get; set; }
+        /// <summary>The management user's name; agents leave it empty.</summary>
+        [DataMember] public string UserName { get; set; }
+        /// <summary>The management user's password as the client encrypted it; the management server decrypts it on arrival.</summary>
+        [DataMember] public string Password { get; set; }
     }
 
     /// <summary>

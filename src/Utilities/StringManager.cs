@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace BelveNex.Utilities.v11
 {
@@ -21,6 +23,44 @@ namespace BelveNex.Utilities.v11
             }
             catch (Exception)
             {
+            }
+        }
+
+        #endregion
+
+        #region Encryption
+
+        /// <summary>
+        /// The phrase both ends share; the AES-256 key is its SHA-256 hash.
+        /// </summary>
+        private const string SHARED_KEY_PHRASE = "BelveNex.Communications.Server";
+
+        /// <summary>
+        /// Decrypts a password as a client sends it: Base64 of a 16-byte IV followed by the
+        /// AES-256-CBC (PKCS7) cipher text of the UTF-8 password. Text that does not decrypt gives
+        /// an empty string, which matches no password.
+        /// </summary>
+        public static string DecryptWithMostAdvanced(string EncryptedText)
+        {
+            try
+            {
+                byte[] data = Convert.FromBase64String(EncryptedText);
+                using (Aes aes = Aes.Create())
+                using (SHA256 sha = SHA256.Create())
+                {
+                    aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes(SHARED_KEY_PHRASE));
+                    byte[] iv = new byte[16];
+                    Array.Copy(data, iv, 16);
+                    aes.IV = iv;
+                    using (ICryptoTransform decryptor = aes.CreateDecryptor())
+                    {
+                        return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, 16, data.Length - 16));
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                return string.Empty;
             }
         }
 

@@ -1,0 +1,38 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace BelveNex.Constructs.v11
+{
+    #region Server
+
+    /// <summary>
+    /// The settings of the server.
+    /// </summary>
+    [DataContract]
+    public class ServerPropertiesConstruct
+    {
+        /// <summary>
+        /// The default holiday list, as text. On the management wire it travels compressed
+        /// behind a marker; the server keeps it plain.
+        /// </summary>
+        [DataMember] public string DefaultHolidays { get; set; }
+    }
+
+    /// <summary>
+    /// Load figures of the management server.
+    /// </summary>
+    [DataContract]
+    public class ManagementServerMetrics
+    {
+    }
+
+    /// <summary>
+    /// Load figures of the execution server.
+    /// </summary>
+    [DataContract]
+    public class ExecutionServerMetrics
+    {
+    }
+
+    #endregion
+}
