@@ -4,7 +4,6 @@ using System.ServiceModel;
 using BelveNex.Messages.WCF;
 using BelveNex.Constructs.v11;
 using BelveNex.Utilities.v11;
-using BelveNex.Constructs.v11.Devices;
 using System.Security.Cryptography.X509Certificates;
 
 
@@ -24,7 +23,12 @@ namespace BelveNex.Communications.Server
 
         public bool Used { get; set; }
 
-        public DateTime LastReceivedMessage { get; set; }
+        /// <summary>
+        /// Every call that reaches the session stamps this, which also marks the session used for
+        /// the heartbeat timer.
+        /// </summary>
+        public DateTime LastReceivedMessage { get { return m_LastReceivedMessage; } set { m_LastReceivedMessage = value; Used = true; } }
+        private DateTime m_LastReceivedMessage;
 
         /// <summary>
         /// Starts out null; the constructor does not create the list, so callers have to assign it
@@ -36,7 +40,7 @@ namespace BelveNex.Communications.Server
         {
             // Stamped in UTC at creation, so a session that never receives anything is still
             // counted as new.
-            LastReceivedMessage = DateTime.UtcNow;
+            m_LastReceivedMessage = DateTime.UtcNow;
         }
     }
 }

@@ -16,6 +16,8 @@ namespace BelveNex.Communications.Server
 
         public StandInEngine Engine { get; private set; }
         public BPAExecutionServerWCFServer ExecutionServer { get; private set; }
+        public BPAManagementServerWCFServer ManagementServer { get; private set; }
+        public BPAManagementService_REST ManagementREST { get; private set; }
 
         #endregion
 
@@ -45,6 +47,31 @@ namespace BelveNex.Communications.Server
 
             #endregion
 
+            #region Management Server
+
+            theProgram.ManagementServer = new BPAManagementServerWCFServer();
+            theProgram.ManagementServer.ServerImplementor = theProgram.Engine;
+
+            var managementHost = new BPAManagementServerWCFServerHost();
+            managementHost.ServiceInstance = theProgram.ManagementServer;
+            managementHost.HTTPServicePort = int.Parse(Settings["ManagementServerHTTPPort"]);
+            SetSecurity(managementHost, Settings);
+            managementHost.Init();
+            theProgram.ManagementServer.HTTPServiceHost = managementHost.HTTPServiceHost;
+            theProgram.ManagementServer.Open();
+
+            #endregion
+
+            #region Management REST API
+
+            theProgram.ManagementREST = new BPAManagementService_REST();
+            theProgram.ManagementREST.ServerImplementor = theProgram.Engine;
+            theProgram.ManagementREST.ServicePort = int.Parse(Settings["ManagementRESTPort"]);
+            theProgram.ManagementREST.Init();
+            theProgram.ManagementREST.Open();
+
+            #endregion
+
             return theProgram;
         }
 
@@ -53,6 +80,8 @@ namespace BelveNex.Communications.Server
         /// </summary>
         public void Close()
         {
+            ManagementREST.Close();
+            ManagementServer.Close();
             ExecutionServer.Close();
         }
 
@@ -75,6 +104,8 @@ namespace BelveNex.Communications.Server
 
             Console.WriteLine("Execution Server SOAP for agents: http://0.0.0.0:{0}/BPAExecutionServer/", settings["ExecutionServerHTTPPort"]);
             Console.WriteLine("Execution Server REST for agents: http://0.0.0.0:{0}/BPAExecutionServer/", settings["ExecutionServerTCPPort"]);
+            Console.WriteLine("Management Server SOAP: http://0.0.0.0:{0}/BPAManagementServer/", settings["ManagementServerHTTPPort"]);
+            Console.WriteLine("Management REST API: http://0.0.0.0:{0}/BPAManagement/", settings["ManagementRESTPort"]);
             Console.WriteLine("Press Ctrl+C to stop.");
 
             var stopped = new ManualResetEvent(false);

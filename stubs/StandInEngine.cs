@@ -37,6 +37,7 @@ namespace BelveNex.Communications.Server.StandIn
         private readonly Dictionary<string, AgentMetrics> m_Metrics = new Dictionary<string, AgentMetrics>(StringComparer.OrdinalIgnoreCase);
         private readonly List<EngineEvent> m_Events = new List<EngineEvent>();
         private BPAExecutionServerWCFServer m_ExecutionServer = null;
+        private readonly string m_AdministratorID;
 
         #endregion
 
@@ -49,10 +50,32 @@ namespace BelveNex.Communications.Server.StandIn
 
         #endregion
 
+        /// <summary>
+        /// Seeds the store with the administrator from the settings and the fixed root folders.
+        /// </summary>
         public StandInEngine(string AdministratorName, string AdministratorPassword)
         {
             var admin = new UserConstruct { Name = AdministratorName, Username = AdministratorName, Password = AdministratorPassword, ParentID = UsersRootID };
             m_Constructs[admin.ID] = admin;
+            m_AdministratorID = admin.ID;
+
+            var roots = new Dictionary<string, string>
+            {
+                { RepositoryRootID, "REPOSITORY" }, { WorkflowsRootID, "WORKFLOWS" }, { TasksRootID, "TASKS" },
+                { ConditionsRootID, "CONDITIONS" }, { ProcessesRootID, "PROCESSES" }, { UsersRootID, "USERS" },
+                { UserGroupsRootID, "USERGROUPS" }, { TaskAgentsRootID, "TASKAGENTS" }, { AgentGroupsRootID, "AGENTGROUPS" },
+                { ProcessAgentsRootID, "PROCESSAGENTS" }
+            };
+            foreach (var root in roots)
+            {
+                m_Constructs[root.Key] = new FolderConstruct
+                {
+                    ID = root.Key,
+                    Name = root.Value,
+                    ParentID = root.Key == RepositoryRootID ? string.Empty : RepositoryRootID,
+                    CreatedBy = admin.ID
+                };
+            }
         }
 
         #region Store
@@ -109,6 +132,7 @@ namespace BelveNex.Communications.Server.StandIn
     /// </summary>
     public class EngineEvent
     {
+        public string ID { get; set; } = "{" + Guid.NewGuid().ToString() + "}";
         public string ConstructID { get; set; }
         public string InstanceID { get; set; }
         public string Text { get; set; }

@@ -90,6 +90,52 @@ namespace Backend.Tests
 
         public static string Value(string name, string value) => $"<{name}>{value}</{name}>";
 
+        /// <summary>
+        /// Calls a SOAP operation with a message object, serialized as a client's proxy would,
+        /// and reads the result back; null when the service answered null.
+        /// </summary>
+        public TResponse Call<TResponse>(string url, string contract, string operation, object request, string sessionId = null) where TResponse : class
+        {
+            string parameter = Serialize(request);
+            var result = sessionId == null
+                ? Soap(url, contract, operation, parameter)
+                : Soap(url, contract, operation, parameter, Value("SessionID", sessionId));
+            if ((string)result.Attribute(XName.Get("nil", "http://www.w3.org/2001/XMLSchema-instance")) == "true")
+                return null;
+            var serializer = new System.Runtime.Serialization.DataContractSerializer(typeof(TResponse), result.Name.LocalName, "http://tempuri.org/");
+            using (var reader = result.CreateReader())
+                return (TResponse)serializer.ReadObject(reader);
+        }
+
+        private static string Serialize(object request)
+        {
+            var serializer = new System.Runtime.Serialization.DataContractSerializer(request.GetType(), "Request", "http://tempuri.org/");
+            var sb = new StringBuilder();
+            using (var writer = System.Xml.XmlWriter.Create(sb, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+                serializer.WriteObject(writer, request);
+            return sb.ToString();
+        }
+
+        /// <summary>
+        /// Encrypts a password as a management client does: Base64 of a random IV and the
+        /// AES-256-CBC cipher text, keyed by the SHA-256 of the shared phrase.
+        /// </summary>
+        public static string EncryptPassword(string password)
+        {
+            using (var aes = System.Security.Cryptography.Aes.Create())
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+            {
+                aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes("BelveNex.Communications.Server"));
+                aes.GenerateIV();
+                byte[] plain = Encoding.UTF8.GetBytes(password);
+                byte[] cipher = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
+                byte[] all = new byte[16 + cipher.Length];
+                aes.IV.CopyTo(all, 0);
+                cipher.CopyTo(all, 16);
+                return Convert.ToBase64String(all);
+            }
+        }
+
         public void Dispose()
         {
             Program.Close();

@@ -13,6 +13,7 @@ namespace BelveNex.Constructs.v11
     {
         /// <summary>The construct the event is about.</summary>
         [DataMember] public string PrimaryConstructID { get; set; }
+        [DataMember] public DateTime TimeStamp { get; set; }
 
         public GeneralEventConstruct()
         {
@@ -29,6 +30,7 @@ namespace BelveNex.Constructs.v11
         [DataMember] public string InstanceID { get; set; }
         [DataMember] public string ConstructID { get; set; }
         [DataMember] public string AgentID { get; set; }
+        [DataMember] public DateTime TimeStamp { get; set; }
 
         public ExecutionEventConstruct()
         {

@@ -11,12 +11,16 @@ namespace BelveNex.Constructs.v11
     [DataContract]
     public class ItemPermissionsConstruct : ObjectConstruct
     {
-        /// <summary>The item the permission is on.</summary>
+        /// <summary>The item the permission is on; it covers what the item holds as well.</summary>
         [DataMember] public string ConstructID { get; set; }
+        /// <summary>The user or user group that holds the permission.</summary>
+        [DataMember] public string UserID { get; set; }
+        /// <summary>The right held.</summary>
+        [DataMember] public ItemPermissionType Permission { get; set; }
 
         public ItemPermissionsConstruct()
         {
-            ConstructID = string.Empty;
+            ConstructID = UserID = string.Empty;
         }
     }
 
@@ -26,6 +30,15 @@ namespace BelveNex.Constructs.v11
     [DataContract]
     public class SystemPermissionsConstruct : ObjectConstruct
     {
+        /// <summary>The user or user group that holds the permission.</summary>
+        [DataMember] public string UserID { get; set; }
+        /// <summary>The right held.</summary>
+        [DataMember] public SystemPermissionType Permission { get; set; }
+
+        public SystemPermissionsConstruct()
+        {
+            UserID = string.Empty;
+        }
     }
 
     #endregion

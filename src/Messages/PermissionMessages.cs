@@ -40,6 +40,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifySystemPermissionsRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        [DataMember] public List<SystemPermissionsConstruct> SystemPermissions { get; set; }
     }
 
     /// <summary>
@@ -48,6 +50,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifySystemPermissionsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<SystemPermissionsConstruct> SystemPermissions { get; set; }
     }
 
     /// <summary>

@@ -58,6 +58,9 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyTaskPropertiesRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        [DataMember] public string TaskID { get; set; }
+        [DataMember] public TaskPropertiesConstruct TaskProperties { get; set; }
     }
 
     /// <summary>
@@ -66,6 +69,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyTaskPropertiesResponseMessage : ResponseMessageBase
     {
+        [DataMember] public TaskPropertiesConstruct TaskProperties { get; set; }
     }
 
     /// <summary>
@@ -74,6 +78,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyAgentPropertiesRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        [DataMember] public string AgentID { get; set; }
         [DataMember] public AgentPropertiesConstruct AgentProperties { get; set; }
     }
 

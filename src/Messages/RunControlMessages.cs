@@ -14,6 +14,10 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class RunTasksRequestMessage : MessageBase
     {
+        [DataMember] public List<string> TaskIDs { get; set; }
+        [DataMember] public string AgentID { get; set; }
+        [DataMember] public string AgentGroupID { get; set; }
+        [DataMember] public Dictionary<string, string> Variables { get; set; }
     }
 
     /// <summary>
@@ -22,6 +26,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class RunTasksResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<string> InstanceIDs { get; set; }
     }
 
     /// <summary>
@@ -30,6 +35,9 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class RunProcessesRequestMessage : MessageBase
     {
+        [DataMember] public List<string> ProcessIDs { get; set; }
+        [DataMember] public string AgentID { get; set; }
+        [DataMember] public string AgentGroupID { get; set; }
     }
 
     /// <summary>
@@ -38,6 +46,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class RunProcessesResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<string> InstanceIDs { get; set; }
     }
 
     /// <summary>
@@ -111,6 +120,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class StopWorkflowItemsRequestMessage : MessageBase
     {
+        [DataMember] public List<string> InstanceIDs { get; set; }
     }
 
     /// <summary>
@@ -149,6 +159,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class PauseWorkflowItemsRequestMessage : MessageBase
     {
+        [DataMember] public List<string> InstanceIDs { get; set; }
     }
 
     /// <summary>
@@ -183,6 +194,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ResumeWorkflowItemsRequestMessage : MessageBase
     {
+        [DataMember] public List<string> InstanceIDs { get; set; }
     }
 
     /// <summary>

@@ -9,15 +9,28 @@ namespace BelveNex.Utilities.v11
     public static class TransportHelper
     {
         /// <summary>
-        /// Fills the null members of the agent properties; with ReplaceAll every member is reset.
+        /// Fills the null members of the agent properties, whichever way they travel (Incoming:
+        /// from a client).
         /// </summary>
-        public static void SecureAgentPropertiesContruct(AgentPropertiesConstruct Properties, bool ReplaceAll)
+        public static void SecureAgentPropertiesContruct(AgentPropertiesConstruct Properties, bool Incoming)
         {
             if (Properties == null)
                 return;
 
-            if (ReplaceAll || Properties.AgentID == null) Properties.AgentID = string.Empty;
-            if (ReplaceAll || Properties.Properties == null) Properties.Properties = new Dictionary<string, string>();
+            if (Properties.AgentID == null) Properties.AgentID = string.Empty;
+            if (Properties.Properties == null) Properties.Properties = new Dictionary<string, string>();
+        }
+
+        /// <summary>
+        /// Fills the null members of the server properties, whichever way they travel (Incoming:
+        /// from a client).
+        /// </summary>
+        public static void SecureServerPropertiesContruct(ServerPropertiesConstruct Properties, bool Incoming)
+        {
+            if (Properties == null)
+                return;
+
+            if (Properties.DefaultHolidays == null) Properties.DefaultHolidays = string.Empty;
         }
     }
 }

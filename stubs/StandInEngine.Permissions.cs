@@ -1,0 +1,256 @@
+// STAND-IN: the permission checks of the in-memory stand-in engine (see StandInEngine.cs). The
+// administrator from the settings may do everything; any other user what the item and system
+// permissions stored for that user, or for a user group that holds the user, allow.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BelveNex.Constructs.v11;
+using BelveNex.Messages.WCF;
+
+namespace BelveNex.Communications.Server.StandIn
+{
+    public partial class StandInEngine
+    {
+        #region Private Fields
+
+        private readonly Dictionary<string, ItemPermissionsConstruct> m_ItemPermissions = new Dictionary<string, ItemPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, SystemPermissionsConstruct> m_SystemPermissions = new Dictionary<string, SystemPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
+
+        #endregion
+
+        #region Checks
+
+        /// <summary>
+        /// No right is stored for a whole construct type, so only the administrator passes.
+        /// </summary>
+        public bool AuthorizeAction(string userID, ConstructType theType, ActionType theAction)
+        {
+            return IsAdministrator(userID);
+        }
+
+        public bool AuthorizeAction(string userID, string constrcutID, ConstructType theType, SystemPermissionType sysPermission, ItemPermissionType itemPermission)
+        {
+            return AuthorizeAction(userID, sysPermission) && AuthorizeAction(userID, constrcutID, theType, itemPermission);
+        }
+
+        public bool AuthorizeAction(string userID, SystemPermissionType sysPermission)
+        {
+            if (IsAdministrator(userID))
+                return true;
+
+            lock (m_Lock)
+            {
+                return m_SystemPermissions.Values.Any(p => p.Permission == sysPermission && IsGrantee(p.UserID, userID));
+            }
+        }
+
+        /// <summary>
+        /// A permission on an item covers what it holds: the folders above the item are searched too.
+        /// </summary>
+        public bool AuthorizeAction(string userID, string constrcutID, ConstructType theType, ItemPermissionType itemPermission)
+        {
+            if (IsAdministrator(userID))
+                return true;
+
+            List<string> held;
+            lock (m_Lock)
+            {
+                held = m_ItemPermissions.Values.Where(p => p.Permission == itemPermission && IsGrantee(p.UserID, userID)).Select(p => p.ConstructID).ToList();
+            }
+            string theID = constrcutID;
+            for (int depth = 0; !string.IsNullOrEmpty(theID) && depth < 64; depth++)
+            {
+                if (held.Contains(theID, StringComparer.OrdinalIgnoreCase))
+                    return true;
+                theID = Find<AutomationConstruct>(theID)?.ParentID;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// No request stores API permissions, so only the administrator passes.
+        /// </summary>
+        public bool AuthorizeAction(string userID, ApiPermissionType APIPermission)
+        {
+            return IsAdministrator(userID);
+        }
+
+        private bool IsAdministrator(string userID)
+        {
+            return userID != null && string.Equals(userID, m_AdministratorID, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// True when the permission's holder is the user or a user group that holds the user.
+        /// </summary>
+        private bool IsGrantee(string HolderID, string userID)
+        {
+            if (string.IsNullOrEmpty(HolderID) || string.IsNullOrEmpty(userID))
+                return false;
+            if (string.Equals(HolderID, userID, StringComparison.OrdinalIgnoreCase))
+                return true;
+            var theGroup = Find<UserGroupConstruct>(HolderID);
+            return theGroup?.UserIDs != null && theGroup.UserIDs.Contains(userID, StringComparer.OrdinalIgnoreCase);
+        }
+
+        #endregion
+
+        #region Permission requests
+
+        /// <summary>
+        /// Lists (View, IndexOfItemPermissions: the permissions on the item the first entry names),
+        /// adds, changes or deletes item permissions. Listing needs View on the item, a change Edit.
+        /// </summary>
+        public ModifyItemPermissionsResponseMessage ModifyItemPermissionsRequest(ModifyItemPermissionsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            string userID = theSession?.User?.ID;
+            var given = (Request.ItemPermissions ?? new List<ItemPermissionsConstruct>()).Where(p => p != null).ToList();
+
+            if (Request.Action == ActionType.View || Request.Action == ActionType.IndexOfItemPermissions)
+            {
+                string itemID = given.Select(p => p.ConstructID).FirstOrDefault();
+                if (!string.IsNullOrEmpty(itemID) && !AuthorizeAction(userID, itemID, TypeOf(itemID), ItemPermissionType.View))
+                    return Refused<ModifyItemPermissionsResponseMessage>();
+                if (string.IsNullOrEmpty(itemID) && !IsAdministrator(userID))
+                    return Refused<ModifyItemPermissionsResponseMessage>();
+
+                var theResponse = Answer<ModifyItemPermissionsResponseMessage>(true);
+                lock (m_Lock)
+                {
+                    theResponse.ItemPermissions = m_ItemPermissions.Values.Where(p => string.IsNullOrEmpty(itemID) || string.Equals(p.ConstructID, itemID, StringComparison.OrdinalIgnoreCase)).ToList();
+                }
+                return theResponse;
+            }
+
+            foreach (var thePermission in given)
+            {
+                var held = Request.Action == ActionType.Create ? null : FindPermission(m_ItemPermissions, thePermission.ID);
+                if (Request.Action != ActionType.Create && held == null)
+                    return Answer<ModifyItemPermissionsResponseMessage>(false, "no such permission: " + thePermission.ID);
+                string itemID = held != null ? held.ConstructID : thePermission.ConstructID;
+                if (Find<AutomationConstruct>(itemID) == null)
+                    return Answer<ModifyItemPermissionsResponseMessage>(false, "no such item: " + itemID);
+                if (!AuthorizeAction(userID, itemID, TypeOf(itemID), ItemPermissionType.Edit))
+                    return Refused<ModifyItemPermissionsResponseMessage>();
+            }
+
+            string error = ChangePermissions(m_ItemPermissions, Request.Action, given);
+            if (error == null)
+                given.ForEach(p => Audit(p.ConstructID, theSession, Request.Action + " of an item permission"));
+            var theAnswer = Answer<ModifyItemPermissionsResponseMessage>(error == null, error);
+            theAnswer.ItemPermissions = given;
+            return theAnswer;
+        }
+
+        /// <summary>
+        /// Lists (View: all of them), adds, changes or deletes system permissions; the administrator only.
+        /// </summary>
+        public ModifySystemPermissionsResponseMessage ModifySystemPermissionsRequest(ModifySystemPermissionsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            if (!IsAdministrator(theSession?.User?.ID))
+                return Refused<ModifySystemPermissionsResponseMessage>();
+
+            var given = (Request.SystemPermissions ?? new List<SystemPermissionsConstruct>()).Where(p => p != null).ToList();
+            if (Request.Action == ActionType.View)
+            {
+                var theResponse = Answer<ModifySystemPermissionsResponseMessage>(true);
+                lock (m_Lock)
+                {
+                    theResponse.SystemPermissions = m_SystemPermissions.Values.ToList();
+                }
+                return theResponse;
+            }
+
+            string error = ChangePermissions(m_SystemPermissions, Request.Action, given);
+            if (error == null)
+                Audit(string.Empty, theSession, Request.Action + " of system permissions");
+            var theAnswer = Answer<ModifySystemPermissionsResponseMessage>(error == null, error);
+            theAnswer.SystemPermissions = given;
+            return theAnswer;
+        }
+
+        /// <summary>
+        /// The request carries no permissions to apply.
+        /// </summary>
+        public ModifyApiPermissionsResponseMessage ModifyApiPermissionsRequest(ModifyApiPermissionsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Answer<ModifyApiPermissionsResponseMessage>(false, "the request carries no API permissions");
+        }
+
+        /// <summary>
+        /// The request carries no exclusions to apply.
+        /// </summary>
+        public ModifyItemExclusionsResponseMessage ModifyItemExclusionsRequest(ModifyItemExclusionsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Answer<ModifyItemExclusionsResponseMessage>(false, "the request carries no exclusions");
+        }
+
+        public ValidateItemPermissionResponseMessage ValidateItemPermissionRequest(ValidateItemPermissionRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            if (Find<AutomationConstruct>(Request.ItemID) == null)
+                return Answer<ValidateItemPermissionResponseMessage>(false, "no such item: " + Request.ItemID);
+
+            bool allowed = AuthorizeAction(Request.UserID ?? theSession?.User?.ID, Request.ItemID, TypeOf(Request.ItemID), Request.Operation);
+            return allowed ? Answer<ValidateItemPermissionResponseMessage>(true) : Refused<ValidateItemPermissionResponseMessage>();
+        }
+
+        public ValidateSystemPermissionResponseMessage ValidateSystemPermissionRequest(ValidateSystemPermissionRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            bool allowed = AuthorizeAction(Request.UserID ?? theSession?.User?.ID, Request.Operation);
+            var theResponse = allowed ? Answer<ValidateSystemPermissionResponseMessage>(true) : Refused<ValidateSystemPermissionResponseMessage>();
+            theResponse.Result = allowed;
+            return theResponse;
+        }
+
+        /// <summary>
+        /// Applies one change to a permission store; answers the error text, or null when done.
+        /// </summary>
+        private string ChangePermissions<P>(Dictionary<string, P> thePermissions, ActionType theAction, List<P> given) where P : ObjectConstruct
+        {
+            if (given.Count == 0)
+                return "the request carries no permissions";
+
+            lock (m_Lock)
+            {
+                foreach (var thePermission in given)
+                {
+                    bool held = !string.IsNullOrEmpty(thePermission.ID) && thePermissions.ContainsKey(thePermission.ID);
+                    if (theAction == ActionType.Create && held)
+                        return "the permission exists already: " + thePermission.ID;
+                    if (theAction != ActionType.Create && !held)
+                        return "no such permission: " + thePermission.ID;
+                }
+                foreach (var thePermission in given)
+                {
+                    if (theAction == ActionType.Delete)
+                    {
+                        thePermissions.Remove(thePermission.ID);
+                        continue;
+                    }
+                    FillNulls(thePermission);
+                    if (thePermission.ID.Length == 0)
+                        thePermission.ID = "{" + Guid.NewGuid().ToString() + "}";
+                    thePermissions[thePermission.ID] = thePermission;
+                }
+            }
+            return null;
+        }
+
+        private P FindPermission<P>(Dictionary<string, P> thePermissions, string ID) where P : class
+        {
+            P thePermission = null;
+            lock (m_Lock)
+            {
+                if (ID != null) thePermissions.TryGetValue(ID, out thePermission);
+            }
+            return thePermission;
+        }
+
+        private ConstructType TypeOf(string ID)
+        {
+            return Find<AutomationConstruct>(ID)?.Type ?? ConstructType.Folder;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,329 @@
+// STAND-IN: the listings and queries of the in-memory stand-in engine (see StandInEngine.cs),
+// answered from what the store holds.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Linq.Dynamic.Core;
+using System.Text.RegularExpressions;
+using BelveNex.Constructs.v11;
+using BelveNex.Messages.WCF;
+
+namespace BelveNex.Communications.Server.StandIn
+{
+    public partial class StandInEngine
+    {
+        #region Listings
+
+        // These replies carry no list members, so they answer success with nothing in them.
+
+        public GetAllFoldersResponseMessage GetAllFoldersRequest(GetAllFoldersRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllFoldersResponseMessage>(true); }
+
+        public GetFolderContentsResponseMessage GetFolderContentsRequest(GetFolderContentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetFolderContentsResponseMessage>(true); }
+
+        public GetAllRepositoryContentsResponseMessage GetAllRepositoryContentsRequest(GetAllRepositoryContentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRepositoryContentsResponseMessage>(true); }
+
+        public GetAllConnectedAgentsResponseMessage GetAllConnectedAgentsRequest(GetAllConnectedAgentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllConnectedAgentsResponseMessage>(true); }
+
+        public GetAllAgentsResponseMessage GetAllAgentsRequest(GetAllAgentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllAgentsResponseMessage>(true); }
+
+        public GetAllAgentGroupsResponseMessage GetAllAgentGroupsRequest(GetAllAgentGroupsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllAgentGroupsResponseMessage>(true); }
+
+        public GetAllUsersResponseMessage GetAllUsersRequest(GetAllUsersRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllUsersResponseMessage>(true); }
+
+        public GetAllUserGroupsResponseMessage GetAllUserGroupsRequest(GetAllUserGroupsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllUserGroupsResponseMessage>(true); }
+
+        public GetAllRunningWorkflowsResponseMessage GetAllRunningWorkflowsRequest(GetAllRunningWorkflowsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRunningWorkflowsResponseMessage>(true); }
+
+        public GetAllRunningTasksResponseMessage GetAllRunningTasksRequest(GetAllRunningTasksRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRunningTasksResponseMessage>(true); }
+
+        public GetAllRunningProcessesResponseMessage GetAllRunningProcessesRequest(GetAllRunningProcessesRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRunningProcessesResponseMessage>(true); }
+
+        public QueryScheduleForecastResponseMessage QueryScheduleForecastRequest(QueryScheduleForecastRequestMessage Request, BPAManagementServerSession theSession) { return Answer<QueryScheduleForecastResponseMessage>(true); }
+
+        public QueryMessageQueueResponseMessage QueryMessageQueueRequest(QueryMessageQueueRequestMessage Request, BPAManagementServerSession theSession) { return Answer<QueryMessageQueueResponseMessage>(true); }
+
+        public SearchResponseMessage SearchRequest(SearchRequestMessage Request, BPAManagementServerSession theSession) { return Answer<SearchResponseMessage>(true); }
+
+        public GetRecycleBinContentsResponseMessage GetRecycleBinContentsRequest(GetRecycleBinContentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetRecycleBinContentsResponseMessage>(true); }
+
+        public QueryDoesObjectExistResponseMessage QueryDoesObjectExistRequest(QueryDoesObjectExistRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Answer<QueryDoesObjectExistResponseMessage>(false, "the request names no object");
+        }
+
+        #endregion
+
+        #region Reports
+
+        public GetReportForTaskResponseMessage GetReportForTaskRequest(GetReportForTaskRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForTaskResponseMessage>(true); }
+
+        public GetReportForProcessResponseMessage GetReportForProcessRequest(GetReportForProcessRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForProcessResponseMessage>(true); }
+
+        public GetReportForWorkflowResponseMessage GetReportForWorkflowRequest(GetReportForWorkflowRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForWorkflowResponseMessage>(true); }
+
+        public GetReportForTriggerResponseMessage GetReportForTriggerRequest(GetReportForTriggerRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForTriggerResponseMessage>(true); }
+
+        public GetReportForAgentResponseMessage GetReportForAgentRequest(GetReportForAgentRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForAgentResponseMessage>(true); }
+
+        public GetReportForAgentGroupResponseMessage GetReportForAgentGroupRequest(GetReportForAgentGroupRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForAgentGroupResponseMessage>(true); }
+
+        public GetReportForUserResponseMessage GetReportForUserRequest(GetReportForUserRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForUserResponseMessage>(true); }
+
+        #endregion
+
+        #region Events
+
+        /// <summary>
+        /// One page of the audit events that match the where clause (empty: all), oldest first.
+        /// </summary>
+        public GetLogEventsResponseMessage GetLogEventsRequest(GetLogEventsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            List<GeneralEventConstruct> theEvents;
+            lock (m_Lock)
+            {
+                theEvents = m_AuditEvents.Select(e => new GeneralEventConstruct { ID = e.ID, PrimaryConstructID = e.ConstructID ?? string.Empty, TimeStamp = e.On }).ToList();
+            }
+
+            var theResponse = new GetLogEventsResponseMessage();
+            theResponse.GeneralEvents = Page(theEvents, Request.WhereClause, Request.MinimumIndex, Request.PageSize, theResponse);
+            return theResponse;
+        }
+
+        /// <summary>
+        /// One page of the execution events (runs started and ended, steps logged, triggers fired)
+        /// that match the where clause (empty: all), oldest first.
+        /// </summary>
+        public GetExecutedConstructsEventsResponseMessage GetExecutedConstructsEventsRequest(GetExecutedConstructsEventsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            List<ExecutionEventConstruct> theEvents;
+            lock (m_Lock)
+            {
+                theEvents = m_Events.Select(e => new ExecutionEventConstruct
+                {
+                    ID = e.ID,
+                    InstanceID = e.InstanceID ?? string.Empty,
+                    ConstructID = e.ConstructID ?? string.Empty,
+                    AgentID = (e.InstanceID != null && m_Instances.ContainsKey(e.InstanceID)) ? m_Instances[e.InstanceID].AgentID : string.Empty,
+                    TimeStamp = e.On
+                }).ToList();
+            }
+
+            var theResponse = new GetExecutedConstructsEventsResponseMessage();
+            theResponse.ExecutionEvents = Page(theEvents, Request.WhereClause, Request.MinimumIndex, Request.PageSize, theResponse);
+            return theResponse;
+        }
+
+        /// <summary>
+        /// Applies the where clause (dynamic LINQ) and the page; a clause that does not parse
+        /// answers BadParameters. The callers quote values in single quotes, doubled inside;
+        /// dynamic LINQ reads single quotes as a character, so they become double-quoted strings.
+        /// </summary>
+        private static List<T> Page<T>(List<T> theList, string WhereClause, int MinimumIndex, int PageSize, ResponseMessageBase theResponse)
+        {
+            IQueryable<T> theQuery = theList.AsQueryable();
+            try
+            {
+                if (!string.IsNullOrWhiteSpace(WhereClause))
+                    theQuery = theQuery.Where(Regex.Replace(WhereClause, "'((?:[^']|'')*)'",
+                        m => "\"" + m.Groups[1].Value.Replace("''", "'").Replace("\\", "\\\\").Replace("\"", "\\\"") + "\""));
+                theQuery = theQuery.Skip(Math.Max(0, MinimumIndex));
+                if (PageSize > 0)
+                    theQuery = theQuery.Take(PageSize);
+                var thePage = theQuery.ToList();
+                theResponse.ResponseResult = true;
+                theResponse.ResponseErrorText = string.Empty;
+                return thePage;
+            }
+            catch (Exception ex)
+            {
+                theResponse.ResponseResult = false;
+                theResponse.ResponseResultType = ResponseResultTypes.BadParameters;
+                theResponse.ResponseErrorText = "bad where clause: " + ex.Message;
+                return new List<T>();
+            }
+        }
+
+        public List<OutputLineItem> GetOutputMessages(uint StartIndex, uint PageSize, bool ErrorsOnly, out uint LastIndexReturned)
+        {
+            LastIndexReturned = StartIndex;
+            return new List<OutputLineItem>();
+        }
+
+        #endregion
+
+        #region Constructs
+
+        public List<AutomationConstruct> GetAllConstructsOfAType(ConstructType theType)
+        {
+            return All<AutomationConstruct>().Where(c => c.Type == theType).ToList();
+        }
+
+        /// <summary>
+        /// The folder itself and every folder below it.
+        /// </summary>
+        public List<string> GetListOfSubfolderIDs(string FolderID)
+        {
+            var theFolders = All<FolderConstruct>();
+            var theIDs = new List<string> { FolderID };
+            for (int i = 0; i < theIDs.Count; i++)
+                theIDs.AddRange(theFolders.Where(f => string.Equals(f.ParentID, theIDs[i], StringComparison.OrdinalIgnoreCase) && !theIDs.Contains(f.ID, StringComparer.OrdinalIgnoreCase)).Select(f => f.ID));
+            return theIDs;
+        }
+
+        /// <summary>
+        /// The next launch of each schedule trigger in the folder that falls in the period.
+        /// </summary>
+        public List<CalendarEventConstruct> QueryCalendar(DateTime BeginPeriod, DateTime EndPeriod, string FolderID, string ScheduleType)
+        {
+            var theFolders = string.IsNullOrEmpty(FolderID) ? null : GetListOfSubfolderIDs(FolderID);
+            var theEvents = new List<CalendarEventConstruct>();
+            foreach (var theTrigger in All<ScheduleTriggerConstruct>().Where(t => t.Enabled && (theFolders == null || theFolders.Contains(t.ParentID, StringComparer.OrdinalIgnoreCase))))
+            {
+                DateTime theNext;
+                if (DateTime.TryParse(theTrigger.NextLaunchDate, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out theNext) && theNext >= BeginPeriod && theNext <= EndPeriod)
+                    theEvents.Add(new CalendarEventConstruct { NextRunTime = theNext });
+            }
+            return theEvents;
+        }
+
+        public List<Dictionary<string, AutomationConstruct>> GetWhereConstructIsUsed(string TaskID)
+        {
+            return WhereUsed(TaskID);
+        }
+
+        public List<Dictionary<string, AutomationConstruct>> GetWhereTriggerIsUsed(string TaskID)
+        {
+            return WhereUsed(TaskID);
+        }
+
+        public List<TriggerConstruct> GetWhereTriggerIsUsedByAgent(string AgentID)
+        {
+            return All<TriggerConstruct>().Where(t => string.Equals(t.AgentID, AgentID, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        /// <summary>
+        /// Four maps by ID: the workflows that use the construct as an item or trigger, then the
+        /// processes, tasks and triggers (conditions) those workflows use.
+        /// </summary>
+        private List<Dictionary<string, AutomationConstruct>> WhereUsed(string ConstructID)
+        {
+            var theMaps = Enumerable.Range(0, 4).Select(i => new Dictionary<string, AutomationConstruct>(StringComparer.OrdinalIgnoreCase)).ToList();
+            foreach (var theWorkflow in All<WorkFlowConstruct>())
+            {
+                var theUsed = (theWorkflow.Items ?? new List<WorkFlowItemConstruct>()).Select(i => i.ConstructID)
+                    .Concat((theWorkflow.Triggers ?? new List<WorkFlowTriggerConstruct>()).Select(t => t.ConstructID)).ToList();
+                if (!theUsed.Contains(ConstructID, StringComparer.OrdinalIgnoreCase))
+                    continue;
+
+                theMaps[0][theWorkflow.ID] = theWorkflow;
+                foreach (var theConstruct in theUsed.Select(id => Find<AutomationConstruct>(id)).Where(c => c != null))
+                {
+                    int index = theConstruct.Type == ConstructType.Process ? 1 : theConstruct.Type == ConstructType.Task ? 2 : theConstruct.Type == ConstructType.Trigger ? 3 : -1;
+                    if (index > 0)
+                        theMaps[index][theConstruct.ID] = theConstruct;
+                }
+            }
+            return theMaps;
+        }
+
+        #endregion
+
+        #region Instances
+
+        public List<InstanceConstruct> GetInstances(string FolderID, DateTime RangeStart, DateTime RangeEnd)
+        {
+            return GetInstances(null, FolderID, RangeStart, RangeEnd);
+        }
+
+        /// <summary>
+        /// Instances started in the range, of the construct (when given) and in the folder (when given).
+        /// </summary>
+        public List<InstanceConstruct> GetInstances(string ConstructID, string FolderID, DateTime RangeStart, DateTime RangeEnd)
+        {
+            var theFolders = string.IsNullOrEmpty(FolderID) ? null : GetListOfSubfolderIDs(FolderID);
+            return Instances().Where(i => i.StartedOn >= RangeStart && i.StartedOn <= RangeEnd
+                && (string.IsNullOrEmpty(ConstructID) || string.Equals(i.ConstructID, ConstructID, StringComparison.OrdinalIgnoreCase))
+                && (theFolders == null || theFolders.Contains(i.ParentID, StringComparer.OrdinalIgnoreCase))).ToList();
+        }
+
+        public List<InstanceConstruct> GetInstances(List<string> TransactionIDs)
+        {
+            var theIDs = TransactionIDs ?? new List<string>();
+            return Instances().Where(i => theIDs.Contains(i.TransactionID, StringComparer.OrdinalIgnoreCase)).ToList();
+        }
+
+        /// <summary>
+        /// Instances whose agent has not yet started them.
+        /// </summary>
+        public List<InstanceConstruct> GetQueuedInstances(string FolderID, DateTime RangeStart, DateTime RangeEnd)
+        {
+            return GetInstances(FolderID, RangeStart, RangeEnd).Where(i => i.Status == (int)Status.Initializing).ToList();
+        }
+
+        public List<InstanceConstruct> GetAgentInstances(string AgentID)
+        {
+            return Instances().Where(i => string.Equals(i.AgentID, AgentID, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        /// <summary>
+        /// All instances. A running workflow instance whose items have all ended takes their
+        /// outcome first: stopped if one stopped, else failed if one failed, else completed.
+        /// </summary>
+        private List<InstanceConstruct> Instances()
+        {
+            lock (m_Lock)
+            {
+                foreach (var theWorkflow in m_Instances.Values.Where(i => i.ConstructType == ConstructType.Workflow && i.CompletionState == CompletionState.Running))
+                {
+                    var theItems = m_Instances.Values.Where(i => i.TransactionID == theWorkflow.ID && i.ID != theWorkflow.ID).ToList();
+                    if (theItems.Count == 0 || theItems.Any(i => i.CompletionState == CompletionState.Running || i.CompletionState == CompletionState.Unknown))
+                        continue;
+
+                    theWorkflow.CompletionState = theItems.Max(i => i.CompletionState);
+                    theWorkflow.Status = (int)(theWorkflow.CompletionState == CompletionState.Stopped ? Status.Stopped
+                        : theWorkflow.CompletionState == CompletionState.Failed ? Status.Failed : Status.Completed);
+                    theWorkflow.EndedOn = theItems.Max(i => i.EndedOn);
+                }
+                return m_Instances.Values.ToList();
+            }
+        }
+
+        #endregion
+
+        #region Metrics
+
+        public ExecutionServerMetrics GetMetricsFromExecutionServer()
+        {
+            return new ExecutionServerMetrics();
+        }
+
+        public ManagementServerMetrics GetMetricsFromManagementServer()
+        {
+            return new ManagementServerMetrics();
+        }
+
+        /// <summary>
+        /// A new list each call: callers clear it.
+        /// </summary>
+        public List<AgentMetrics> GetMetricsForAllAgents()
+        {
+            lock (m_Lock)
+            {
+                return m_Metrics.Values.ToList();
+            }
+        }
+
+        public AgentMetrics GetMetricsForAgent(string AgentID)
+        {
+            AgentMetrics theMetrics = null;
+            lock (m_Lock)
+            {
+                if (AgentID != null) m_Metrics.TryGetValue(AgentID, out theMetrics);
+            }
+            return theMetrics;
+        }
+
+        #endregion
+    }
+}
