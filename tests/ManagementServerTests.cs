@@ -93,6 +93,70 @@ namespace Backend.Tests
             Assert.False(Call<GetTrialLicenseKeyResponseMessage>("GetTrialLicenseKeyRequest", new GetTrialLicenseKeyRequestMessage(), session).ResponseResult);
         }
 
+        [Fact]
+        public void Repository_CreatesReadsAndDeletesATask()
+        {
+            string session = OpenAdmin();
+            var created = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
+            {
+                Action = ActionType.Create,
+                Task = new TaskConstruct { Name = "Nightly", ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+            }, session);
+            Assert.True(created.ResponseResult, created.ResponseErrorText);
+
+            var read = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage { Action = ActionType.View, Task = new TaskConstruct { ID = created.Task.ID } }, session);
+            Assert.Equal("Nightly", read.Task.Name);
+
+            var deleted = Call<DeleteConstructsResponseMessage>("DeleteConstructsRequest", new DeleteConstructsRequestMessage { ConstructIDs = { created.Task.ID } }, session);
+            Assert.True(deleted.ResponseResult, deleted.ResponseErrorText);
+            Assert.False(Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage { Action = ActionType.View, Task = new TaskConstruct { ID = created.Task.ID } }, session).ResponseResult);
+        }
+
+        [Fact]
+        public void Permissions_AUserWithoutRightsIsRefused()
+        {
+            string admin = OpenAdmin();
+            var user = Call<ModifyUserResponseMessage>("ModifyUserRequest", new ModifyUserRequestMessage
+            {
+                Action = ActionType.Create,
+                User = new UserConstruct { Name = "clerk", Username = "clerk", Password = "pw", ParentID = "{CF0A8EFD-08A7-47b1-9A2A-335B743D284A}" }
+            }, admin);
+            Assert.True(user.ResponseResult, user.ResponseErrorText);
+
+            string clerk = Open("clerk", "pw", ClientType.POV).ConnectionID;
+            var refused = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
+            {
+                Action = ActionType.Create,
+                Task = new TaskConstruct { Name = "Not mine", ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+            }, clerk);
+            Assert.False(refused.ResponseResult);
+            Assert.Equal(ResponseResultTypes.Unauthorized, refused.ResponseResultType);
+        }
+
+        [Fact]
+        public void RunTask_ReachesTheAgentWhoseReportEndsTheInstance()
+        {
+            string agentSession = ExecutionServerTests.OpenAgent(m_Services);
+            string agentID = m_Services.Program.ExecutionServer.GetSessionFromSessionID(agentSession).Agent.ID;
+            string session = OpenAdmin();
+            var task = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
+            {
+                Action = ActionType.Create,
+                Task = new TaskConstruct { Name = "Run me", ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+            }, session).Task;
+
+            var run = Call<RunTasksResponseMessage>("RunTasksRequest", new RunTasksRequestMessage { TaskIDs = new System.Collections.Generic.List<string> { task.ID }, AgentID = agentID }, session);
+            Assert.True(run.ResponseResult, run.ResponseErrorText);
+            string instanceID = Assert.Single(run.InstanceIDs);
+
+            var queued = ExecutionServerTests.TakeMessages(m_Services, agentSession);
+            var command = Assert.Single(queued, m => ((string)m["__type"]).StartsWith("RunTaskOnAgentRequestMessage"));
+            Assert.Equal(instanceID, (string)command["InstanceID"]);
+
+            var done = m_Services.PostJsonRead(m_Services.AgentRest("task/runcompleted"), new { ConnectionID = agentSession, InstanceID = instanceID, ResultCode = (int)ResultCodeType.Completed });
+            Assert.True((bool)done["ResponseResult"]);
+        }
+
         private static string Compress(string text)
         {
             var output = new MemoryStream();
