@@ -20,6 +20,8 @@ namespace BelveNex.Communications.Server.StandIn
 
         private readonly List<EngineEvent> m_AuditEvents = new List<EngineEvent>();
         private readonly Dictionary<string, object> m_Properties = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private readonly List<AutomationConstruct> m_RecycleBin = new List<AutomationConstruct>();
+        private readonly HashSet<BPAManagementServerSession> m_Subscribers = new HashSet<BPAManagementServerSession>();
         private ServerPropertiesConstruct m_ServerProperties = new ServerPropertiesConstruct { DefaultHolidays = string.Empty };
 
         #endregion
@@ -51,12 +53,17 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// No request stores API permissions, so only the administrator is an API user.
+        /// The administrator, and a user who holds (or whose group holds) an API permission.
         /// </summary>
         public bool IsValidAPIUser(string UserName)
         {
             var theUser = GetUserRequest(UserName);
-            return theUser != null && IsAdministrator(theUser.ID);
+            if (theUser == null)
+                return false;
+            lock (m_Lock)
+            {
+                return IsAdministrator(theUser.ID) || m_ApiPermissions.Values.Any(p => IsGrantee(p.UserID, theUser.ID));
+            }
         }
 
         #endregion
@@ -89,6 +96,10 @@ namespace BelveNex.Communications.Server.StandIn
         {
             if (theSession?.User != null)
                 Audit(theSession.User.ID, theSession, "Session closed");
+            lock (m_Lock)
+            {
+                m_Subscribers.Remove(theSession);
+            }
         }
 
         public ModifyCredentialsResponseMessage ModifyCredentialsRequest(ModifyCredentialsRequestMessage Request, BPAManagementServerSession theSession)
@@ -197,19 +208,81 @@ namespace BelveNex.Communications.Server.StandIn
             return Answer<DeleteConstructsResponseMessage>(true);
         }
 
+        /// <summary>
+        /// Moves the constructs named into a folder. Each needs Edit, and so does the folder.
+        /// </summary>
         public MoveConstructsResponseMessage MoveConstructsRequest(MoveConstructsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<MoveConstructsResponseMessage>(false, "the request names no constructs to move");
+            var theConstructs = new List<AutomationConstruct>();
+            string theError = CheckConstructs(Request.ConstructIDs, ItemPermissionType.Edit, Request.DestinationFolderID, theSession, theConstructs);
+            if (theError != null)
+                return theError.Length == 0 ? Refused<MoveConstructsResponseMessage>() : Answer<MoveConstructsResponseMessage>(false, theError);
+
+            foreach (var theConstruct in theConstructs)
+            {
+                lock (m_Lock)
+                {
+                    theConstruct.ParentID = Request.DestinationFolderID;
+                    theConstruct.ModifiedOn = DateTime.UtcNow;
+                }
+                Audit(theConstruct.ID, theSession, "Moved");
+            }
+            return Answer<MoveConstructsResponseMessage>(true);
         }
 
+        /// <summary>
+        /// Copies the constructs named into a folder, each under a new ID. Each needs View, the folder Edit.
+        /// </summary>
         public CopyConstructsResponseMessage CopyConstructsRequest(CopyConstructsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<CopyConstructsResponseMessage>(false, "the request names no constructs to copy");
+            var theConstructs = new List<AutomationConstruct>();
+            string theError = CheckConstructs(Request.ConstructIDs, ItemPermissionType.View, Request.DestinationFolderID, theSession, theConstructs);
+            if (theError != null)
+                return theError.Length == 0 ? Refused<CopyConstructsResponseMessage>() : Answer<CopyConstructsResponseMessage>(false, theError);
+
+            var theResponse = Answer<CopyConstructsResponseMessage>(true);
+            theResponse.ConstructIDs = new List<string>();
+            foreach (var theConstruct in theConstructs)
+            {
+                AutomationConstruct theCopy;
+                lock (m_Lock)
+                {
+                    theCopy = Clone(theConstruct);
+                }
+                theCopy.ID = "{" + Guid.NewGuid().ToString() + "}";
+                theCopy.ParentID = Request.DestinationFolderID;
+                theCopy.CreatedBy = theSession?.User?.ID ?? string.Empty;
+                theCopy.CreatedOn = theCopy.ModifiedOn = DateTime.UtcNow;
+                Store(theCopy);
+                Audit(theCopy.ID, theSession, "Copied from " + theConstruct.ID);
+                theResponse.ConstructIDs.Add(theCopy.ID);
+            }
+            return theResponse;
         }
 
+        /// <summary>
+        /// Gives a stored construct a new name. Needs Edit; a renamed agent is told its new name.
+        /// </summary>
         public RenameConstructResponseMessage RenameConstructRequest(RenameConstructRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<RenameConstructResponseMessage>(false, "the request names no construct to rename");
+            var theConstruct = Find<AutomationConstruct>(Request.ConstructID);
+            if (theConstruct == null)
+                return Answer<RenameConstructResponseMessage>(false, "no such construct: " + Request.ConstructID);
+            if (string.IsNullOrWhiteSpace(Request.NewName))
+                return Answer<RenameConstructResponseMessage>(false, "the request names no new name");
+            if (!AuthorizeAction(theSession?.User?.ID, theConstruct.ID, theConstruct.Type, ItemPermissionType.Edit))
+                return Refused<RenameConstructResponseMessage>();
+
+            AutomationConstruct thePrevious;
+            lock (m_Lock)
+            {
+                thePrevious = Clone(theConstruct);
+                theConstruct.Name = Request.NewName;
+                theConstruct.ModifiedOn = DateTime.UtcNow;
+            }
+            Audit(theConstruct.ID, theSession, "Renamed from " + thePrevious.Name);
+            TellAgent(theConstruct, thePrevious);
+            return Answer<RenameConstructResponseMessage>(true);
         }
 
         public ModifyConstructsResponseMessage ModifyConstructsRequest(ModifyConstructsRequestMessage Request, BPAManagementServerSession theSession)
@@ -217,14 +290,109 @@ namespace BelveNex.Communications.Server.StandIn
             return Answer<ModifyConstructsResponseMessage>(false, "the request carries no constructs");
         }
 
+        /// <summary>
+        /// Packages the constructs named, with everything the folders among them hold, as the XML
+        /// of a list of constructs. Each needs View.
+        /// </summary>
         public ExportConstructsResponseMessage ExportConstructsRequest(ExportConstructsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ExportConstructsResponseMessage>(false, "the request names no constructs to export");
+            var theConstructs = new List<AutomationConstruct>();
+            string theError = CheckConstructs(Request.ConstructIDs, ItemPermissionType.View, null, theSession, theConstructs);
+            if (theError != null)
+                return theError.Length == 0 ? Refused<ExportConstructsResponseMessage>() : Answer<ExportConstructsResponseMessage>(false, theError);
+
+            var thePackage = new List<AutomationConstruct>();
+            lock (m_Lock)
+            {
+                var theQueue = new Queue<AutomationConstruct>(theConstructs);
+                while (theQueue.Count > 0)
+                {
+                    var theConstruct = theQueue.Dequeue();
+                    if (thePackage.Any(c => c.ID == theConstruct.ID))
+                        continue;
+                    thePackage.Add(Clone(theConstruct));
+                    foreach (var theChild in m_Constructs.Values.Where(c => c.ParentID == theConstruct.ID))
+                        theQueue.Enqueue(theChild);
+                }
+            }
+
+            var theResponse = Answer<ExportConstructsResponseMessage>(true);
+            using (var theWriter = new StringWriter())
+            using (var theXml = System.Xml.XmlWriter.Create(theWriter))
+            {
+                new DataContractSerializer(typeof(List<AutomationConstruct>)).WriteObject(theXml, thePackage);
+                theXml.Flush();
+                theResponse.Package = theWriter.ToString();
+            }
+            return theResponse;
         }
 
+        /// <summary>
+        /// Reads a package made by an export into a folder (needs Edit there). Every construct gets
+        /// a new ID; the ones whose folder is not in the package go into the destination folder.
+        /// </summary>
         public ImportPackagesResponseMessage ImportPackagesRequest(ImportPackagesRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ImportPackagesResponseMessage>(false, "the request carries no packages");
+            if (!(Find<AutomationConstruct>(Request.DestinationFolderID) is FolderConstruct))
+                return Answer<ImportPackagesResponseMessage>(false, "no such folder: " + Request.DestinationFolderID);
+            if (!AuthorizeAction(theSession?.User?.ID, Request.DestinationFolderID, ConstructType.Folder, ItemPermissionType.Edit))
+                return Refused<ImportPackagesResponseMessage>();
+
+            List<AutomationConstruct> thePackage;
+            try
+            {
+                using (var theReader = System.Xml.XmlReader.Create(new StringReader(Request.Package ?? string.Empty)))
+                    thePackage = (List<AutomationConstruct>)new DataContractSerializer(typeof(List<AutomationConstruct>)).ReadObject(theReader);
+            }
+            catch (Exception theException)
+            {
+                return Answer<ImportPackagesResponseMessage>(false, "the package cannot be read: " + theException.Message);
+            }
+
+            var theNewIDs = thePackage.ToDictionary(c => c.ID, c => "{" + Guid.NewGuid().ToString() + "}");
+            var theResponse = Answer<ImportPackagesResponseMessage>(true);
+            theResponse.ConstructIDs = new List<string>();
+            foreach (var theConstruct in thePackage)
+            {
+                FillNulls(theConstruct);
+                theConstruct.ID = theNewIDs[theConstruct.ID];
+                theConstruct.ParentID = theNewIDs.ContainsKey(theConstruct.ParentID) ? theNewIDs[theConstruct.ParentID] : Request.DestinationFolderID;
+                theConstruct.CreatedBy = theSession?.User?.ID ?? string.Empty;
+                theConstruct.CreatedOn = theConstruct.ModifiedOn = DateTime.UtcNow;
+                Store(theConstruct);
+                Audit(theConstruct.ID, theSession, "Imported");
+                theResponse.ConstructIDs.Add(theConstruct.ID);
+            }
+            return theResponse;
+        }
+
+        /// <summary>
+        /// Finds the constructs named and checks the permission on each, and Edit on the
+        /// destination folder when one is given. Answers null when all is well, the reason
+        /// otherwise, and an empty reason when a permission is missing.
+        /// </summary>
+        private string CheckConstructs(List<string> IDs, ItemPermissionType Needed, string DestinationFolderID, BPAManagementServerSession theSession, List<AutomationConstruct> Found)
+        {
+            if (IDs == null || IDs.Count == 0)
+                return "the request names no constructs";
+            string userID = theSession?.User?.ID;
+            if (DestinationFolderID != null)
+            {
+                if (!(Find<AutomationConstruct>(DestinationFolderID) is FolderConstruct))
+                    return "no such folder: " + DestinationFolderID;
+                if (!AuthorizeAction(userID, DestinationFolderID, ConstructType.Folder, ItemPermissionType.Edit))
+                    return string.Empty;
+            }
+            foreach (var theID in IDs)
+            {
+                var theConstruct = Find<AutomationConstruct>(theID);
+                if (theConstruct == null)
+                    return "no such construct: " + theID;
+                if (!AuthorizeAction(userID, theConstruct.ID, theConstruct.Type, Needed))
+                    return string.Empty;
+                Found.Add(theConstruct);
+            }
+            return null;
         }
 
         /// <summary>
@@ -307,10 +475,16 @@ namespace BelveNex.Communications.Server.StandIn
                 m_ExecutionServer.RenameAgentRequestAsync(new RenameAgentRequestMessage { NewName = theConstruct.Name }, AgentSession(theConstruct.ID));
         }
 
+        /// <summary>
+        /// Takes a construct out of the store; it is kept in the recycle bin.
+        /// </summary>
         private void Remove(string ID)
         {
             lock (m_Lock)
             {
+                AutomationConstruct theConstruct;
+                if (m_Constructs.TryGetValue(ID, out theConstruct))
+                    m_RecycleBin.Add(theConstruct);
                 m_Constructs.Remove(ID);
             }
         }
@@ -714,14 +888,35 @@ namespace BelveNex.Communications.Server.StandIn
             return Answer<ModifyVaultConnectionsResponseMessage>(false, "the request carries no vault connections");
         }
 
+        /// <summary>
+        /// Adds the session to (or takes it from) the sessions that are sent the audit and
+        /// execution events, which they pick up with QueryMessageQueueRequest.
+        /// </summary>
         public ModifyEventSubscriptionResponseMessage ModifyEventSubscriptionRequest(ModifyEventSubscriptionRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ModifyEventSubscriptionResponseMessage>(false, "the request names no events");
+            lock (m_Lock)
+            {
+                if (Request.Subscribe) m_Subscribers.Add(theSession);
+                else m_Subscribers.Remove(theSession);
+            }
+            return Answer<ModifyEventSubscriptionResponseMessage>(true);
         }
 
+        /// <summary>
+        /// Removes the audit and execution events logged before the time given (the administrator only).
+        /// </summary>
         public TrimLoggingTableResponseMessage TrimLoggingTableRequest(TrimLoggingTableRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<TrimLoggingTableResponseMessage>(false, "the request names nothing to trim");
+            if (!IsAdministrator(theSession?.User?.ID))
+                return Refused<TrimLoggingTableResponseMessage>();
+            if (Request.OlderThan == default(DateTime))
+                return Answer<TrimLoggingTableResponseMessage>(false, "the request names nothing to trim");
+            lock (m_Lock)
+            {
+                m_AuditEvents.RemoveAll(e => e.On < Request.OlderThan.ToUniversalTime());
+                m_Events.RemoveAll(e => e.On < Request.OlderThan.ToUniversalTime());
+            }
+            return Answer<TrimLoggingTableResponseMessage>(true);
         }
 
         public TrimRevisionResponseMessage TrimRevisionRequest(TrimRevisionRequestMessage Request, BPAManagementServerSession theSession)
@@ -813,13 +1008,17 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Records who changed what, and when, for the audit events.
+        /// Records who changed what, and when, for the audit events, and queues the event for
+        /// the sessions that subscribed.
         /// </summary>
         private void Audit(string ConstructID, BPAManagementServerSession theSession, string What)
         {
             lock (m_Lock)
             {
-                m_AuditEvents.Add(new EngineEvent { ConstructID = ConstructID ?? string.Empty, Text = What + " by " + (theSession?.User?.Username ?? "the server"), On = DateTime.UtcNow });
+                var theEvent = new EngineEvent { ConstructID = ConstructID ?? string.Empty, Text = What + " by " + (theSession?.User?.Username ?? "the server"), On = DateTime.UtcNow };
+                m_AuditEvents.Add(theEvent);
+                foreach (var theSubscriber in m_Subscribers)
+                    theSubscriber.MessagesToClient.Add(new NotifyOfGeneralEventLoggedRequestMessage { GeneralEvent = new GeneralEventConstruct { ID = theEvent.ID, PrimaryConstructID = theEvent.ConstructID, TimeStamp = theEvent.On } });
             }
         }
 

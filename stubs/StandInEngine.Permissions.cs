@@ -15,6 +15,7 @@ namespace BelveNex.Communications.Server.StandIn
 
         private readonly Dictionary<string, ItemPermissionsConstruct> m_ItemPermissions = new Dictionary<string, ItemPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, SystemPermissionsConstruct> m_SystemPermissions = new Dictionary<string, SystemPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, ApiPermissionsConstruct> m_ApiPermissions = new Dictionary<string, ApiPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
 
         #endregion
 
@@ -67,12 +68,15 @@ namespace BelveNex.Communications.Server.StandIn
             return false;
         }
 
-        /// <summary>
-        /// No request stores API permissions, so only the administrator passes.
-        /// </summary>
         public bool AuthorizeAction(string userID, ApiPermissionType APIPermission)
         {
-            return IsAdministrator(userID);
+            if (IsAdministrator(userID))
+                return true;
+
+            lock (m_Lock)
+            {
+                return m_ApiPermissions.Values.Any(p => p.Permission == APIPermission && IsGrantee(p.UserID, userID));
+            }
         }
 
         private bool IsAdministrator(string userID)
@@ -147,34 +151,41 @@ namespace BelveNex.Communications.Server.StandIn
         /// </summary>
         public ModifySystemPermissionsResponseMessage ModifySystemPermissionsRequest(ModifySystemPermissionsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            if (!IsAdministrator(theSession?.User?.ID))
-                return Refused<ModifySystemPermissionsResponseMessage>();
+            return ServerPermissions(m_SystemPermissions, Request.Action, Request.SystemPermissions, theSession, (ModifySystemPermissionsResponseMessage r, List<SystemPermissionsConstruct> p) => r.SystemPermissions = p);
+        }
 
-            var given = (Request.SystemPermissions ?? new List<SystemPermissionsConstruct>()).Where(p => p != null).ToList();
-            if (Request.Action == ActionType.View)
+        /// <summary>
+        /// Lists (View: all of them), adds, changes or deletes API permissions; the administrator only.
+        /// </summary>
+        public ModifyApiPermissionsResponseMessage ModifyApiPermissionsRequest(ModifyApiPermissionsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return ServerPermissions(m_ApiPermissions, Request.Action, Request.ApiPermissions, theSession, (ModifyApiPermissionsResponseMessage r, List<ApiPermissionsConstruct> p) => r.ApiPermissions = p);
+        }
+
+        private R ServerPermissions<R, P>(Dictionary<string, P> thePermissions, ActionType theAction, List<P> theGiven, BPAManagementServerSession theSession, Action<R, List<P>> SetPermissions)
+            where R : ResponseMessageBase, new()
+            where P : ObjectConstruct
+        {
+            if (!IsAdministrator(theSession?.User?.ID))
+                return Refused<R>();
+
+            var given = (theGiven ?? new List<P>()).Where(p => p != null).ToList();
+            if (theAction == ActionType.View)
             {
-                var theResponse = Answer<ModifySystemPermissionsResponseMessage>(true);
+                var theResponse = Answer<R>(true);
                 lock (m_Lock)
                 {
-                    theResponse.SystemPermissions = m_SystemPermissions.Values.ToList();
+                    SetPermissions(theResponse, thePermissions.Values.ToList());
                 }
                 return theResponse;
             }
 
-            string error = ChangePermissions(m_SystemPermissions, Request.Action, given);
+            string error = ChangePermissions(thePermissions, theAction, given);
             if (error == null)
-                Audit(string.Empty, theSession, Request.Action + " of system permissions");
-            var theAnswer = Answer<ModifySystemPermissionsResponseMessage>(error == null, error);
-            theAnswer.SystemPermissions = given;
+                Audit(string.Empty, theSession, theAction + " of " + typeof(P).Name);
+            var theAnswer = Answer<R>(error == null, error);
+            SetPermissions(theAnswer, given);
             return theAnswer;
-        }
-
-        /// <summary>
-        /// The request carries no permissions to apply.
-        /// </summary>
-        public ModifyApiPermissionsResponseMessage ModifyApiPermissionsRequest(ModifyApiPermissionsRequestMessage Request, BPAManagementServerSession theSession)
-        {
-            return Answer<ModifyApiPermissionsResponseMessage>(false, "the request carries no API permissions");
         }
 
         /// <summary>

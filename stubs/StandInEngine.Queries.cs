@@ -15,62 +15,174 @@ namespace BelveNex.Communications.Server.StandIn
     {
         #region Listings
 
-        // These replies carry no list members, so they answer success with nothing in them.
+        // Each listing holds what the session's user may view.
 
-        public GetAllFoldersResponseMessage GetAllFoldersRequest(GetAllFoldersRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllFoldersResponseMessage>(true); }
+        public GetAllFoldersResponseMessage GetAllFoldersRequest(GetAllFoldersRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllFoldersResponseMessage>(r => r.Folders = Visible<FolderConstruct>(theSession));
+        }
 
-        public GetFolderContentsResponseMessage GetFolderContentsRequest(GetFolderContentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetFolderContentsResponseMessage>(true); }
+        public GetFolderContentsResponseMessage GetFolderContentsRequest(GetFolderContentsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            if (!(Find<AutomationConstruct>(Request.FolderID) is FolderConstruct))
+                return Answer<GetFolderContentsResponseMessage>(false, "no such folder: " + Request.FolderID);
+            var theResponse = Answer<GetFolderContentsResponseMessage>(true);
+            theResponse.ConstructInfos = Infos(Visible<AutomationConstruct>(theSession).Where(c => c.ParentID == Request.FolderID));
+            return theResponse;
+        }
 
-        public GetAllRepositoryContentsResponseMessage GetAllRepositoryContentsRequest(GetAllRepositoryContentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRepositoryContentsResponseMessage>(true); }
+        public GetAllRepositoryContentsResponseMessage GetAllRepositoryContentsRequest(GetAllRepositoryContentsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllRepositoryContentsResponseMessage>(r => r.ConstructInfos = Infos(Visible<AutomationConstruct>(theSession)));
+        }
 
-        public GetAllConnectedAgentsResponseMessage GetAllConnectedAgentsRequest(GetAllConnectedAgentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllConnectedAgentsResponseMessage>(true); }
+        public GetAllConnectedAgentsResponseMessage GetAllConnectedAgentsRequest(GetAllConnectedAgentsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllConnectedAgentsResponseMessage>(r => r.Agents = m_ExecutionServer == null ? new List<ConnectionInformation>() : m_ExecutionServer.GetConnectedAgentInformationList());
+        }
 
-        public GetAllAgentsResponseMessage GetAllAgentsRequest(GetAllAgentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllAgentsResponseMessage>(true); }
+        public GetAllAgentsResponseMessage GetAllAgentsRequest(GetAllAgentsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllAgentsResponseMessage>(r => r.Agents = Visible<AgentConstruct>(theSession));
+        }
 
-        public GetAllAgentGroupsResponseMessage GetAllAgentGroupsRequest(GetAllAgentGroupsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllAgentGroupsResponseMessage>(true); }
+        public GetAllAgentGroupsResponseMessage GetAllAgentGroupsRequest(GetAllAgentGroupsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllAgentGroupsResponseMessage>(r => r.AgentGroups = Visible<AgentGroupConstruct>(theSession));
+        }
 
-        public GetAllUsersResponseMessage GetAllUsersRequest(GetAllUsersRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllUsersResponseMessage>(true); }
+        public GetAllUsersResponseMessage GetAllUsersRequest(GetAllUsersRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllUsersResponseMessage>(r => r.Users = Visible<UserConstruct>(theSession));
+        }
 
-        public GetAllUserGroupsResponseMessage GetAllUserGroupsRequest(GetAllUserGroupsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllUserGroupsResponseMessage>(true); }
+        public GetAllUserGroupsResponseMessage GetAllUserGroupsRequest(GetAllUserGroupsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllUserGroupsResponseMessage>(r => r.UserGroups = Visible<UserGroupConstruct>(theSession));
+        }
 
-        public GetAllRunningWorkflowsResponseMessage GetAllRunningWorkflowsRequest(GetAllRunningWorkflowsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRunningWorkflowsResponseMessage>(true); }
+        public GetAllRunningWorkflowsResponseMessage GetAllRunningWorkflowsRequest(GetAllRunningWorkflowsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllRunningWorkflowsResponseMessage>(r => r.Instances = Running(ConstructType.Workflow));
+        }
 
-        public GetAllRunningTasksResponseMessage GetAllRunningTasksRequest(GetAllRunningTasksRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRunningTasksResponseMessage>(true); }
+        public GetAllRunningTasksResponseMessage GetAllRunningTasksRequest(GetAllRunningTasksRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllRunningTasksResponseMessage>(r => r.Instances = Running(ConstructType.Task));
+        }
 
-        public GetAllRunningProcessesResponseMessage GetAllRunningProcessesRequest(GetAllRunningProcessesRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetAllRunningProcessesResponseMessage>(true); }
+        public GetAllRunningProcessesResponseMessage GetAllRunningProcessesRequest(GetAllRunningProcessesRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            return Listing<GetAllRunningProcessesResponseMessage>(r => r.Instances = Running(ConstructType.Process));
+        }
 
         public QueryScheduleForecastResponseMessage QueryScheduleForecastRequest(QueryScheduleForecastRequestMessage Request, BPAManagementServerSession theSession) { return Answer<QueryScheduleForecastResponseMessage>(true); }
 
-        public QueryMessageQueueResponseMessage QueryMessageQueueRequest(QueryMessageQueueRequestMessage Request, BPAManagementServerSession theSession) { return Answer<QueryMessageQueueResponseMessage>(true); }
+        /// <summary>
+        /// Hands over the messages queued for the session (the events it subscribed to) and empties the queue.
+        /// </summary>
+        public QueryMessageQueueResponseMessage QueryMessageQueueRequest(QueryMessageQueueRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            var theResponse = Answer<QueryMessageQueueResponseMessage>(true);
+            lock (m_Lock)
+            {
+                theResponse.Messages = theSession.MessagesToClient.ToList();
+                theSession.MessagesToClient.Clear();
+            }
+            return theResponse;
+        }
 
-        public SearchResponseMessage SearchRequest(SearchRequestMessage Request, BPAManagementServerSession theSession) { return Answer<SearchResponseMessage>(true); }
+        /// <summary>
+        /// The constructs whose name or notes contain the text, case aside.
+        /// </summary>
+        public SearchResponseMessage SearchRequest(SearchRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            if (string.IsNullOrEmpty(Request.SearchText))
+                return Answer<SearchResponseMessage>(false, "the request names nothing to search for");
+            var theResponse = Answer<SearchResponseMessage>(true);
+            theResponse.ConstructInfos = Infos(Visible<AutomationConstruct>(theSession).Where(c =>
+                (c.Name ?? string.Empty).IndexOf(Request.SearchText, StringComparison.OrdinalIgnoreCase) >= 0
+                || (c.Notes ?? string.Empty).IndexOf(Request.SearchText, StringComparison.OrdinalIgnoreCase) >= 0));
+            return theResponse;
+        }
 
-        public GetRecycleBinContentsResponseMessage GetRecycleBinContentsRequest(GetRecycleBinContentsRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetRecycleBinContentsResponseMessage>(true); }
+        public GetRecycleBinContentsResponseMessage GetRecycleBinContentsRequest(GetRecycleBinContentsRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            var theResponse = Answer<GetRecycleBinContentsResponseMessage>(true);
+            lock (m_Lock)
+            {
+                theResponse.ConstructInfos = Infos(m_RecycleBin);
+            }
+            return theResponse;
+        }
 
         public QueryDoesObjectExistResponseMessage QueryDoesObjectExistRequest(QueryDoesObjectExistRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<QueryDoesObjectExistResponseMessage>(false, "the request names no object");
+            return Listing<QueryDoesObjectExistResponseMessage>(r => r.Exists = Find<AutomationConstruct>(Request.ConstructID) != null);
+        }
+
+        private static R Listing<R>(Action<R> Fill) where R : ResponseMessageBase, new()
+        {
+            var theResponse = Answer<R>(true);
+            Fill(theResponse);
+            return theResponse;
+        }
+
+        private List<T> Visible<T>(BPAManagementServerSession theSession) where T : AutomationConstruct
+        {
+            return All<T>().Where(c => AuthorizeAction(theSession?.User?.ID, c.ID, c.Type, ItemPermissionType.View)).ToList();
+        }
+
+        private static List<AutomationObjectInfoConstruct> Infos(IEnumerable<AutomationConstruct> theConstructs)
+        {
+            return theConstructs.Select(c => new AutomationObjectInfoConstruct { ID = c.ID, ParentID = c.ParentID, Name = c.Name, Type = c.Type, Enabled = c.Enabled }).ToList();
+        }
+
+        /// <summary>
+        /// The instances of a kind that have not ended.
+        /// </summary>
+        private List<InstanceConstruct> Running(ConstructType theType)
+        {
+            lock (m_Lock)
+            {
+                return m_Instances.Values.Where(i => i.ConstructType == theType && i.Status != (int)Status.Completed && i.Status != (int)Status.Failed && i.Status != (int)Status.Stopped).ToList();
+            }
         }
 
         #endregion
 
         #region Reports
 
-        public GetReportForTaskResponseMessage GetReportForTaskRequest(GetReportForTaskRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForTaskResponseMessage>(true); }
+        // A report lists the execution events that name the construct, as what ran or as the agent it ran on.
 
-        public GetReportForProcessResponseMessage GetReportForProcessRequest(GetReportForProcessRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForProcessResponseMessage>(true); }
+        public GetReportForTaskResponseMessage GetReportForTaskRequest(GetReportForTaskRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForTaskResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
 
-        public GetReportForWorkflowResponseMessage GetReportForWorkflowRequest(GetReportForWorkflowRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForWorkflowResponseMessage>(true); }
+        public GetReportForProcessResponseMessage GetReportForProcessRequest(GetReportForProcessRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForProcessResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
 
-        public GetReportForTriggerResponseMessage GetReportForTriggerRequest(GetReportForTriggerRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForTriggerResponseMessage>(true); }
+        public GetReportForWorkflowResponseMessage GetReportForWorkflowRequest(GetReportForWorkflowRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForWorkflowResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
 
-        public GetReportForAgentResponseMessage GetReportForAgentRequest(GetReportForAgentRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForAgentResponseMessage>(true); }
+        public GetReportForTriggerResponseMessage GetReportForTriggerRequest(GetReportForTriggerRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForTriggerResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
 
-        public GetReportForAgentGroupResponseMessage GetReportForAgentGroupRequest(GetReportForAgentGroupRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForAgentGroupResponseMessage>(true); }
+        public GetReportForAgentResponseMessage GetReportForAgentRequest(GetReportForAgentRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForAgentResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
 
-        public GetReportForUserResponseMessage GetReportForUserRequest(GetReportForUserRequestMessage Request, BPAManagementServerSession theSession) { return Answer<GetReportForUserResponseMessage>(true); }
+        public GetReportForAgentGroupResponseMessage GetReportForAgentGroupRequest(GetReportForAgentGroupRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForAgentGroupResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
+
+        public GetReportForUserResponseMessage GetReportForUserRequest(GetReportForUserRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForUserResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
+
+        private R Report<R>(string ConstructID, Action<R, List<ExecutionEventConstruct>> SetEvents) where R : ResponseMessageBase, new()
+        {
+            if (Find<AutomationConstruct>(ConstructID) == null)
+                return Answer<R>(false, "no such construct: " + ConstructID);
+            var theResponse = Answer<R>(true);
+            lock (m_Lock)
+            {
+                SetEvents(theResponse, m_Events.Select(ExecutionEventOf).Where(e => e.ConstructID == ConstructID || e.AgentID == ConstructID).ToList());
+            }
+            return theResponse;
+        }
 
         #endregion
+
 
         #region Events
 
@@ -99,19 +211,27 @@ namespace BelveNex.Communications.Server.StandIn
             List<ExecutionEventConstruct> theEvents;
             lock (m_Lock)
             {
-                theEvents = m_Events.Select(e => new ExecutionEventConstruct
-                {
-                    ID = e.ID,
-                    InstanceID = e.InstanceID ?? string.Empty,
-                    ConstructID = e.ConstructID ?? string.Empty,
-                    AgentID = (e.InstanceID != null && m_Instances.ContainsKey(e.InstanceID)) ? m_Instances[e.InstanceID].AgentID : string.Empty,
-                    TimeStamp = e.On
-                }).ToList();
+                theEvents = m_Events.Select(ExecutionEventOf).ToList();
             }
 
             var theResponse = new GetExecutedConstructsEventsResponseMessage();
             theResponse.ExecutionEvents = Page(theEvents, Request.WhereClause, Request.MinimumIndex, Request.PageSize, theResponse);
             return theResponse;
+        }
+
+        /// <summary>
+        /// The wire form of an execution event. Called under the lock.
+        /// </summary>
+        private ExecutionEventConstruct ExecutionEventOf(EngineEvent e)
+        {
+            return new ExecutionEventConstruct
+            {
+                ID = e.ID,
+                InstanceID = e.InstanceID ?? string.Empty,
+                ConstructID = e.ConstructID ?? string.Empty,
+                AgentID = (e.InstanceID != null && m_Instances.ContainsKey(e.InstanceID)) ? m_Instances[e.InstanceID].AgentID : string.Empty,
+                TimeStamp = e.On
+            };
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BelveNex.Constructs.v11;
+using BelveNex.Messages.WCF;
 
 namespace BelveNex.Communications.Server.StandIn
 {
@@ -116,11 +117,17 @@ namespace BelveNex.Communications.Server.StandIn
             return theInstance;
         }
 
+        /// <summary>
+        /// Logs an execution event and queues it for the sessions that subscribed.
+        /// </summary>
         private void Record(string ConstructID, string InstanceID, string Text)
         {
             lock (m_Lock)
             {
-                m_Events.Add(new EngineEvent { ConstructID = ConstructID, InstanceID = InstanceID, Text = Text, On = DateTime.UtcNow });
+                var theEvent = new EngineEvent { ConstructID = ConstructID, InstanceID = InstanceID, Text = Text, On = DateTime.UtcNow };
+                m_Events.Add(theEvent);
+                foreach (var theSubscriber in m_Subscribers)
+                    theSubscriber.MessagesToClient.Add(new NotifyOfExecutionEventLoggedRequestMessage { ExecutionEvent = ExecutionEventOf(theEvent) });
             }
         }
 

@@ -113,7 +113,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Permissions_AUserWithoutRightsIsRefused()
+        public void Permissions_GrantedRightsAreValidatedAndOthersRefused()
         {
             string admin = OpenAdmin();
             var user = Call<ModifyUserResponseMessage>("ModifyUserRequest", new ModifyUserRequestMessage
@@ -131,6 +131,29 @@ namespace Backend.Tests
             }, clerk);
             Assert.False(refused.ResponseResult);
             Assert.Equal(ResponseResultTypes.Unauthorized, refused.ResponseResultType);
+
+            const string tasksRoot = "{E893A7FD-2758-4315-9181-93F8728332E5}";
+            var granted = Call<ModifyItemPermissionsResponseMessage>("ModifyItemPermissionsRequest", new ModifyItemPermissionsRequestMessage
+            {
+                Action = ActionType.Create,
+                ItemPermissions = { new ItemPermissionsConstruct { ConstructID = tasksRoot, UserID = user.User.ID, Permission = ItemPermissionType.Edit } }
+            }, admin);
+            Assert.True(granted.ResponseResult, granted.ResponseErrorText);
+            Assert.True(Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = tasksRoot, UserID = user.User.ID, Operation = ItemPermissionType.Edit }, admin).ResponseResult);
+            Assert.False(Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = tasksRoot, UserID = user.User.ID, Operation = ItemPermissionType.Delete }, admin).ResponseResult);
+            Assert.True(Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
+            {
+                Action = ActionType.Create,
+                Task = new TaskConstruct { Name = "Mine now", ParentID = tasksRoot }
+            }, clerk).ResponseResult);
+
+            Assert.False(Call<ValidateSystemPermissionResponseMessage>("ValidateSystemPermissionRequest", new ValidateSystemPermissionRequestMessage { UserID = user.User.ID, Operation = SystemPermissionType.ServerMetrics }, admin).Result);
+            Call<ModifySystemPermissionsResponseMessage>("ModifySystemPermissionsRequest", new ModifySystemPermissionsRequestMessage
+            {
+                Action = ActionType.Create,
+                SystemPermissions = new System.Collections.Generic.List<SystemPermissionsConstruct> { new SystemPermissionsConstruct { UserID = user.User.ID, Permission = SystemPermissionType.ServerMetrics } }
+            }, admin);
+            Assert.True(Call<ValidateSystemPermissionResponseMessage>("ValidateSystemPermissionRequest", new ValidateSystemPermissionRequestMessage { UserID = user.User.ID, Operation = SystemPermissionType.ServerMetrics }, admin).Result);
         }
 
         [Fact]
@@ -152,10 +175,86 @@ namespace Backend.Tests
             var queued = ExecutionServerTests.TakeMessages(m_Services, agentSession);
             var command = Assert.Single(queued, m => ((string)m["__type"]).StartsWith("RunTaskOnAgentRequestMessage"));
             Assert.Equal(instanceID, (string)command["InstanceID"]);
+            Assert.Contains(Call<GetAllRunningTasksResponseMessage>("GetAllRunningTasksRequest", new GetAllRunningTasksRequestMessage(), session).Instances, i => i.ID == instanceID);
+
+            Call<PauseWorkflowItemsResponseMessage>("PauseWorkflowItemsRequest", new PauseWorkflowItemsRequestMessage { InstanceIDs = new System.Collections.Generic.List<string> { instanceID } }, session);
+            Assert.Single(ExecutionServerTests.TakeMessages(m_Services, agentSession), m => ((string)m["__type"]).StartsWith("PauseTaskOnAgentRequestMessage"));
 
             var done = m_Services.PostJsonRead(m_Services.AgentRest("task/runcompleted"), new { ConnectionID = agentSession, InstanceID = instanceID, ResultCode = (int)ResultCodeType.Completed });
             Assert.True((bool)done["ResponseResult"]);
+            var report = Call<GetReportForTaskResponseMessage>("GetReportForTaskRequest", new GetReportForTaskRequestMessage { ConstructID = task.ID }, session);
+            Assert.Contains(report.ExecutionEvents, e => e.InstanceID == instanceID && e.AgentID == agentID);
         }
+
+        [Fact]
+        public void Repository_MovesCopiesRenamesExportsAndImports()
+        {
+            string session = OpenAdmin();
+            string from = CreateFolder(session, "From"), to = CreateFolder(session, "To");
+            string task = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
+            {
+                Action = ActionType.Create,
+                Task = new TaskConstruct { Name = "Mover", ParentID = from }
+            }, session).Task.ID;
+
+            Assert.True(Call<MoveConstructsResponseMessage>("MoveConstructsRequest", new MoveConstructsRequestMessage { ConstructIDs = { task }, DestinationFolderID = to }, session).ResponseResult);
+            var copy = Call<CopyConstructsResponseMessage>("CopyConstructsRequest", new CopyConstructsRequestMessage { ConstructIDs = { task }, DestinationFolderID = from }, session);
+            Assert.True(Call<RenameConstructResponseMessage>("RenameConstructRequest", new RenameConstructRequestMessage { ConstructID = task, NewName = "Moved" }, session).ResponseResult);
+            Assert.Equal("Moved", Assert.Single(Contents(session, to)).Name);
+            Assert.Equal("Mover", Assert.Single(Contents(session, from), i => i.ID == Assert.Single(copy.ConstructIDs)).Name);
+
+            var export = Call<ExportConstructsResponseMessage>("ExportConstructsRequest", new ExportConstructsRequestMessage { ConstructIDs = { to } }, session);
+            Assert.True(export.ResponseResult, export.ResponseErrorText);
+            var import = Call<ImportPackagesResponseMessage>("ImportPackagesRequest", new ImportPackagesRequestMessage { Package = export.Package, DestinationFolderID = from }, session);
+            Assert.Equal(2, import.ConstructIDs.Count);
+            Assert.Equal("Moved", Assert.Single(Contents(session, import.ConstructIDs[0])).Name);
+
+            var refused = Call<MoveConstructsResponseMessage>("MoveConstructsRequest", new MoveConstructsRequestMessage { ConstructIDs = { task }, DestinationFolderID = task }, session);
+            Assert.False(refused.ResponseResult);
+        }
+
+        [Fact]
+        public void Listings_SearchExistenceAndRecycleBin()
+        {
+            string session = OpenAdmin();
+            string name = "Findable " + Guid.NewGuid();
+            string task = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
+            {
+                Action = ActionType.Create,
+                Task = new TaskConstruct { Name = name, ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+            }, session).Task.ID;
+
+            Assert.Equal(task, Assert.Single(Call<SearchResponseMessage>("SearchRequest", new SearchRequestMessage { SearchText = name.ToUpperInvariant() }, session).ConstructInfos).ID);
+            Assert.Contains(Call<GetAllRepositoryContentsResponseMessage>("GetAllRepositoryContentsRequest", new GetAllRepositoryContentsRequestMessage(), session).ConstructInfos, i => i.ID == task);
+            Assert.Contains(Call<GetAllUsersResponseMessage>("GetAllUsersRequest", new GetAllUsersRequestMessage(), session).Users, u => u.Username == "Administrator");
+            Assert.True(Call<QueryDoesObjectExistResponseMessage>("QueryDoesObjectExistRequest", new QueryDoesObjectExistRequestMessage { ConstructID = task }, session).Exists);
+
+            Call<DeleteConstructsResponseMessage>("DeleteConstructsRequest", new DeleteConstructsRequestMessage { ConstructIDs = { task } }, session);
+            Assert.False(Call<QueryDoesObjectExistResponseMessage>("QueryDoesObjectExistRequest", new QueryDoesObjectExistRequestMessage { ConstructID = task }, session).Exists);
+            Assert.Contains(Call<GetRecycleBinContentsResponseMessage>("GetRecycleBinContentsRequest", new GetRecycleBinContentsRequestMessage(), session).ConstructInfos, i => i.ID == task);
+        }
+
+        [Fact]
+        public void EventSubscription_QueuesTheEventsForThePoll()
+        {
+            string session = OpenAdmin();
+            Assert.True(Call<ModifyEventSubscriptionResponseMessage>("ModifyEventSubscriptionRequest", new ModifyEventSubscriptionRequestMessage { Subscribe = true }, session).ResponseResult);
+            string folder = CreateFolder(session, "Watched");
+
+            var first = Call<QueryMessageQueueResponseMessage>("QueryMessageQueueRequest", new QueryMessageQueueRequestMessage(), session);
+            Assert.Contains(first.Messages, m => (m as NotifyOfGeneralEventLoggedRequestMessage)?.GeneralEvent.PrimaryConstructID == folder);
+            Assert.Empty(Call<QueryMessageQueueResponseMessage>("QueryMessageQueueRequest", new QueryMessageQueueRequestMessage(), session).Messages);
+        }
+
+        private string CreateFolder(string session, string name)
+            => Call<ModifyFolderResponseMessage>("ModifyFolderRequest", new ModifyFolderRequestMessage
+            {
+                Action = ActionType.Create,
+                Folder = new FolderConstruct { Name = name, ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+            }, session).Folder.ID;
+
+        private System.Collections.Generic.List<AutomationObjectInfoConstruct> Contents(string session, string folder)
+            => Call<GetFolderContentsResponseMessage>("GetFolderContentsRequest", new GetFolderContentsRequestMessage { FolderID = folder }, session).ConstructInfos;
 
         private static string Compress(string text)
         {

@@ -41,5 +41,22 @@ namespace BelveNex.Constructs.v11
         }
     }
 
+    /// <summary>
+    /// One right to use an operation of the REST API.
+    /// </summary>
+    [DataContract]
+    public class ApiPermissionsConstruct : ObjectConstruct
+    {
+        /// <summary>The user or user group that holds the permission.</summary>
+        [DataMember] public string UserID { get; set; }
+        /// <summary>The right held.</summary>
+        [DataMember] public ApiPermissionType Permission { get; set; }
+
+        public ApiPermissionsConstruct()
+        {
+            UserID = string.Empty;
+        }
+    }
+
     #endregion
 }

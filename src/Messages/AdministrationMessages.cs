@@ -14,6 +14,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForTaskRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -22,6 +23,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForTaskResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     /// <summary>
@@ -30,6 +33,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForProcessRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -38,6 +42,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForProcessResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     /// <summary>
@@ -46,6 +52,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForWorkflowRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -54,6 +61,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForWorkflowResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     /// <summary>
@@ -62,6 +71,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForTriggerRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -70,6 +80,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForTriggerResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     /// <summary>
@@ -78,6 +90,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForAgentRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -86,6 +99,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForAgentResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     /// <summary>
@@ -94,6 +109,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForAgentGroupRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -102,6 +118,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForAgentGroupResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     /// <summary>
@@ -110,6 +128,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForUserRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -118,6 +137,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetReportForUserResponseMessage : ResponseMessageBase
     {
+        /// <summary>The execution events that name the construct.</summary>
+        [DataMember] public List<ExecutionEventConstruct> ExecutionEvents { get; set; }
     }
 
     #endregion
@@ -146,6 +167,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class TrimLoggingTableRequestMessage : MessageBase
     {
+        /// <summary>Events logged before this time are removed.</summary>
+        [DataMember] public DateTime OlderThan { get; set; }
     }
 
     /// <summary>
@@ -418,6 +441,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyEventSubscriptionRequestMessage : MessageBase
     {
+        /// <summary>True to be sent the events logged from now on, false to stop.</summary>
+        [DataMember] public bool Subscribe { get; set; }
     }
 
     /// <summary>

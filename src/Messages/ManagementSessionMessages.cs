@@ -42,6 +42,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class NotifyOfExecutionEventLoggedRequestMessage : MessageBase
     {
+        [DataMember] public ExecutionEventConstruct ExecutionEvent { get; set; }
     }
 
     /// <summary>
@@ -50,6 +51,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class NotifyOfGeneralEventLoggedRequestMessage : MessageBase
     {
+        [DataMember] public GeneralEventConstruct GeneralEvent { get; set; }
     }
 
     /// <summary>

@@ -54,11 +54,13 @@ namespace BelveNex.Messages.WCF
     }
 
     /// <summary>
-    /// Replaces the API permissions.
+    /// Lists, adds, changes or deletes API permissions.
     /// </summary>
     [DataContract]
     public class ModifyApiPermissionsRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        [DataMember] public List<ApiPermissionsConstruct> ApiPermissions { get; set; }
     }
 
     /// <summary>
@@ -67,6 +69,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyApiPermissionsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<ApiPermissionsConstruct> ApiPermissions { get; set; }
     }
 
     #endregion

@@ -22,6 +22,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllFoldersResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<FolderConstruct> Folders { get; set; }
     }
 
     /// <summary>
@@ -30,6 +31,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetFolderContentsRequestMessage : MessageBase
     {
+        [DataMember] public string FolderID { get; set; }
     }
 
     /// <summary>
@@ -38,6 +40,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetFolderContentsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AutomationObjectInfoConstruct> ConstructInfos { get; set; }
     }
 
     /// <summary>
@@ -54,6 +57,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllRepositoryContentsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AutomationObjectInfoConstruct> ConstructInfos { get; set; }
     }
 
     /// <summary>
@@ -70,6 +74,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllConnectedAgentsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<ConnectionInformation> Agents { get; set; }
     }
 
     /// <summary>
@@ -86,6 +91,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllAgentsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AgentConstruct> Agents { get; set; }
     }
 
     /// <summary>
@@ -102,6 +108,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllAgentGroupsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AgentGroupConstruct> AgentGroups { get; set; }
     }
 
     /// <summary>
@@ -118,6 +125,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllUsersResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<UserConstruct> Users { get; set; }
     }
 
     /// <summary>
@@ -134,6 +142,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllUserGroupsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<UserGroupConstruct> UserGroups { get; set; }
     }
 
     #endregion
@@ -196,6 +205,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class QueryDoesObjectExistRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
     }
 
     /// <summary>
@@ -204,6 +214,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class QueryDoesObjectExistResponseMessage : ResponseMessageBase
     {
+        [DataMember] public bool Exists { get; set; }
     }
 
     /// <summary>
@@ -236,6 +247,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class QueryMessageQueueResponseMessage : ResponseMessageBase
     {
+        /// <summary>The messages queued for the session since its last poll.</summary>
+        [DataMember] public List<MessageBase> Messages { get; set; }
     }
 
     /// <summary>
@@ -244,6 +257,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class SearchRequestMessage : MessageBase
     {
+        /// <summary>Text that the name or the notes of a construct contain.</summary>
+        [DataMember] public string SearchText { get; set; }
     }
 
     /// <summary>
@@ -252,6 +267,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class SearchResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AutomationObjectInfoConstruct> ConstructInfos { get; set; }
     }
 
     /// <summary>
@@ -268,6 +284,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetRecycleBinContentsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AutomationObjectInfoConstruct> ConstructInfos { get; set; }
     }
 
     #endregion

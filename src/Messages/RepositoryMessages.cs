@@ -224,6 +224,15 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class MoveConstructsRequestMessage : MessageBase
     {
+        /// <summary>IDs of the constructs to move. Starts empty.</summary>
+        [DataMember] public List<string> ConstructIDs { get; set; }
+        /// <summary>The folder they go to.</summary>
+        [DataMember] public string DestinationFolderID { get; set; }
+
+        public MoveConstructsRequestMessage()
+        {
+            ConstructIDs = new List<string>();
+        }
     }
 
     /// <summary>
@@ -240,6 +249,15 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class CopyConstructsRequestMessage : MessageBase
     {
+        /// <summary>IDs of the constructs to copy. Starts empty.</summary>
+        [DataMember] public List<string> ConstructIDs { get; set; }
+        /// <summary>The folder the copies go to.</summary>
+        [DataMember] public string DestinationFolderID { get; set; }
+
+        public CopyConstructsRequestMessage()
+        {
+            ConstructIDs = new List<string>();
+        }
     }
 
     /// <summary>
@@ -248,6 +266,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class CopyConstructsResponseMessage : ResponseMessageBase
     {
+        /// <summary>IDs of the copies, in the order of the request.</summary>
+        [DataMember] public List<string> ConstructIDs { get; set; }
     }
 
     /// <summary>
@@ -256,6 +276,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class RenameConstructRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
+        [DataMember] public string NewName { get; set; }
     }
 
     /// <summary>
@@ -336,6 +358,13 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ExportConstructsRequestMessage : MessageBase
     {
+        /// <summary>IDs of the constructs to export. Starts empty.</summary>
+        [DataMember] public List<string> ConstructIDs { get; set; }
+
+        public ExportConstructsRequestMessage()
+        {
+            ConstructIDs = new List<string>();
+        }
     }
 
     /// <summary>
@@ -344,6 +373,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ExportConstructsResponseMessage : ResponseMessageBase
     {
+        /// <summary>The package: the constructs and what the folders among them hold, as XML.</summary>
+        [DataMember] public string Package { get; set; }
     }
 
     /// <summary>
@@ -352,6 +383,10 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ImportPackagesRequestMessage : MessageBase
     {
+        /// <summary>A package made by an export.</summary>
+        [DataMember] public string Package { get; set; }
+        /// <summary>The folder the package goes to.</summary>
+        [DataMember] public string DestinationFolderID { get; set; }
     }
 
     /// <summary>
@@ -360,6 +395,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ImportPackagesResponseMessage : ResponseMessageBase
     {
+        /// <summary>IDs of the constructs made from the package.</summary>
+        [DataMember] public List<string> ConstructIDs { get; set; }
     }
 
     #endregion

@@ -293,6 +293,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllRunningWorkflowsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<InstanceConstruct> Instances { get; set; }
     }
 
     /// <summary>
@@ -309,6 +310,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllRunningTasksResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<InstanceConstruct> Instances { get; set; }
     }
 
     /// <summary>
@@ -325,6 +327,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class GetAllRunningProcessesResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<InstanceConstruct> Instances { get; set; }
     }
 
     #endregion
