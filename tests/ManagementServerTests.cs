@@ -25,7 +25,7 @@ namespace Backend.Tests
 
         private string Url => m_Services.Url("ManagementServerHTTPPort", "BPAManagementServer/");
 
-        private TResponse Call<TResponse>(string operation, object request, string sessionId = null) where TResponse : class
+        internal TResponse Call<TResponse>(string operation, object request, string sessionId = null) where TResponse : class
             => m_Services.Call<TResponse>(Url, Contract, operation, request, sessionId);
 
         private OpenSessionResponseMessage Open(string user, string password, ClientType type = ClientType.WindowsApp)
