@@ -33,6 +33,11 @@ namespace BelveNex.Communications.Server.StandIn
         /// </summary>
         public bool APILicenseValid { get; set; }
 
+        /// <summary>
+        /// The answer to APIEnabled: the API is on unless a test turns it off.
+        /// </summary>
+        public bool APIIsEnabled { get; set; } = true;
+
         #endregion
 
         #region Service implementor
@@ -44,7 +49,7 @@ namespace BelveNex.Communications.Server.StandIn
 
         public bool APIEnabled()
         {
-            return true;
+            return APIIsEnabled;
         }
 
         public bool IsValidAPILicense()

@@ -205,7 +205,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Gate_RefusesMissingAndWrongCredentialsAndAnUnlicensedServer()
+        public void Gate_RefusesMissingAndWrongCredentialsAnUnlicensedServerAndADisabledApi()
         {
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "tasks/index", user: null).StatusCode);
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "tasks/index", password: "wrong").StatusCode);
@@ -213,6 +213,16 @@ namespace Backend.Tests
             var unlicensed = Send(HttpMethod.Get, "tasks/index");
             Assert.Equal((HttpStatusCode)402, unlicensed.StatusCode);
             Assert.Contains("license", unlicensed.Content.ReadAsStringAsync().Result, StringComparison.OrdinalIgnoreCase);
+
+            m_Services.Program.Engine.APIIsEnabled = false;
+            try
+            {
+                Assert.Equal(HttpStatusCode.Forbidden, Send(HttpMethod.Get, "tasks/index").StatusCode);
+            }
+            finally
+            {
+                m_Services.Program.Engine.APIIsEnabled = true;
+            }
         }
     }
 }
