@@ -11,6 +11,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
+using BelveNex.Utilities.v11;
 
 namespace BelveNex.Communications.Server.StandIn
 {
@@ -23,6 +24,10 @@ namespace BelveNex.Communications.Server.StandIn
         private readonly List<AutomationConstruct> m_RecycleBin = new List<AutomationConstruct>();
         private readonly HashSet<BPAManagementServerSession> m_Subscribers = new HashSet<BPAManagementServerSession>();
         private ServerPropertiesConstruct m_ServerProperties = new ServerPropertiesConstruct { DefaultHolidays = string.Empty };
+        private readonly Dictionary<string, VaultConnectionConstruct> m_VaultConnections = new Dictionary<string, VaultConnectionConstruct>(StringComparer.OrdinalIgnoreCase);
+        private readonly HashSet<string> m_Breakpoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, Dictionary<string, string>> m_AtBreakpoint = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, string> m_WorkflowItemOfInstance = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
         #endregion
 
@@ -107,9 +112,30 @@ namespace BelveNex.Communications.Server.StandIn
             }
         }
 
+        /// <summary>
+        /// Changes the session user's password. Both passwords arrive encrypted as at session
+        /// open; the current one must match.
+        /// </summary>
         public ModifyCredentialsResponseMessage ModifyCredentialsRequest(ModifyCredentialsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ModifyCredentialsResponseMessage>(false, "the request carries no credentials");
+            var theUser = Find<UserConstruct>(theSession?.User?.ID);
+            if (theUser == null || !theUser.ValidatePassword(StringManager.DecryptWithMostAdvanced(Request.Password)))
+            {
+                var theRefusal = Answer<ModifyCredentialsResponseMessage>(false, "invalid credentials");
+                theRefusal.ResponseResultType = ResponseResultTypes.AuthenticationFailure;
+                return theRefusal;
+            }
+            string theNewPassword = StringManager.DecryptWithMostAdvanced(Request.NewPassword);
+            if (theNewPassword.Length == 0)
+                return Answer<ModifyCredentialsResponseMessage>(false, "the new password is empty or does not decrypt");
+
+            lock (m_Lock)
+            {
+                theUser.Password = theNewPassword;
+                theUser.ModifiedOn = DateTime.UtcNow;
+            }
+            Audit(theUser.ID, theSession, "Credentials changed");
+            return Answer<ModifyCredentialsResponseMessage>(true);
         }
 
         #endregion
@@ -290,9 +316,42 @@ namespace BelveNex.Communications.Server.StandIn
             return Answer<RenameConstructResponseMessage>(true);
         }
 
+        /// <summary>
+        /// Applies the action to each construct in turn as the modify request of its kind does
+        /// (same checks); the first that fails ends the request with its answer.
+        /// </summary>
         public ModifyConstructsResponseMessage ModifyConstructsRequest(ModifyConstructsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ModifyConstructsResponseMessage>(false, "the request carries no constructs");
+            var theConstructs = (Request.Constructs ?? new List<AutomationConstruct>()).Where(c => c != null).ToList();
+            if (theConstructs.Count == 0)
+                return Answer<ModifyConstructsResponseMessage>(false, "the request carries no constructs");
+
+            var theResponse = Answer<ModifyConstructsResponseMessage>(true);
+            theResponse.Constructs = new List<AutomationConstruct>();
+            Action<ModifyConstructsResponseMessage, AutomationConstruct> Keep = (r, c) => theResponse.Constructs.Add(c);
+            foreach (var theConstruct in theConstructs)
+            {
+                ModifyConstructsResponseMessage theAnswer;
+                switch (theConstruct)
+                {
+                    case FolderConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, FolderConstruct>(Request.Action, c, theSession, Keep); break;
+                    case TaskConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, TaskConstruct>(Request.Action, c, theSession, Keep); break;
+                    case TriggerConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, TriggerConstruct>(Request.Action, c, theSession, Keep); break;
+                    case WorkFlowConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, WorkFlowConstruct>(Request.Action, c, theSession, Keep); break;
+                    case ProcessConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, ProcessConstruct>(Request.Action, c, theSession, Keep); break;
+                    case AgentConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, AgentConstruct>(Request.Action, c, theSession, Keep); break;
+                    case AgentGroupConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, AgentGroupConstruct>(Request.Action, c, theSession, Keep); break;
+                    case UserConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, UserConstruct>(Request.Action, c, theSession, Keep); break;
+                    case UserGroupConstruct c: theAnswer = Modify<ModifyConstructsResponseMessage, UserGroupConstruct>(Request.Action, c, theSession, Keep); break;
+                    default: theAnswer = Answer<ModifyConstructsResponseMessage>(false, "not a construct of the repository: " + theConstruct.ID); break;
+                }
+                if (!theAnswer.ResponseResult)
+                {
+                    theAnswer.Constructs = theResponse.Constructs;
+                    return theAnswer;
+                }
+            }
+            return theResponse;
         }
 
         /// <summary>
@@ -555,16 +614,30 @@ namespace BelveNex.Communications.Server.StandIn
             return theResponse;
         }
 
+        /// <summary>
+        /// The properties of one item of a workflow, kept per item under the workflow's rights.
+        /// </summary>
         public ModifyWorkflowItemPropertiesResponseMessage ModifyWorkflowItemPropertiesRequest(ModifyWorkflowItemPropertiesRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ModifyWorkflowItemPropertiesResponseMessage>(false, "the request names no workflow item");
+            var theWorkflow = Find<WorkFlowConstruct>(Request.WorkflowID);
+            if (theWorkflow != null && !HasItem(theWorkflow, Request.WorkflowItemID))
+                return Answer<ModifyWorkflowItemPropertiesResponseMessage>(false, "no such workflow item: " + Request.WorkflowItemID);
+            if (Request.WorkflowProperties != null) Request.WorkflowProperties.WorkflowID = Request.WorkflowID;
+            return Properties(Request.Action, Request.WorkflowID, ConstructType.Workflow, Request.WorkflowProperties, theSession,
+                () => new WorkflowPropertiesConstruct { WorkflowID = Request.WorkflowID },
+                (ModifyWorkflowItemPropertiesResponseMessage r, WorkflowPropertiesConstruct p) => r.WorkflowProperties = p, Request.WorkflowItemID);
+        }
+
+        private static bool HasItem(WorkFlowConstruct theWorkflow, string WorkflowItemID)
+        {
+            return (theWorkflow.Items ?? new List<WorkFlowItemConstruct>()).Any(i => i != null && string.Equals(i.ID, WorkflowItemID, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
         /// Reads (View, needs View) or replaces (Update, needs Edit) the properties kept for one
-        /// construct; properties never set read as empty.
+        /// construct, or for one part of it (Key); properties never set read as empty.
         /// </summary>
-        private R Properties<R, P>(ActionType theAction, string OwnerID, ConstructType theType, P theProperties, BPAManagementServerSession theSession, Func<P> MakeEmpty, Action<R, P> SetProperties)
+        private R Properties<R, P>(ActionType theAction, string OwnerID, ConstructType theType, P theProperties, BPAManagementServerSession theSession, Func<P> MakeEmpty, Action<R, P> SetProperties, string Key = null)
             where R : ResponseMessageBase, new()
             where P : class
         {
@@ -582,9 +655,9 @@ namespace BelveNex.Communications.Server.StandIn
             {
                 object held;
                 if (theAction == ActionType.Update)
-                    m_Properties[OwnerID] = theProperties;
+                    m_Properties[Key ?? OwnerID] = theProperties;
                 else
-                    theProperties = m_Properties.TryGetValue(OwnerID, out held) ? (P)held : MakeEmpty();
+                    theProperties = m_Properties.TryGetValue(Key ?? OwnerID, out held) ? (P)held : MakeEmpty();
             }
             if (theAction == ActionType.Update)
                 Audit(OwnerID, theSession, "Properties updated");
@@ -615,7 +688,7 @@ namespace BelveNex.Communications.Server.StandIn
         /// <summary>
         /// Runs the workflow's task and process items, each on its agent, under one workflow
         /// instance; a workflow without such items only gets the instance. Every agent the items
-        /// name must be connected.
+        /// name must be connected. An item with a breakpoint is not sent: it waits paused for a step.
         /// </summary>
         public RunWorkflowResponseMessage RunWorkflowRequest(RunWorkflowRequestMessage Request, BPAManagementServerSession theSession)
         {
@@ -633,7 +706,25 @@ namespace BelveNex.Communications.Server.StandIn
             var theInstance = NewInstance(theWorkflow, string.Empty, null, theSession);
             var theVariables = Request.Variables ?? theWorkflow.Variables;
             foreach (var theItem in theItems)
-                Launch(Find<AutomationConstruct>(theItem.ConstructID), theItem.AgentID, theVariables, theInstance.ID, theSession);
+            {
+                bool held;
+                lock (m_Lock)
+                {
+                    held = m_Breakpoints.Contains(theItem.ID);
+                }
+                var theConstruct = Find<AutomationConstruct>(theItem.ConstructID);
+                var theItemInstance = held ? NewInstance(theConstruct, theItem.AgentID, theInstance.ID, theSession) : Launch(theConstruct, theItem.AgentID, theVariables, theInstance.ID, theSession);
+                lock (m_Lock)
+                {
+                    m_WorkflowItemOfInstance[theItemInstance.ID] = theItem.ID;
+                    if (held) m_AtBreakpoint[theItemInstance.ID] = theVariables;
+                }
+                if (held)
+                {
+                    SetInstanceStatus(theItemInstance.ID, Status.Paused);
+                    Record(theConstruct.ID, theItemInstance.ID, "Waiting at a breakpoint");
+                }
+            }
 
             var theResponse = Answer<RunWorkflowResponseMessage>(true);
             theResponse.InstanceIDs = new List<string> { theInstance.ID };
@@ -648,7 +739,7 @@ namespace BelveNex.Communications.Server.StandIn
         public StopAllWorkflowsResponseMessage StopAllWorkflowsRequest(StopAllWorkflowsRequestMessage Request, BPAManagementServerSession theSession)
         {
             var theIDs = Instances().Where(i => i.ConstructType == ConstructType.Workflow && i.CompletionState == CompletionState.Running).Select(i => i.ID).ToList();
-            return Control<StopAllWorkflowsResponseMessage>(theIDs, Status.Stopped, theSession);
+            return theIDs.Count == 0 ? Answer<StopAllWorkflowsResponseMessage>(true) : Control<StopAllWorkflowsResponseMessage>(theIDs, Status.Stopped, theSession);
         }
 
         public StopWorkflowItemsResponseMessage StopWorkflowItemsRequest(StopWorkflowItemsRequestMessage Request, BPAManagementServerSession theSession)
@@ -677,7 +768,8 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Runs again, on the same agents, the failed items of the workflow's latest failed instance.
+        /// Runs again, on the same agents, the items of the workflow's latest failed instance whose
+        /// latest run failed.
         /// </summary>
         public ResumeFailedWorkflowResponseMessage ResumeFailedWorkflowRequest(ResumeFailedWorkflowRequestMessage Request, BPAManagementServerSession theSession)
         {
@@ -692,12 +784,24 @@ namespace BelveNex.Communications.Server.StandIn
             if (theFailed == null)
                 return Answer<ResumeFailedWorkflowResponseMessage>(false, "the workflow has no failed instance");
 
-            var theItems = all.Where(i => i.TransactionID == theFailed.ID && i.ID != theFailed.ID && i.CompletionState == CompletionState.Failed).ToList();
+            List<InstanceConstruct> theItems;
+            lock (m_Lock)
+            {
+                theItems = LatestItemRuns(theFailed.ID).Where(i => i.CompletionState == CompletionState.Failed).ToList();
+            }
             if (theItems.Any(i => AgentSession(i.AgentID) == null))
                 return Answer<ResumeFailedWorkflowResponseMessage>(false, "agent not connected");
 
             foreach (var theItem in theItems)
-                Launch(Find<AutomationConstruct>(theItem.ConstructID), theItem.AgentID, null, theFailed.ID, theSession);
+            {
+                var theRun = Launch(Find<AutomationConstruct>(theItem.ConstructID), theItem.AgentID, null, theFailed.ID, theSession);
+                lock (m_Lock)
+                {
+                    string theItemID;
+                    if (m_WorkflowItemOfInstance.TryGetValue(theItem.ID, out theItemID))
+                        m_WorkflowItemOfInstance[theRun.ID] = theItemID;
+                }
+            }
             lock (m_Lock)
             {
                 theFailed.Status = (int)Status.Running;
@@ -707,19 +811,62 @@ namespace BelveNex.Communications.Server.StandIn
             return Answer<ResumeFailedWorkflowResponseMessage>(true);
         }
 
+        /// <summary>
+        /// Sends an item instance waiting at a breakpoint to its agent, as the run would have, and
+        /// sets it running. Needs RunAndPause on what it runs.
+        /// </summary>
         public StepWorkflowItemResponseMessage StepWorkflowItemRequest(StepWorkflowItemRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<StepWorkflowItemResponseMessage>(false, "the request names no workflow item");
+            var theInstance = FindInstance(Request.InstanceID);
+            if (theInstance == null)
+                return Answer<StepWorkflowItemResponseMessage>(false, "no such instance: " + Request.InstanceID);
+            if (!AuthorizeAction(theSession?.User?.ID, theInstance.ConstructID, theInstance.ConstructType, ItemPermissionType.RunAndPause))
+                return Refused<StepWorkflowItemResponseMessage>();
+            if (AgentSession(theInstance.AgentID) == null)
+                return Answer<StepWorkflowItemResponseMessage>(false, "agent not connected");
+
+            Dictionary<string, string> theVariables;
+            lock (m_Lock)
+            {
+                if (!m_AtBreakpoint.TryGetValue(theInstance.ID, out theVariables))
+                    return Answer<StepWorkflowItemResponseMessage>(false, "the instance is not waiting at a breakpoint");
+                m_AtBreakpoint.Remove(theInstance.ID);
+            }
+            Send(theInstance, Find<AutomationConstruct>(theInstance.ConstructID), theVariables);
+            SetInstanceStatus(theInstance.ID, Status.Running);
+            Record(theInstance.ConstructID, theInstance.ID, "Stepped");
+            return Answer<StepWorkflowItemResponseMessage>(true);
         }
 
         public AddWorkflowBreakpointResponseMessage AddWorkflowBreakpointRequest(AddWorkflowBreakpointRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<AddWorkflowBreakpointResponseMessage>(false, "the request names no workflow item");
+            return Breakpoint<AddWorkflowBreakpointResponseMessage>(Request.WorkflowID, Request.WorkflowItemID, true, theSession);
         }
 
         public RemoveWorkflowBreakpointResponseMessage RemoveWorkflowBreakpointRequest(RemoveWorkflowBreakpointRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<RemoveWorkflowBreakpointResponseMessage>(false, "the request names no workflow item");
+            return Breakpoint<RemoveWorkflowBreakpointResponseMessage>(Request.WorkflowID, Request.WorkflowItemID, false, theSession);
+        }
+
+        /// <summary>
+        /// Sets or clears the breakpoint of an item of a workflow; needs Edit on the workflow.
+        /// </summary>
+        private R Breakpoint<R>(string WorkflowID, string WorkflowItemID, bool Set, BPAManagementServerSession theSession) where R : ResponseMessageBase, new()
+        {
+            var theWorkflow = Find<WorkFlowConstruct>(WorkflowID);
+            if (theWorkflow == null)
+                return Answer<R>(false, "no such workflow: " + WorkflowID);
+            if (!HasItem(theWorkflow, WorkflowItemID))
+                return Answer<R>(false, "no such workflow item: " + WorkflowItemID);
+            if (!AuthorizeAction(theSession?.User?.ID, WorkflowID, ConstructType.Workflow, ItemPermissionType.Edit))
+                return Refused<R>();
+
+            lock (m_Lock)
+            {
+                if (Set) m_Breakpoints.Add(WorkflowItemID);
+                else m_Breakpoints.Remove(WorkflowItemID);
+            }
+            return Answer<R>(true);
         }
 
         /// <summary>
@@ -761,6 +908,16 @@ namespace BelveNex.Communications.Server.StandIn
         private InstanceConstruct Launch(AutomationConstruct theConstruct, string AgentID, Dictionary<string, string> Variables, string TransactionID, BPAManagementServerSession theSession)
         {
             var theInstance = NewInstance(theConstruct, AgentID, TransactionID, theSession);
+            Send(theInstance, theConstruct, Variables);
+            return theInstance;
+        }
+
+        /// <summary>
+        /// Queues the run command of an instance for its agent.
+        /// </summary>
+        private void Send(InstanceConstruct theInstance, AutomationConstruct theConstruct, Dictionary<string, string> Variables)
+        {
+            string AgentID = theInstance.AgentID;
             if (theConstruct.Type == ConstructType.Process)
                 m_ExecutionServer.RunProcessOnAgentRequestAsync(new RunProcessOnAgentRequestMessage { InstanceID = theInstance.ID, ProcessID = theConstruct.ID }, AgentSession(AgentID));
             else
@@ -771,7 +928,6 @@ namespace BelveNex.Communications.Server.StandIn
                     AgentProperties = new AgentPropertiesConstruct { AgentID = AgentID },
                     Variables = Variables ?? new Dictionary<string, string>()
                 }, AgentSession(AgentID));
-            return theInstance;
         }
 
         private InstanceConstruct NewInstance(AutomationConstruct theConstruct, string AgentID, string TransactionID, BPAManagementServerSession theSession)
@@ -888,9 +1044,25 @@ namespace BelveNex.Communications.Server.StandIn
 
         #region Administration
 
+        /// <summary>
+        /// Lists (View), adds, changes or deletes the server's vault connections (the administrator
+        /// only); answers the list after the change.
+        /// </summary>
         public ModifyVaultConnectionsResponseMessage ModifyVaultConnectionsRequest(ModifyVaultConnectionsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ModifyVaultConnectionsResponseMessage>(false, "the request carries no vault connections");
+            if (!IsAdministrator(theSession?.User?.ID))
+                return Refused<ModifyVaultConnectionsResponseMessage>();
+
+            string error = Request.Action == ActionType.View ? null
+                : ChangeEntries(m_VaultConnections, Request.Action, (Request.VaultConnections ?? new List<VaultConnectionConstruct>()).Where(c => c != null).ToList(), "vault connection");
+            if (error == null && Request.Action != ActionType.View)
+                Audit(string.Empty, theSession, Request.Action + " of vault connections");
+            var theResponse = Answer<ModifyVaultConnectionsResponseMessage>(error == null, error);
+            lock (m_Lock)
+            {
+                theResponse.VaultConnections = m_VaultConnections.Values.ToList();
+            }
+            return theResponse;
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 // STAND-IN: the permission checks of the in-memory stand-in engine (see StandInEngine.cs). The
 // administrator from the settings may do everything; any other user what the item and system
-// permissions stored for that user, or for a user group that holds the user, allow.
+// permissions stored for that user, or for a user group that holds the user, allow, unless the
+// user or such a group is excluded from the item.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,7 @@ namespace BelveNex.Communications.Server.StandIn
         private readonly Dictionary<string, ItemPermissionsConstruct> m_ItemPermissions = new Dictionary<string, ItemPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, SystemPermissionsConstruct> m_SystemPermissions = new Dictionary<string, SystemPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, ApiPermissionsConstruct> m_ApiPermissions = new Dictionary<string, ApiPermissionsConstruct>(StringComparer.OrdinalIgnoreCase);
+        private readonly Dictionary<string, List<string>> m_Exclusions = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 
         #endregion
 
@@ -46,7 +48,8 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// A permission on an item covers what it holds: the folders above the item are searched too.
+        /// A permission on an item covers what it holds: the folders above the item are searched too,
+        /// up to the first where the user is excluded.
         /// </summary>
         public bool AuthorizeAction(string userID, string constrcutID, ConstructType theType, ItemPermissionType itemPermission)
         {
@@ -61,6 +64,8 @@ namespace BelveNex.Communications.Server.StandIn
             string theID = constrcutID;
             for (int depth = 0; !string.IsNullOrEmpty(theID) && depth < 64; depth++)
             {
+                if (IsExcluded(theID, userID))
+                    return false;
                 if (held.Contains(theID, StringComparer.OrdinalIgnoreCase))
                     return true;
                 theID = Find<AutomationConstruct>(theID)?.ParentID;
@@ -95,6 +100,15 @@ namespace BelveNex.Communications.Server.StandIn
                 return true;
             var theGroup = Find<UserGroupConstruct>(HolderID);
             return theGroup?.UserIDs != null && theGroup.UserIDs.Contains(userID, StringComparer.OrdinalIgnoreCase);
+        }
+
+        private bool IsExcluded(string ItemID, string userID)
+        {
+            lock (m_Lock)
+            {
+                List<string> theExclusions;
+                return m_Exclusions.TryGetValue(ItemID, out theExclusions) && theExclusions.Any(h => IsGrantee(h, userID));
+            }
         }
 
         #endregion
@@ -138,7 +152,7 @@ namespace BelveNex.Communications.Server.StandIn
                     return Refused<ModifyItemPermissionsResponseMessage>();
             }
 
-            string error = ChangePermissions(m_ItemPermissions, Request.Action, given);
+            string error = ChangeEntries(m_ItemPermissions, Request.Action, given);
             if (error == null)
                 given.ForEach(p => Audit(p.ConstructID, theSession, Request.Action + " of an item permission"));
             var theAnswer = Answer<ModifyItemPermissionsResponseMessage>(error == null, error);
@@ -180,7 +194,7 @@ namespace BelveNex.Communications.Server.StandIn
                 return theResponse;
             }
 
-            string error = ChangePermissions(thePermissions, theAction, given);
+            string error = ChangeEntries(thePermissions, theAction, given);
             if (error == null)
                 Audit(string.Empty, theSession, theAction + " of " + typeof(P).Name);
             var theAnswer = Answer<R>(error == null, error);
@@ -189,11 +203,24 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// The request carries no exclusions to apply.
+        /// Replaces the users and user groups excluded from an item (needs Edit on it); answers the list.
         /// </summary>
         public ModifyItemExclusionsResponseMessage ModifyItemExclusionsRequest(ModifyItemExclusionsRequestMessage Request, BPAManagementServerSession theSession)
         {
-            return Answer<ModifyItemExclusionsResponseMessage>(false, "the request carries no exclusions");
+            if (Find<AutomationConstruct>(Request.ConstructID) == null)
+                return Answer<ModifyItemExclusionsResponseMessage>(false, "no such item: " + Request.ConstructID);
+            if (!AuthorizeAction(theSession?.User?.ID, Request.ConstructID, TypeOf(Request.ConstructID), ItemPermissionType.Edit))
+                return Refused<ModifyItemExclusionsResponseMessage>();
+
+            var theExclusions = (Request.Exclusions ?? new List<string>()).Where(id => !string.IsNullOrEmpty(id)).ToList();
+            lock (m_Lock)
+            {
+                m_Exclusions[Request.ConstructID] = theExclusions;
+            }
+            Audit(Request.ConstructID, theSession, "Exclusions replaced");
+            var theResponse = Answer<ModifyItemExclusionsResponseMessage>(true);
+            theResponse.Exclusions = theExclusions.ToList();
+            return theResponse;
         }
 
         public ValidateItemPermissionResponseMessage ValidateItemPermissionRequest(ValidateItemPermissionRequestMessage Request, BPAManagementServerSession theSession)
@@ -214,12 +241,13 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Applies one change to a permission store; answers the error text, or null when done.
+        /// Applies one change to a store of permissions (or of other entries, named by Noun);
+        /// answers the error text, or null when done.
         /// </summary>
-        private string ChangePermissions<P>(Dictionary<string, P> thePermissions, ActionType theAction, List<P> given) where P : ObjectConstruct
+        private string ChangeEntries<P>(Dictionary<string, P> thePermissions, ActionType theAction, List<P> given, string Noun = "permission") where P : ObjectConstruct
         {
             if (given.Count == 0)
-                return "the request carries no permissions";
+                return "the request carries no " + Noun + "s";
 
             lock (m_Lock)
             {
@@ -227,9 +255,9 @@ namespace BelveNex.Communications.Server.StandIn
                 {
                     bool held = !string.IsNullOrEmpty(thePermission.ID) && thePermissions.ContainsKey(thePermission.ID);
                     if (theAction == ActionType.Create && held)
-                        return "the permission exists already: " + thePermission.ID;
+                        return "the " + Noun + " exists already: " + thePermission.ID;
                     if (theAction != ActionType.Create && !held)
-                        return "no such permission: " + thePermission.ID;
+                        return "no such " + Noun + ": " + thePermission.ID;
                 }
                 foreach (var thePermission in given)
                 {

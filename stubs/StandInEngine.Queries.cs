@@ -76,7 +76,15 @@ namespace BelveNex.Communications.Server.StandIn
             return Listing<GetAllRunningProcessesResponseMessage>(r => r.Instances = Running(ConstructType.Process));
         }
 
-        public QueryScheduleForecastResponseMessage QueryScheduleForecastRequest(QueryScheduleForecastRequestMessage Request, BPAManagementServerSession theSession) { return Answer<QueryScheduleForecastResponseMessage>(true); }
+        /// <summary>
+        /// The calendar of the period: the runs the schedules in the folder (empty: all) will start.
+        /// </summary>
+        public QueryScheduleForecastResponseMessage QueryScheduleForecastRequest(QueryScheduleForecastRequestMessage Request, BPAManagementServerSession theSession)
+        {
+            if (!string.IsNullOrEmpty(Request.FolderID) && !(Find<AutomationConstruct>(Request.FolderID) is FolderConstruct))
+                return Answer<QueryScheduleForecastResponseMessage>(false, "no such folder: " + Request.FolderID);
+            return Listing<QueryScheduleForecastResponseMessage>(r => r.CalendarEvents = QueryCalendar(Request.BeginPeriod, Request.EndPeriod, Request.FolderID, Request.ScheduleType));
+        }
 
         /// <summary>
         /// Hands over the messages queued for the session (the events it subscribed to) and empties the queue.
@@ -143,17 +151,15 @@ namespace BelveNex.Communications.Server.StandIn
         /// </summary>
         private List<InstanceConstruct> Running(ConstructType theType)
         {
-            lock (m_Lock)
-            {
-                return m_Instances.Values.Where(i => i.ConstructType == theType && i.Status != (int)Status.Completed && i.Status != (int)Status.Failed && i.Status != (int)Status.Stopped).ToList();
-            }
+            return Instances().Where(i => i.ConstructType == theType && i.Status != (int)Status.Completed && i.Status != (int)Status.Failed && i.Status != (int)Status.Stopped).ToList();
         }
 
         #endregion
 
         #region Reports
 
-        // A report lists the execution events that name the construct, as what ran or as the agent it ran on.
+        // A report lists the execution events that name the construct, as what ran or as the agent it
+        // ran on; an agent group's, those of its agents' runs; a user's, those of the runs the user started.
 
         public GetReportForTaskResponseMessage GetReportForTaskRequest(GetReportForTaskRequestMessage Request, BPAManagementServerSession theSession) { return Report<GetReportForTaskResponseMessage>(Request.ConstructID, (r, e) => r.ExecutionEvents = e); }
 
@@ -173,10 +179,13 @@ namespace BelveNex.Communications.Server.StandIn
         {
             if (Find<AutomationConstruct>(ConstructID) == null)
                 return Answer<R>(false, "no such construct: " + ConstructID);
+            var theAgentIDs = Find<AgentGroupConstruct>(ConstructID)?.AgentIDs ?? new List<string>();
             var theResponse = Answer<R>(true);
             lock (m_Lock)
             {
-                SetEvents(theResponse, m_Events.Select(ExecutionEventOf).Where(e => e.ConstructID == ConstructID || e.AgentID == ConstructID).ToList());
+                SetEvents(theResponse, m_Events.Select(ExecutionEventOf).Where(e => e.ConstructID == ConstructID || e.AgentID == ConstructID
+                    || theAgentIDs.Contains(e.AgentID, StringComparer.OrdinalIgnoreCase)
+                    || (m_Instances.ContainsKey(e.InstanceID) && m_Instances[e.InstanceID].CreatedBy == ConstructID)).ToList());
             }
             return theResponse;
         }
@@ -387,8 +396,9 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// All instances. A running workflow instance whose items have all ended takes their
-        /// outcome first: stopped if one stopped, else failed if one failed, else completed.
+        /// All instances. A running workflow instance whose items have all ended (their latest
+        /// runs) takes their outcome first: stopped if one stopped, else failed if one failed,
+        /// else completed.
         /// </summary>
         private List<InstanceConstruct> Instances()
         {
@@ -396,7 +406,7 @@ namespace BelveNex.Communications.Server.StandIn
             {
                 foreach (var theWorkflow in m_Instances.Values.Where(i => i.ConstructType == ConstructType.Workflow && i.CompletionState == CompletionState.Running))
                 {
-                    var theItems = m_Instances.Values.Where(i => i.TransactionID == theWorkflow.ID && i.ID != theWorkflow.ID).ToList();
+                    var theItems = LatestItemRuns(theWorkflow.ID);
                     if (theItems.Count == 0 || theItems.Any(i => i.CompletionState == CompletionState.Running || i.CompletionState == CompletionState.Unknown))
                         continue;
 
@@ -407,6 +417,18 @@ namespace BelveNex.Communications.Server.StandIn
                 }
                 return m_Instances.Values.ToList();
             }
+        }
+
+        /// <summary>
+        /// The latest run of each item of a workflow instance: a resumed item's earlier runs are
+        /// superseded. Called under the lock.
+        /// </summary>
+        private List<InstanceConstruct> LatestItemRuns(string WorkflowInstanceID)
+        {
+            string theItemID;
+            return m_Instances.Values.Where(i => i.TransactionID == WorkflowInstanceID && i.ID != WorkflowInstanceID)
+                .GroupBy(i => m_WorkflowItemOfInstance.TryGetValue(i.ID, out theItemID) ? theItemID : i.ID)
+                .Select(g => g.OrderBy(i => i.CreatedOn).Last()).ToList();
         }
 
         #endregion

@@ -35,6 +35,19 @@ namespace Backend.Tests
             return id;
         }
 
+        /// <summary>
+        /// Opens an agent and answers the session the engine's commands for it reach, its queue
+        /// emptied: the tests' agents share one host, so one agent, whose first open session is used.
+        /// </summary>
+        internal static string OpenCommandedAgent(ServiceFixture services, out string agentID)
+        {
+            var server = services.Program.ExecutionServer;
+            agentID = server.GetSessionFromSessionID(OpenAgent(services)).Agent.ID;
+            string commanded = server.GetSessionFromAgentID(agentID).SessionID;
+            TakeMessages(services, commanded);
+            return commanded;
+        }
+
         internal static JArray TakeMessages(ServiceFixture services, string id)
         {
             return (JArray)services.PostJsonRead(services.AgentRest("agent/messages/get?sessionid=" + Uri.EscapeDataString(id)), null)["Messages"];

@@ -103,8 +103,8 @@ namespace Backend.Tests
         [Fact]
         public void Run_TaskProcessAndWorkflowReachTheAgentAndTheirInstancesShow()
         {
-            string agentSession = ExecutionServerTests.OpenAgent(m_Services);
-            string agent = Uri.EscapeDataString(m_Services.Program.ExecutionServer.GetSessionFromSessionID(agentSession).Agent.ID);
+            string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
+            string agent = Uri.EscapeDataString(agentID);
             string task = Create("tasks", 1, TasksRoot, "Run " + Guid.NewGuid());
             string process = Create("processes", 2, "{8E19BEB0-9625-4810-AF6E-5EAD7069E83C}", "Run " + Guid.NewGuid());
             string workflow = Create("workflows", 0, "{589D12C2-1282-4466-B7E3-FE547509AF31}", "Run " + Guid.NewGuid(),

@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace Backend.Tests
@@ -159,8 +161,7 @@ namespace Backend.Tests
         [Fact]
         public void RunTask_ReachesTheAgentWhoseReportEndsTheInstance()
         {
-            string agentSession = ExecutionServerTests.OpenAgent(m_Services);
-            string agentID = m_Services.Program.ExecutionServer.GetSessionFromSessionID(agentSession).Agent.ID;
+            string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
             string session = OpenAdmin();
             var task = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
             {
@@ -245,6 +246,196 @@ namespace Backend.Tests
             Assert.Contains(first.Messages, m => (m as NotifyOfGeneralEventLoggedRequestMessage)?.GeneralEvent.PrimaryConstructID == folder);
             Assert.Empty(Call<QueryMessageQueueResponseMessage>("QueryMessageQueueRequest", new QueryMessageQueueRequestMessage(), session).Messages);
         }
+
+        [Fact]
+        public void ScheduleForecast_ListsTheSchedulesThatFireInThePeriod()
+        {
+            string session = OpenAdmin();
+            string folder = CreateFolder(session, "Scheduled");
+            DateTime soon = DateTime.UtcNow.AddDays(1), late = DateTime.UtcNow.AddDays(40);
+            foreach (var when in new[] { soon, late })
+                Call<ModifyTriggerResponseMessage>("ModifyTriggerRequest", new ModifyTriggerRequestMessage
+                {
+                    Action = ActionType.Create,
+                    Trigger = new ScheduleTriggerConstruct { Name = "At " + when.ToString("o"), ParentID = folder, NextLaunchDate = when.ToString("o") }
+                }, session);
+
+            var forecast = Call<QueryScheduleForecastResponseMessage>("QueryScheduleForecastRequest", new QueryScheduleForecastRequestMessage { BeginPeriod = DateTime.UtcNow, EndPeriod = DateTime.UtcNow.AddDays(7), FolderID = folder }, session);
+            Assert.Equal(soon, Assert.Single(forecast.CalendarEvents).NextRunTime.ToUniversalTime(), TimeSpan.FromSeconds(1));
+            Assert.False(Call<QueryScheduleForecastResponseMessage>("QueryScheduleForecastRequest", new QueryScheduleForecastRequestMessage { FolderID = "{no such folder}" }, session).ResponseResult);
+        }
+
+        [Fact]
+        public void WorkflowItemProperties_AreKeptPerItem()
+        {
+            string session = OpenAdmin();
+            WorkFlowItemConstruct first = new WorkFlowItemConstruct(), second = new WorkFlowItemConstruct();
+            string workflow = CreateWorkflow(session, first, second);
+            ModifyWorkflowItemPropertiesResponseMessage Item(ActionType action, string item, WorkflowPropertiesConstruct properties = null)
+                => Call<ModifyWorkflowItemPropertiesResponseMessage>("ModifyWorkflowItemPropertiesRequest", new ModifyWorkflowItemPropertiesRequestMessage { Action = action, WorkflowID = workflow, WorkflowItemID = item, WorkflowProperties = properties }, session);
+
+            var properties = new WorkflowPropertiesConstruct();
+            properties.Properties["Retries"] = "3";
+            Assert.True(Item(ActionType.Update, first.ID, properties).ResponseResult);
+            Assert.Equal("3", Item(ActionType.View, first.ID).WorkflowProperties.Properties["Retries"]);
+            Assert.Empty(Item(ActionType.View, second.ID).WorkflowProperties.Properties);
+            Assert.False(Item(ActionType.View, "{no such item}").ResponseResult);
+        }
+
+        [Fact]
+        public void Breakpoint_HoldsTheItemUntilItIsStepped()
+        {
+            string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
+            string session = OpenAdmin();
+            string task = CreateTask(session, "Step me");
+            WorkFlowItemConstruct held = new WorkFlowItemConstruct { ConstructID = task, AgentID = agentID }, free = new WorkFlowItemConstruct { ConstructID = task, AgentID = agentID };
+            string workflow = CreateWorkflow(session, held, free);
+            Assert.True(Call<AddWorkflowBreakpointResponseMessage>("AddWorkflowBreakpointRequest", new AddWorkflowBreakpointRequestMessage { WorkflowID = workflow, WorkflowItemID = held.ID }, session).ResponseResult);
+            Assert.False(Call<AddWorkflowBreakpointResponseMessage>("AddWorkflowBreakpointRequest", new AddWorkflowBreakpointRequestMessage { WorkflowID = workflow, WorkflowItemID = "{no such item}" }, session).ResponseResult);
+
+            string run = Call<RunWorkflowResponseMessage>("RunWorkflowRequest", new RunWorkflowRequestMessage { WorkFlowID = workflow }, session).InstanceIDs[0];
+            string sent = (string)Assert.Single(ExecutionServerTests.TakeMessages(m_Services, agentSession))["InstanceID"];
+            var waiting = Assert.Single(Call<GetAllRunningTasksResponseMessage>("GetAllRunningTasksRequest", new GetAllRunningTasksRequestMessage(), session).Instances, i => i.TransactionID == run && i.ID != sent);
+            Assert.Equal((int)Status.Paused, waiting.Status);
+
+            Assert.False(Step(session, "{no such instance}").ResponseResult);
+            Assert.True(Step(session, waiting.ID).ResponseResult);
+            Assert.Equal(waiting.ID, (string)Assert.Single(ExecutionServerTests.TakeMessages(m_Services, agentSession))["InstanceID"]);
+            Assert.False(Step(session, waiting.ID).ResponseResult);
+
+            Assert.True(Call<RemoveWorkflowBreakpointResponseMessage>("RemoveWorkflowBreakpointRequest", new RemoveWorkflowBreakpointRequestMessage { WorkflowID = workflow, WorkflowItemID = held.ID }, session).ResponseResult);
+            Call<RunWorkflowResponseMessage>("RunWorkflowRequest", new RunWorkflowRequestMessage { WorkFlowID = workflow }, session);
+            Assert.Equal(2, ExecutionServerTests.TakeMessages(m_Services, agentSession).Count);
+        }
+
+        [Fact]
+        public void ModifyConstructs_AppliesEachAsItsKindWould()
+        {
+            string session = OpenAdmin();
+            var created = Call<ModifyConstructsResponseMessage>("ModifyConstructsRequest", new ModifyConstructsRequestMessage
+            {
+                Action = ActionType.Create,
+                Constructs = { new TaskConstruct { Name = "Batch task", ParentID = TasksRoot }, new FolderConstruct { Name = "Batch folder", ParentID = TasksRoot } }
+            }, session);
+            Assert.True(created.ResponseResult, created.ResponseErrorText);
+            Assert.Equal(new[] { ConstructType.Task, ConstructType.Folder }, created.Constructs.Select(c => c.Type).ToArray());
+            Assert.Equal(2, Contents(session, TasksRoot).FindAll(i => i.ID == created.Constructs[0].ID || i.ID == created.Constructs[1].ID).Count);
+
+            var unknown = Call<ModifyConstructsResponseMessage>("ModifyConstructsRequest", new ModifyConstructsRequestMessage { Action = ActionType.Update, Constructs = { new TaskConstruct { ID = "{no such task}" } } }, session);
+            Assert.False(unknown.ResponseResult);
+        }
+
+        [Fact]
+        public void Credentials_ChangeThePasswordTheNextOpenChecks()
+        {
+            CreateUser(OpenAdmin(), "changer", "old");
+            string changer = Open("changer", "old", ClientType.POV).ConnectionID;
+            ModifyCredentialsResponseMessage Change(string current) => Call<ModifyCredentialsResponseMessage>("ModifyCredentialsRequest", new ModifyCredentialsRequestMessage
+            {
+                Password = ServiceFixture.EncryptPassword(current),
+                NewPassword = ServiceFixture.EncryptPassword("new")
+            }, changer);
+
+            Assert.False(Change("wrong").ResponseResult);
+            Assert.True(Change("old").ResponseResult);
+            Assert.Equal(AuthenticationResult.Success, Open("changer", "new").AuthenticationResultCode);
+            Assert.NotEqual(AuthenticationResult.Success, Open("changer", "old").AuthenticationResultCode);
+        }
+
+        [Fact]
+        public void VaultConnections_AreListedAfterEachChange()
+        {
+            string session = OpenAdmin();
+            ModifyVaultConnectionsResponseMessage Vault(ActionType action, params VaultConnectionConstruct[] connections)
+                => Call<ModifyVaultConnectionsResponseMessage>("ModifyVaultConnectionsRequest", new ModifyVaultConnectionsRequestMessage { Action = action, VaultConnections = new System.Collections.Generic.List<VaultConnectionConstruct>(connections) }, session);
+            VaultConnectionConstruct primary = new VaultConnectionConstruct { Name = "Primary", Address = "vault-a.test" }, backup = new VaultConnectionConstruct { Name = "Backup", Address = "vault-b.test" };
+
+            Assert.Equal(2, Vault(ActionType.Create, primary, backup).VaultConnections.Count);
+            backup.Address = "vault-c.test";
+            Vault(ActionType.Update, backup);
+            Vault(ActionType.Delete, primary);
+            Assert.Equal("vault-c.test", Assert.Single(Vault(ActionType.View).VaultConnections).Address);
+            Assert.False(Vault(ActionType.Update, new VaultConnectionConstruct { Name = "Unknown" }).ResponseResult);
+        }
+
+        [Fact]
+        public void Exclusions_RefuseAnExcludedUserOnTheItem()
+        {
+            string admin = OpenAdmin();
+            string user = CreateUser(admin, "excluded", "pw");
+            string folder = CreateFolder(admin, "Shared");
+            Call<ModifyItemPermissionsResponseMessage>("ModifyItemPermissionsRequest", new ModifyItemPermissionsRequestMessage
+            {
+                Action = ActionType.Create,
+                ItemPermissions = { new ItemPermissionsConstruct { ConstructID = folder, UserID = user, Permission = ItemPermissionType.View } }
+            }, admin);
+            bool MayView(string userID) => Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = folder, UserID = userID, Operation = ItemPermissionType.View }, admin).ResponseResult;
+            Assert.True(MayView(user));
+
+            var excluded = Call<ModifyItemExclusionsResponseMessage>("ModifyItemExclusionsRequest", new ModifyItemExclusionsRequestMessage { ConstructID = folder, Exclusions = new System.Collections.Generic.List<string> { user } }, admin);
+            Assert.Equal(user, Assert.Single(excluded.Exclusions));
+            Assert.False(MayView(user));
+            Assert.False(Call<ModifyItemExclusionsResponseMessage>("ModifyItemExclusionsRequest", new ModifyItemExclusionsRequestMessage { ConstructID = "{no such item}" }, admin).ResponseResult);
+        }
+
+        [Fact]
+        public void RunControl_RollsUpResumesLatestFailuresAndReportsByGroupAndUser()
+        {
+            string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
+            string session = OpenAdmin();
+            string first = CreateTask(session, "First"), second = CreateTask(session, "Second");
+            string workflow = CreateWorkflow(session, new WorkFlowItemConstruct { ConstructID = first, AgentID = agentID }, new WorkFlowItemConstruct { ConstructID = second, AgentID = agentID });
+            string run = Call<RunWorkflowResponseMessage>("RunWorkflowRequest", new RunWorkflowRequestMessage { WorkFlowID = workflow }, session).InstanceIDs[0];
+            void End(JToken command, ResultCodeType code) => m_Services.PostJsonRead(m_Services.AgentRest("task/runcompleted"), new { ConnectionID = agentSession, InstanceID = (string)command["InstanceID"], ResultCode = (int)code });
+            var started = ExecutionServerTests.TakeMessages(m_Services, agentSession);
+            string firstRun = (string)started.Single(m => (string)m["TaskID"] == first)["InstanceID"];
+            foreach (var command in started)
+                End(command, ResultCodeType.Failed);
+            Assert.DoesNotContain(Call<GetAllRunningWorkflowsResponseMessage>("GetAllRunningWorkflowsRequest", new GetAllRunningWorkflowsRequestMessage(), session).Instances, i => i.ID == run);
+
+            ResumeFailedWorkflowResponseMessage Resume() => Call<ResumeFailedWorkflowResponseMessage>("ResumeFailedWorkflowRequest", new ResumeFailedWorkflowRequestMessage { WorkflowID = workflow }, session);
+            Assert.True(Resume().ResponseResult);
+            var commands = ExecutionServerTests.TakeMessages(m_Services, agentSession);
+            Assert.Equal(2, commands.Count);
+            foreach (var command in commands)
+                End(command, (string)command["TaskID"] == first ? ResultCodeType.Completed : ResultCodeType.Failed);
+            Assert.True(Resume().ResponseResult);
+            Assert.Equal(second, (string)Assert.Single(ExecutionServerTests.TakeMessages(m_Services, agentSession))["TaskID"]);
+
+            Assert.True(Call<StopAllWorkflowsResponseMessage>("StopAllWorkflowsRequest", new StopAllWorkflowsRequestMessage(), session).ResponseResult);
+            Assert.True(Call<StopAllWorkflowsResponseMessage>("StopAllWorkflowsRequest", new StopAllWorkflowsRequestMessage(), session).ResponseResult);
+
+            string group = Call<ModifyAgentGroupResponseMessage>("ModifyAgentGroupRequest", new ModifyAgentGroupRequestMessage
+            {
+                Action = ActionType.Create,
+                AgentGroup = new AgentGroupConstruct { Name = "Reported", ParentID = "{65B26C46-C286-45d8-88AE-2E16774F0DAB}", AgentIDs = { agentID } }
+            }, session).AgentGroup.ID;
+            string admin = Call<GetAllUsersResponseMessage>("GetAllUsersRequest", new GetAllUsersRequestMessage(), session).Users.Find(u => u.Username == "Administrator").ID;
+            Assert.Contains(Call<GetReportForAgentGroupResponseMessage>("GetReportForAgentGroupRequest", new GetReportForAgentGroupRequestMessage { ConstructID = group }, session).ExecutionEvents, e => e.InstanceID == firstRun);
+            Assert.Contains(Call<GetReportForUserResponseMessage>("GetReportForUserRequest", new GetReportForUserRequestMessage { ConstructID = admin }, session).ExecutionEvents, e => e.InstanceID == firstRun);
+        }
+
+        private const string TasksRoot = "{E893A7FD-2758-4315-9181-93F8728332E5}";
+
+        private StepWorkflowItemResponseMessage Step(string session, string instance)
+            => Call<StepWorkflowItemResponseMessage>("StepWorkflowItemRequest", new StepWorkflowItemRequestMessage { InstanceID = instance }, session);
+
+        private string CreateTask(string session, string name)
+            => Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage { Action = ActionType.Create, Task = new TaskConstruct { Name = name, ParentID = TasksRoot } }, session).Task.ID;
+
+        private string CreateWorkflow(string session, params WorkFlowItemConstruct[] items)
+            => Call<ModifyWorkflowResponseMessage>("ModifyWorkflowRequest", new ModifyWorkflowRequestMessage
+            {
+                Action = ActionType.Create,
+                Workflow = new WorkFlowConstruct { Name = "Flow " + Guid.NewGuid(), ParentID = "{589D12C2-1282-4466-B7E3-FE547509AF31}", Items = new System.Collections.Generic.List<WorkFlowItemConstruct>(items) }
+            }, session).Workflow.ID;
+
+        private string CreateUser(string session, string name, string password)
+            => Call<ModifyUserResponseMessage>("ModifyUserRequest", new ModifyUserRequestMessage
+            {
+                Action = ActionType.Create,
+                User = new UserConstruct { Name = name, Username = name, Password = password, ParentID = "{CF0A8EFD-08A7-47b1-9A2A-335B743D284A}" }
+            }, session).User.ID;
 
         private string CreateFolder(string session, string name)
             => Call<ModifyFolderResponseMessage>("ModifyFolderRequest", new ModifyFolderRequestMessage

@@ -19,6 +19,16 @@ namespace BelveNex.Constructs.v11
     }
 
     /// <summary>
+    /// A vault connection available on the server.
+    /// </summary>
+    [DataContract]
+    public class VaultConnectionConstruct : ObjectConstruct
+    {
+        [DataMember] public string Name { get; set; }
+        [DataMember] public string Address { get; set; }
+    }
+
+    /// <summary>
     /// Load figures of the management server.
     /// </summary>
     [DataContract]

@@ -151,6 +151,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyVaultConnectionsRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        [DataMember] public List<VaultConnectionConstruct> VaultConnections { get; set; }
     }
 
     /// <summary>
@@ -159,6 +161,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyVaultConnectionsResponseMessage : ResponseMessageBase
     {
+        /// <summary>The server's vault connections after the change.</summary>
+        [DataMember] public List<VaultConnectionConstruct> VaultConnections { get; set; }
     }
 
     /// <summary>

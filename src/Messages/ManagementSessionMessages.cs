@@ -14,6 +14,10 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyCredentialsRequestMessage : MessageBase
     {
+        /// <summary>The current password, encrypted as the session-open password is.</summary>
+        [DataMember] public string Password { get; set; }
+        /// <summary>The new password, encrypted the same way.</summary>
+        [DataMember] public string NewPassword { get; set; }
     }
 
     /// <summary>

@@ -82,6 +82,9 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyItemExclusionsRequestMessage : MessageBase
     {
+        [DataMember] public string ConstructID { get; set; }
+        /// <summary>IDs of the users and user groups excluded from the item.</summary>
+        [DataMember] public List<string> Exclusions { get; set; }
     }
 
     /// <summary>
@@ -90,6 +93,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyItemExclusionsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<string> Exclusions { get; set; }
     }
 
     #endregion

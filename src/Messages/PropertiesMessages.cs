@@ -102,6 +102,11 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyWorkflowItemPropertiesRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        [DataMember] public string WorkflowID { get; set; }
+        /// <summary>The item of the workflow whose properties are read or changed.</summary>
+        [DataMember] public string WorkflowItemID { get; set; }
+        [DataMember] public WorkflowPropertiesConstruct WorkflowProperties { get; set; }
     }
 
     /// <summary>
@@ -110,6 +115,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyWorkflowItemPropertiesResponseMessage : ResponseMessageBase
     {
+        [DataMember] public WorkflowPropertiesConstruct WorkflowProperties { get; set; }
     }
 
     #endregion

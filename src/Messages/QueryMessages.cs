@@ -223,6 +223,11 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class QueryScheduleForecastRequestMessage : MessageBase
     {
+        [DataMember] public DateTime BeginPeriod { get; set; }
+        [DataMember] public DateTime EndPeriod { get; set; }
+        /// <summary>The folder whose schedules are forecast (empty: all).</summary>
+        [DataMember] public string FolderID { get; set; }
+        [DataMember] public string ScheduleType { get; set; }
     }
 
     /// <summary>
@@ -231,6 +236,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class QueryScheduleForecastResponseMessage : ResponseMessageBase
     {
+        /// <summary>The runs scheduled in the period.</summary>
+        [DataMember] public List<CalendarEventConstruct> CalendarEvents { get; set; }
     }
 
     /// <summary>

@@ -319,6 +319,14 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyConstructsRequestMessage : MessageBase
     {
+        [DataMember] public ActionType Action { get; set; }
+        /// <summary>The constructs, of any kind. Starts empty.</summary>
+        [DataMember] public List<AutomationConstruct> Constructs { get; set; }
+
+        public ModifyConstructsRequestMessage()
+        {
+            Constructs = new List<AutomationConstruct>();
+        }
     }
 
     /// <summary>
@@ -327,6 +335,7 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class ModifyConstructsResponseMessage : ResponseMessageBase
     {
+        [DataMember] public List<AutomationConstruct> Constructs { get; set; }
     }
 
     /// <summary>

@@ -233,6 +233,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class StepWorkflowItemRequestMessage : MessageBase
     {
+        /// <summary>The item instance waiting at a breakpoint.</summary>
+        [DataMember] public string InstanceID { get; set; }
     }
 
     /// <summary>
@@ -249,6 +251,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class AddWorkflowBreakpointRequestMessage : MessageBase
     {
+        [DataMember] public string WorkflowID { get; set; }
+        [DataMember] public string WorkflowItemID { get; set; }
     }
 
     /// <summary>
@@ -265,6 +269,8 @@ namespace BelveNex.Messages.WCF
     [DataContract]
     public class RemoveWorkflowBreakpointRequestMessage : MessageBase
     {
+        [DataMember] public string WorkflowID { get; set; }
+        [DataMember] public string WorkflowItemID { get; set; }
     }
 
     /// <summary>
