@@ -315,9 +315,9 @@ namespace BelveNex.Communications.Server
                             int[] clientVer = new int[] { int.Parse(sessClientVer[0]), int.Parse(sessClientVer[1]), int.Parse(sessClientVer[2]) };
                             if (agentVer[0] > clientVer[0])
                                 connectionInformation.Version = session.ClientVersion;
-                            else if (agentVer[1] > clientVer[1])
+                            else if (agentVer[0] == clientVer[0] && agentVer[1] > clientVer[1])
                                 connectionInformation.Version = session.ClientVersion;
-                            else if (agentVer[2] > clientVer[2])
+                            else if (agentVer[0] == clientVer[0] && agentVer[1] == clientVer[1] && agentVer[2] > clientVer[2])
                                 connectionInformation.Version = session.ClientVersion;
 
                         }

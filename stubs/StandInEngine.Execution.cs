@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
+using BelveNex.Utilities.v11;
 
 namespace BelveNex.Communications.Server.StandIn
 {
@@ -200,9 +201,10 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Sets the run state of an instance; false when the engine holds no such instance.
+        /// Sets the run state of an instance; false when the engine holds no such instance. It
+        /// starts when it first runs and ends with the result code given, or the one of its state.
         /// </summary>
-        private bool SetInstanceStatus(string InstanceID, Status theStatus)
+        private bool SetInstanceStatus(string InstanceID, Status theStatus, int? ResultCode = null)
         {
             var theInstance = FindInstance(InstanceID);
             if (theInstance == null)
@@ -218,26 +220,52 @@ namespace BelveNex.Communications.Server.StandIn
                     case Status.Stopped: theInstance.CompletionState = CompletionState.Stopped; break;
                     default: theInstance.CompletionState = CompletionState.Running; break;
                 }
+                bool starts = theStatus == Status.Running && theInstance.StartedOn <= InfoManager.GetMinDateTime();
+                if (starts)
+                    theInstance.StartedOn = DateTime.UtcNow;
                 if (theInstance.CompletionState != CompletionState.Running)
+                {
                     theInstance.EndedOn = DateTime.UtcNow;
+                    theInstance.ResultCode = ResultCode ?? (int)ResultCodeOf(theInstance.CompletionState);
+                }
+                if (starts || theInstance.CompletionState != CompletionState.Running)
+                    ShowRunState(theInstance);
             }
             return true;
+        }
+
+        private static ResultCodeType ResultCodeOf(CompletionState theState)
+        {
+            return theState == CompletionState.Complete ? ResultCodeType.Completed : theState == CompletionState.Stopped ? ResultCodeType.Terminated : ResultCodeType.Failed;
+        }
+
+        /// <summary>
+        /// Shows the run state of an instance that starts or ends on the construct it runs. Called under the lock.
+        /// </summary>
+        private void ShowRunState(InstanceConstruct theInstance)
+        {
+            AutomationConstruct theConstruct;
+            if (theInstance.ConstructID == null || !m_Constructs.TryGetValue(theInstance.ConstructID, out theConstruct))
+                return;
+            theConstruct.StartedOn = theInstance.StartedOn;
+            theConstruct.EndedOn = theInstance.EndedOn;
+            theConstruct.ResultCode = theInstance.ResultCode;
+            theConstruct.CompletionState = theInstance.CompletionState;
         }
 
         private bool CompleteInstance(string InstanceID, int ResultCode, string ResultText)
         {
             Status theStatus = ResultCode == (int)ResultCodeType.Completed ? Status.Completed
                 : ResultCode == (int)ResultCodeType.Terminated ? Status.Stopped : Status.Failed;
-            if (!SetInstanceStatus(InstanceID, theStatus))
+            if (!SetInstanceStatus(InstanceID, theStatus, ResultCode))
                 return false;
 
             var theInstance = FindInstance(InstanceID);
             lock (m_Lock)
             {
-                theInstance.ResultCode = ResultCode;
                 theInstance.ResultText = ResultText ?? string.Empty;
             }
-            Record(theInstance.ConstructID, theInstance.ID, "Run ended: " + theStatus);
+            Record(theInstance.ConstructID, theInstance.ID, "Run ended: " + theStatus, theStatus == Status.Failed);
             return true;
         }
 

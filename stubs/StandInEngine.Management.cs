@@ -28,6 +28,7 @@ namespace BelveNex.Communications.Server.StandIn
         private readonly HashSet<string> m_Breakpoints = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, Dictionary<string, string>> m_AtBreakpoint = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, string> m_WorkflowItemOfInstance = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        private readonly HashSet<BPAManagementServerSession> m_OpenSessions = new HashSet<BPAManagementServerSession>();
 
         #endregion
 
@@ -98,6 +99,10 @@ namespace BelveNex.Communications.Server.StandIn
             }
 
             theSession.User = theUser;
+            lock (m_Lock)
+            {
+                m_OpenSessions.Add(theSession);
+            }
             Audit(theUser.ID, theSession, "Session opened");
             return new OpenSessionResponseMessage { ResponseResult = true, AuthenticationResultCode = AuthenticationResult.Success };
         }
@@ -109,6 +114,7 @@ namespace BelveNex.Communications.Server.StandIn
             lock (m_Lock)
             {
                 m_Subscribers.Remove(theSession);
+                m_OpenSessions.Remove(theSession);
             }
         }
 
@@ -941,13 +947,18 @@ namespace BelveNex.Communications.Server.StandIn
                 AgentID = AgentID ?? string.Empty,
                 Status = (int)Status.Initializing,
                 CompletionState = CompletionState.Running,
-                StartedOn = DateTime.UtcNow,
                 CreatedBy = theSession?.User?.ID ?? string.Empty
             };
             theInstance.TransactionID = TransactionID ?? theInstance.ID;
             lock (m_Lock)
             {
                 m_Instances[theInstance.ID] = theInstance;
+                // A workflow instance starts at once; a task or process one when its agent starts it.
+                if (theConstruct.Type == ConstructType.Workflow)
+                {
+                    theInstance.StartedOn = theInstance.CreatedOn;
+                    ShowRunState(theInstance);
+                }
             }
             Record(theConstruct.ID, theInstance.ID, "Run started");
             return theInstance;
@@ -1194,14 +1205,20 @@ namespace BelveNex.Communications.Server.StandIn
             {
                 var theEvent = new EngineEvent { ConstructID = ConstructID ?? string.Empty, Text = What + " by " + (theSession?.User?.Username ?? "the server"), On = DateTime.UtcNow };
                 m_AuditEvents.Add(theEvent);
+                m_Output.Add(new OutputLineItem { TimeStamp = theEvent.On, Text = theEvent.Text });
                 foreach (var theSubscriber in m_Subscribers)
-                    theSubscriber.MessagesToClient.Add(new NotifyOfGeneralEventLoggedRequestMessage { GeneralEvent = new GeneralEventConstruct { ID = theEvent.ID, PrimaryConstructID = theEvent.ConstructID, TimeStamp = theEvent.On } });
+                    theSubscriber.MessagesToClient.Add(new NotifyOfGeneralEventLoggedRequestMessage { GeneralEvent = GeneralEventOf(theEvent) });
             }
+        }
+
+        private static GeneralEventConstruct GeneralEventOf(EngineEvent e)
+        {
+            return new GeneralEventConstruct { ID = e.ID, PrimaryConstructID = e.ConstructID ?? string.Empty, TimeStamp = e.On, Text = e.Text ?? string.Empty };
         }
 
         /// <summary>
         /// Gives the null strings and collections of an object that arrived over the wire (where
-        /// no constructor runs) their empty value.
+        /// no constructor runs) their empty value, and those of a workflow's items.
         /// </summary>
         private static void FillNulls(object theObject)
         {
@@ -1214,6 +1231,8 @@ namespace BelveNex.Communications.Server.StandIn
                 else if (typeof(IEnumerable).IsAssignableFrom(theProperty.PropertyType) && theProperty.PropertyType.GetConstructor(Type.EmptyTypes) != null)
                     theProperty.SetValue(theObject, Activator.CreateInstance(theProperty.PropertyType));
             }
+            foreach (var theItem in (theObject as WorkFlowConstruct)?.Items?.Where(i => i != null) ?? Enumerable.Empty<WorkFlowItemConstruct>())
+                FillNulls(theItem);
         }
 
         private static T Clone<T>(T theObject)

@@ -8,6 +8,7 @@ using System.Linq.Dynamic.Core;
 using System.Text.RegularExpressions;
 using BelveNex.Constructs.v11;
 using BelveNex.Messages.WCF;
+using BelveNex.Utilities.v11;
 
 namespace BelveNex.Communications.Server.StandIn
 {
@@ -203,7 +204,7 @@ namespace BelveNex.Communications.Server.StandIn
             List<GeneralEventConstruct> theEvents;
             lock (m_Lock)
             {
-                theEvents = m_AuditEvents.Select(e => new GeneralEventConstruct { ID = e.ID, PrimaryConstructID = e.ConstructID ?? string.Empty, TimeStamp = e.On }).ToList();
+                theEvents = m_AuditEvents.Select(GeneralEventOf).ToList();
             }
 
             var theResponse = new GetLogEventsResponseMessage();
@@ -239,7 +240,8 @@ namespace BelveNex.Communications.Server.StandIn
                 InstanceID = e.InstanceID ?? string.Empty,
                 ConstructID = e.ConstructID ?? string.Empty,
                 AgentID = (e.InstanceID != null && m_Instances.ContainsKey(e.InstanceID)) ? m_Instances[e.InstanceID].AgentID : string.Empty,
-                TimeStamp = e.On
+                TimeStamp = e.On,
+                Text = e.Text ?? string.Empty
             };
         }
 
@@ -273,10 +275,25 @@ namespace BelveNex.Communications.Server.StandIn
             }
         }
 
+        /// <summary>
+        /// The output lines (numbered from 1) after StartIndex, at most PageSize, only the error
+        /// lines (Type 1) when asked; LastIndexReturned is the number of the last line answered.
+        /// </summary>
         public List<OutputLineItem> GetOutputMessages(uint StartIndex, uint PageSize, bool ErrorsOnly, out uint LastIndexReturned)
         {
+            var theLines = new List<OutputLineItem>();
             LastIndexReturned = StartIndex;
-            return new List<OutputLineItem>();
+            lock (m_Lock)
+            {
+                for (int i = (int)Math.Min(StartIndex, (uint)m_Output.Count); i < m_Output.Count && theLines.Count < PageSize; i++)
+                {
+                    if (ErrorsOnly && m_Output[i].Type != 1)
+                        continue;
+                    theLines.Add(m_Output[i]);
+                    LastIndexReturned = (uint)(i + 1);
+                }
+            }
+            return theLines;
         }
 
         #endregion
@@ -301,17 +318,22 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// The next launch of each schedule trigger in the folder that falls in the period.
+        /// The workflows in the folder that are scheduled in the period: one entry for each of
+        /// their schedule triggers whose next launch falls in it.
         /// </summary>
         public List<CalendarEventConstruct> QueryCalendar(DateTime BeginPeriod, DateTime EndPeriod, string FolderID, string ScheduleType)
         {
             var theFolders = string.IsNullOrEmpty(FolderID) ? null : GetListOfSubfolderIDs(FolderID);
             var theEvents = new List<CalendarEventConstruct>();
-            foreach (var theTrigger in All<ScheduleTriggerConstruct>().Where(t => t.Enabled && (theFolders == null || theFolders.Contains(t.ParentID, StringComparer.OrdinalIgnoreCase))))
+            foreach (var theWorkflow in All<WorkFlowConstruct>().Where(w => w.Enabled && (theFolders == null || theFolders.Contains(w.ParentID, StringComparer.OrdinalIgnoreCase))))
             {
-                DateTime theNext;
-                if (DateTime.TryParse(theTrigger.NextLaunchDate, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out theNext) && theNext >= BeginPeriod && theNext <= EndPeriod)
-                    theEvents.Add(new CalendarEventConstruct { NextRunTime = theNext });
+                var theTriggers = (theWorkflow.Triggers ?? new List<WorkFlowTriggerConstruct>()).Select(t => Find<ScheduleTriggerConstruct>(t?.ConstructID));
+                foreach (var theTrigger in theTriggers.Where(t => t != null && t.Enabled))
+                {
+                    DateTime theNext;
+                    if (DateTime.TryParse(theTrigger.NextLaunchDate, CultureInfo.InvariantCulture, DateTimeStyles.AdjustToUniversal, out theNext) && theNext >= BeginPeriod && theNext <= EndPeriod)
+                        theEvents.Add(new CalendarEventConstruct { NextRunTime = theNext, ConstructID = theWorkflow.ID, Name = theWorkflow.Name });
+                }
             }
             return theEvents;
         }
@@ -366,12 +388,14 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Instances started in the range, of the construct (when given) and in the folder (when given).
+        /// Instances started (or, not started yet, queued) in the range, of the construct (when
+        /// given) and in the folder (when given).
         /// </summary>
         public List<InstanceConstruct> GetInstances(string ConstructID, string FolderID, DateTime RangeStart, DateTime RangeEnd)
         {
             var theFolders = string.IsNullOrEmpty(FolderID) ? null : GetListOfSubfolderIDs(FolderID);
-            return Instances().Where(i => i.StartedOn >= RangeStart && i.StartedOn <= RangeEnd
+            Func<InstanceConstruct, DateTime> Start = i => i.StartedOn > InfoManager.GetMinDateTime() ? i.StartedOn : i.CreatedOn;
+            return Instances().Where(i => Start(i) >= RangeStart && Start(i) <= RangeEnd
                 && (string.IsNullOrEmpty(ConstructID) || string.Equals(i.ConstructID, ConstructID, StringComparison.OrdinalIgnoreCase))
                 && (theFolders == null || theFolders.Contains(i.ParentID, StringComparer.OrdinalIgnoreCase))).ToList();
         }
@@ -383,16 +407,22 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Instances whose agent has not yet started them.
+        /// Instances in the folder that waited in the range for their agent to start them: queued
+        /// before its end and not started before its start.
         /// </summary>
         public List<InstanceConstruct> GetQueuedInstances(string FolderID, DateTime RangeStart, DateTime RangeEnd)
         {
-            return GetInstances(FolderID, RangeStart, RangeEnd).Where(i => i.Status == (int)Status.Initializing).ToList();
+            var theFolders = string.IsNullOrEmpty(FolderID) ? null : GetListOfSubfolderIDs(FolderID);
+            return Instances().Where(i => i.CreatedOn <= RangeEnd && (i.StartedOn <= InfoManager.GetMinDateTime() || i.StartedOn >= RangeStart)
+                && (theFolders == null || theFolders.Contains(i.ParentID, StringComparer.OrdinalIgnoreCase))).ToList();
         }
 
+        /// <summary>
+        /// The agent's instances that have not ended.
+        /// </summary>
         public List<InstanceConstruct> GetAgentInstances(string AgentID)
         {
-            return Instances().Where(i => string.Equals(i.AgentID, AgentID, StringComparison.OrdinalIgnoreCase)).ToList();
+            return Instances().Where(i => string.Equals(i.AgentID, AgentID, StringComparison.OrdinalIgnoreCase) && i.CompletionState == CompletionState.Running).ToList();
         }
 
         /// <summary>
@@ -414,6 +444,8 @@ namespace BelveNex.Communications.Server.StandIn
                     theWorkflow.Status = (int)(theWorkflow.CompletionState == CompletionState.Stopped ? Status.Stopped
                         : theWorkflow.CompletionState == CompletionState.Failed ? Status.Failed : Status.Completed);
                     theWorkflow.EndedOn = theItems.Max(i => i.EndedOn);
+                    theWorkflow.ResultCode = (int)ResultCodeOf(theWorkflow.CompletionState);
+                    ShowRunState(theWorkflow);
                 }
                 return m_Instances.Values.ToList();
             }
@@ -437,12 +469,19 @@ namespace BelveNex.Communications.Server.StandIn
 
         public ExecutionServerMetrics GetMetricsFromExecutionServer()
         {
-            return new ExecutionServerMetrics();
+            return new ExecutionServerMetrics
+            {
+                ConnectedAgents = m_ExecutionServer == null ? 0 : m_ExecutionServer.GetConnectedAgentInformationList().Count,
+                RunningInstances = Instances().Count(i => i.CompletionState == CompletionState.Running)
+            };
         }
 
         public ManagementServerMetrics GetMetricsFromManagementServer()
         {
-            return new ManagementServerMetrics();
+            lock (m_Lock)
+            {
+                return new ManagementServerMetrics { OpenSessions = m_OpenSessions.Count };
+            }
         }
 
         /// <summary>

@@ -37,6 +37,7 @@ namespace BelveNex.Communications.Server.StandIn
         private readonly Dictionary<string, InstanceConstruct> m_Instances = new Dictionary<string, InstanceConstruct>(StringComparer.OrdinalIgnoreCase);
         private readonly Dictionary<string, AgentMetrics> m_Metrics = new Dictionary<string, AgentMetrics>(StringComparer.OrdinalIgnoreCase);
         private readonly List<EngineEvent> m_Events = new List<EngineEvent>();
+        private readonly List<OutputLineItem> m_Output = new List<OutputLineItem>();
         private BPAExecutionServerWCFServer m_ExecutionServer = null;
         private readonly string m_AdministratorID;
 
@@ -118,14 +119,16 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// Logs an execution event and queues it for the sessions that subscribed.
+        /// Logs an execution event, as an output line too (an error line for a run that ended
+        /// failed), and queues it for the sessions that subscribed.
         /// </summary>
-        private void Record(string ConstructID, string InstanceID, string Text)
+        private void Record(string ConstructID, string InstanceID, string Text, bool RunFailed = false)
         {
             lock (m_Lock)
             {
                 var theEvent = new EngineEvent { ConstructID = ConstructID, InstanceID = InstanceID, Text = Text, On = DateTime.UtcNow };
                 m_Events.Add(theEvent);
+                m_Output.Add(new OutputLineItem { TimeStamp = theEvent.On, Text = Text, Type = RunFailed ? 1 : 0 });
                 foreach (var theSubscriber in m_Subscribers)
                     theSubscriber.MessagesToClient.Add(new NotifyOfExecutionEventLoggedRequestMessage { ExecutionEvent = ExecutionEventOf(theEvent) });
             }

@@ -169,11 +169,15 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void ConnectedAgents_ListTheAuthenticatedAgentWithItsVersion()
+        public void ConnectedAgents_ListTheVersionOfAnAgentOlderThanTheMinimumOnly()
         {
             string id = OpenAgent(m_Services, "21.0.0.1");
-            var info = m_Services.Program.ExecutionServer.GetConnectedAgentInformationList().Single(c => c.AgentID == m_Services.Program.ExecutionServer.GetSessionFromSessionID(id).Agent.ID && c.Version == "21.0.0.1");
+            OpenAgent(m_Services, "23.0.0.1");
+            var soap = new ManagementServerTests(m_Services);
+            var agents = soap.Call<GetAllConnectedAgentsResponseMessage>("GetAllConnectedAgentsRequest", new GetAllConnectedAgentsRequestMessage(), soap.OpenAdmin()).Agents;
+            var info = agents.Single(c => c.AgentID == m_Services.Program.ExecutionServer.GetSessionFromSessionID(id).Agent.ID && c.Version == "21.0.0.1");
             Assert.Equal((int)ClientType.BPAAgent, info.Type);
+            Assert.DoesNotContain(agents, c => c.Version == "23.0.0.1");
         }
     }
 }

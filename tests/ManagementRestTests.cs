@@ -73,6 +73,7 @@ namespace Backend.Tests
 
         private const string TasksRoot = "{E893A7FD-2758-4315-9181-93F8728332E5}";
         private const string UsersRoot = "{CF0A8EFD-08A7-47b1-9A2A-335B743D284A}";
+        private const string WorkflowsRoot = "{589D12C2-1282-4466-B7E3-FE547509AF31}";
 
         [Fact]
         public void Tasks_CreateGetUpdateDisablePermissionsEventsAndDelete()
@@ -196,6 +197,57 @@ namespace Backend.Tests
             string task = Create("tasks", 1, TasksRoot, "Guarded " + Guid.NewGuid());
             Assert.Equal("success", (string)Licensed(HttpMethod.Get, "tasks/index", user: name, password: "pw")["Result"]);
             Assert.Equal("unauthorized", (string)Licensed(HttpMethod.Get, "tasks/" + task + "/get", user: name, password: "pw")["Result"]);
+        }
+
+        [Fact]
+        public void Run_ShowsInMetricsOutputQueueStateEventsAndCalendar()
+        {
+            var soap = new ManagementServerTests(m_Services);
+            string session = soap.OpenAdmin();
+            string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
+            string folder = Create("folders", 4, TasksRoot, "Late " + Guid.NewGuid());
+            string task = Create("tasks", 1, folder, "Late " + Guid.NewGuid());
+            string runningList = "agents/" + Uri.EscapeDataString(agentID) + "/running_instances/list";
+
+            string instance = (string)((JArray)Success(HttpMethod.Post, "tasks/" + task + "/run?agent_id=" + Uri.EscapeDataString(agentID) + "&agent_group_id=&variables=")["Data"]).Single();
+            var execution = Success(HttpMethod.Get, "metrics/execution/get")["Data"];
+            Assert.True((int)execution["ConnectedAgents"] >= 1 && (int)execution["RunningInstances"] >= 1, execution.ToString());
+            Assert.True((int)Success(HttpMethod.Get, "metrics/management/get")["Data"]["OpenSessions"] >= 1);
+            System.Threading.Thread.Sleep(1200);
+            m_Services.PostJsonRead(m_Services.AgentRest("instance/responsetoupdatestatus"), new { ConnectionID = agentSession, InstanceID = instance, Status = (int)Status.Running });
+            Assert.Contains((JArray)Success(HttpMethod.Get, runningList)["Data"], i => (string)i["ID"] == instance);
+            m_Services.PostJsonRead(m_Services.AgentRest("task/runcompleted"), new { ConnectionID = agentSession, InstanceID = instance, ResultCode = (int)ResultCodeType.Failed });
+            Assert.DoesNotContain((JArray)Success(HttpMethod.Get, runningList)["Data"], i => (string)i["ID"] == instance);
+
+            var queued = (JArray)Success(HttpMethod.Get, "metrics/queued/list?interval_size=86400&folder_id=" + Uri.EscapeDataString(folder))["Data"];
+            Assert.Equal(1, (int)queued.Single()["MaxCountInInterval"]);
+            var state = ((JArray)Success(HttpMethod.Get, "tasks/list?folder_id=" + Uri.EscapeDataString(folder))["Data"]).Single();
+            Assert.Equal((int)ResultCodeType.Failed, (int)state["ResultCode"]);
+            Assert.Equal((int)CompletionState.Failed, (int)state["CompletionState"]);
+            Assert.True((long)state["DurationInSeconds"] >= 1);
+
+            var errors = Success(HttpMethod.Get, "output/list?start_index=0&page_size=0&filter=ERRORS")["Data"];
+            Assert.Contains((JArray)errors["Messages"], m => (string)m["Text"] == "Run ended: Failed");
+            Assert.All((JArray)errors["Messages"], m => Assert.Equal(1, (int)m["Type"]));
+            Assert.Contains((JArray)Success(HttpMethod.Get, "execution_events/get")["Data"], e => (string)e["InstanceID"] == instance && (string)e["Text"] == "Run ended: Failed");
+            Assert.Contains((JArray)Success(HttpMethod.Get, "audit_events/get")["Data"], e => (string)e["PrimaryConstructID"] == task && ((string)e["Text"]).StartsWith("Created"));
+
+            string trigger = soap.Call<ModifyTriggerResponseMessage>("ModifyTriggerRequest", new ModifyTriggerRequestMessage
+            {
+                Action = ActionType.Create,
+                Trigger = new ScheduleTriggerConstruct { Name = "Hourly " + Guid.NewGuid(), ParentID = "{5B00CA35-3EFB-41ea-95C0-D8B50B9BFA9F}", NextLaunchDate = DateTime.UtcNow.AddHours(1).ToString("o") }
+            }, session).Trigger.ID;
+            string name = "Scheduled " + Guid.NewGuid();
+            string workflow = Create("workflows", 0, WorkflowsRoot, name, new { Triggers = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = trigger, AgentID = agentID } } });
+            var calendar = (JArray)Success(HttpMethod.Get, "calendar/list")["Data"];
+            Assert.Equal(name, (string)calendar.Single(c => (string)c["ConstructID"] == workflow)["Name"]);
+        }
+
+        [Fact]
+        public void Workflows_ListAWorkflowWhoseItemNamesNoAgent()
+        {
+            string task = Create("tasks", 1, TasksRoot, "Unplaced " + Guid.NewGuid());
+            Create("workflows", 0, WorkflowsRoot, "No agent " + Guid.NewGuid(), new { Items = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = task } } });
         }
 
         [Fact]

@@ -248,20 +248,28 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void ScheduleForecast_ListsTheSchedulesThatFireInThePeriod()
+        public void ScheduleForecast_ListsTheWorkflowsScheduledInThePeriod()
         {
             string session = OpenAdmin();
             string folder = CreateFolder(session, "Scheduled");
             DateTime soon = DateTime.UtcNow.AddDays(1), late = DateTime.UtcNow.AddDays(40);
+            var triggers = new System.Collections.Generic.List<WorkFlowTriggerConstruct>();
             foreach (var when in new[] { soon, late })
-                Call<ModifyTriggerResponseMessage>("ModifyTriggerRequest", new ModifyTriggerRequestMessage
+                triggers.Add(new WorkFlowTriggerConstruct { ConstructID = Call<ModifyTriggerResponseMessage>("ModifyTriggerRequest", new ModifyTriggerRequestMessage
                 {
                     Action = ActionType.Create,
                     Trigger = new ScheduleTriggerConstruct { Name = "At " + when.ToString("o"), ParentID = folder, NextLaunchDate = when.ToString("o") }
-                }, session);
+                }, session).Trigger.ID });
+            string workflow = Call<ModifyWorkflowResponseMessage>("ModifyWorkflowRequest", new ModifyWorkflowRequestMessage
+            {
+                Action = ActionType.Create,
+                Workflow = new WorkFlowConstruct { Name = "Forecast", ParentID = folder, Triggers = triggers }
+            }, session).Workflow.ID;
 
             var forecast = Call<QueryScheduleForecastResponseMessage>("QueryScheduleForecastRequest", new QueryScheduleForecastRequestMessage { BeginPeriod = DateTime.UtcNow, EndPeriod = DateTime.UtcNow.AddDays(7), FolderID = folder }, session);
-            Assert.Equal(soon, Assert.Single(forecast.CalendarEvents).NextRunTime.ToUniversalTime(), TimeSpan.FromSeconds(1));
+            var entry = Assert.Single(forecast.CalendarEvents);
+            Assert.Equal(soon, entry.NextRunTime.ToUniversalTime(), TimeSpan.FromSeconds(1));
+            Assert.Equal(workflow, entry.ConstructID);
             Assert.False(Call<QueryScheduleForecastResponseMessage>("QueryScheduleForecastRequest", new QueryScheduleForecastRequestMessage { FolderID = "{no such folder}" }, session).ResponseResult);
         }
 

@@ -14,10 +14,12 @@ namespace BelveNex.Constructs.v11
         /// <summary>The construct the event is about.</summary>
         [DataMember] public string PrimaryConstructID { get; set; }
         [DataMember] public DateTime TimeStamp { get; set; }
+        /// <summary>What happened.</summary>
+        [DataMember] public string Text { get; set; }
 
         public GeneralEventConstruct()
         {
-            PrimaryConstructID = string.Empty;
+            PrimaryConstructID = Text = string.Empty;
         }
     }
 
@@ -31,10 +33,12 @@ namespace BelveNex.Constructs.v11
         [DataMember] public string ConstructID { get; set; }
         [DataMember] public string AgentID { get; set; }
         [DataMember] public DateTime TimeStamp { get; set; }
+        /// <summary>What happened.</summary>
+        [DataMember] public string Text { get; set; }
 
         public ExecutionEventConstruct()
         {
-            InstanceID = ConstructID = AgentID = string.Empty;
+            InstanceID = ConstructID = AgentID = Text = string.Empty;
         }
     }
 
@@ -45,6 +49,9 @@ namespace BelveNex.Constructs.v11
     public class CalendarEventConstruct
     {
         [DataMember] public DateTime NextRunTime { get; set; }
+        /// <summary>The workflow that is scheduled.</summary>
+        [DataMember] public string ConstructID { get; set; }
+        [DataMember] public string Name { get; set; }
     }
 
     #endregion

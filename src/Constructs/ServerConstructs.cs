@@ -34,6 +34,8 @@ namespace BelveNex.Constructs.v11
     [DataContract]
     public class ManagementServerMetrics
     {
+        /// <summary>Management sessions open now.</summary>
+        [DataMember] public int OpenSessions { get; set; }
     }
 
     /// <summary>
@@ -42,6 +44,10 @@ namespace BelveNex.Constructs.v11
     [DataContract]
     public class ExecutionServerMetrics
     {
+        /// <summary>Authenticated agent sessions now.</summary>
+        [DataMember] public int ConnectedAgents { get; set; }
+        /// <summary>Instances that have not ended.</summary>
+        [DataMember] public int RunningInstances { get; set; }
     }
 
     #endregion
