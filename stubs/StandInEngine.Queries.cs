@@ -78,7 +78,7 @@ namespace BelveNex.Communications.Server.StandIn
         }
 
         /// <summary>
-        /// The calendar of the period: the runs the schedules in the folder (empty: all) will start.
+        /// The calendar of the period: the workflows in the folder (empty: all) that are scheduled in it.
         /// </summary>
         public QueryScheduleForecastResponseMessage QueryScheduleForecastRequest(QueryScheduleForecastRequestMessage Request, BPAManagementServerSession theSession)
         {
