@@ -218,8 +218,9 @@ namespace BelveNex.Communications.Server
                 {
                     switch (Session.Channel.State)
                     {
-                        case CommunicationState.Opening:
-                        case CommunicationState.Opened:
+                        case CommunicationState.Closing:
+                        case CommunicationState.Closed:
+                        case CommunicationState.Faulted:
                             string stateText = string.Format("CheckSessionState: Exec Server channel state: {0}", Session.Channel.State);
                             Debug.WriteLine(stateText);
                             StringManager.GuardedWriteToEventLog(this.m_EventLogSourceName, stateText, EventLogEntryType.Error);
@@ -277,10 +278,11 @@ namespace BelveNex.Communications.Server
                     }
                 }
 
+                // Started again before the closes, so a close that throws does not stop the monitor.
+                StartSessionMonitorTimer();
+
                 foreach (var unresponsive in sessionsUnresponsive)
                     CloseSession(unresponsive);
-
-                StartSessionMonitorTimer();
             }
             catch (Exception ex)
             {

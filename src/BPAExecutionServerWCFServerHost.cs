@@ -59,9 +59,7 @@ namespace BelveNex.Communications.Server
                 // OR-ing keeps any protocols already enabled in the process and adds these to
                 // them. The setting is process-wide and also affects outgoing connections.
                 ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls13
-                                                        | SecurityProtocolType.Tls12
-                                                        | SecurityProtocolType.Tls11
-                                                        | SecurityProtocolType.Tls;
+                                                        | SecurityProtocolType.Tls12;
 
                 // Reuses the 100 megabyte constant as the minimum worker thread count, with 600 as
                 // the minimum I/O completion thread count. Raising these minimums lets bursts of

@@ -829,6 +829,17 @@ namespace BelveNex.Communications.Server
                     Entry.AppendLine("GetListOfMetricsOfAllAgents (/metrics/agents/list)");
                 },
                 delegate(Response<List<AgentMetrics>> theResponse, BPAManagementServerSession theSession) {
+                    // Validate that the client session has the appropriate permission.
+                    ValidateSystemPermissionRequestMessage msg = new ValidateSystemPermissionRequestMessage();
+                    msg.Operation = SystemPermissionType.ServerMetrics;
+                    msg.UserID = theSession.User.ID;
+                    ValidateSystemPermissionResponseMessage sys_perm = null;
+                    sys_perm = m_ServerImplementor.ValidateSystemPermissionRequest(msg, theSession);
+                    if (sys_perm.Result == false) {
+                        this.SetUserUnAuthorizedReponse(theResponse);
+                        return;
+                    }
+
                     // Invoke Management Server Implementation method to get the metrics of all agents.
                     List<AgentMetrics> theList = m_ServerImplementor.GetMetricsForAllAgents();
 
@@ -848,6 +859,17 @@ namespace BelveNex.Communications.Server
                     Entry.AppendLine("GetMetricsOfAgent (/metrics/agents/{ID}/get)");
                 },
                 delegate(Response<AgentMetrics> theResponse, BPAManagementServerSession theSession) {
+                    // Validate that the client session has the appropriate permission.
+                    ValidateSystemPermissionRequestMessage msg = new ValidateSystemPermissionRequestMessage();
+                    msg.Operation = SystemPermissionType.ServerMetrics;
+                    msg.UserID = theSession.User.ID;
+                    ValidateSystemPermissionResponseMessage sys_perm = null;
+                    sys_perm = m_ServerImplementor.ValidateSystemPermissionRequest(msg, theSession);
+                    if (sys_perm.Result == false) {
+                        this.SetUserUnAuthorizedReponse(theResponse);
+                        return;
+                    }
+
                     AgentMetrics theMetrics = m_ServerImplementor.GetMetricsForAgent(AgentID);
 
                     // Set response params with artifacts and return.

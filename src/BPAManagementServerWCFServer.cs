@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Concurrent;
 using System.Text;
 using System.ServiceModel;
 using BelveNex.Messages.WCF;
@@ -37,8 +38,9 @@ namespace BelveNex.Communications.Server
         private IBPAManagementServer m_ServerImplementor = null;
         /// <summary>
         /// A Dictionary of IManagementSession objects that represents the minimum currently connected clients, to be connected to the server.
+        /// Calls read it without a lock while sessions open and close, so it is a concurrent one.
         /// </summary>
-        protected Dictionary<string, BPAManagementServerSession> m_Sessions = null;
+        protected ConcurrentDictionary<string, BPAManagementServerSession> m_Sessions = null;
         /// <summary>
         /// Session Timeout timers.
         /// </summary>
@@ -48,7 +50,7 @@ namespace BelveNex.Communications.Server
         public BPAManagementServerWCFServer()
         {
             this.m_EventLogSourceName = "Belvenex Management Server 2022";
-            this.m_Sessions = new Dictionary<string, BPAManagementServerSession>();
+            this.m_Sessions = new ConcurrentDictionary<string, BPAManagementServerSession>();
             this.m_SessionTimeoutTimers = new Dictionary<string, Timer>();
             ThreadPoolTimeoutWorkaround.DoWorkaround();
         }
@@ -117,7 +119,7 @@ namespace BelveNex.Communications.Server
             {
                 lock (this.m_Sessions)
                 {
-                    this.m_Sessions.Add(Session.SessionID, Session);
+                    this.m_Sessions.TryAdd(Session.SessionID, Session);
                 }
             }
         }
@@ -131,7 +133,7 @@ namespace BelveNex.Communications.Server
             {
                 lock (this.m_Sessions)
                 {
-                    this.m_Sessions.Remove(SessionID);
+                    this.m_Sessions.TryRemove(SessionID, out _);
                 }
             }
         }
@@ -298,7 +300,8 @@ namespace BelveNex.Communications.Server
             }
 
 
-            Response.ConnectionID = theSession.SessionID;
+            if (Response != null)
+                Response.ConnectionID = theSession.SessionID;
             if (Response != null && Response.AuthenticationResultCode == AuthenticationResult.Success)
             {
                 lock (this.m_Sessions)
@@ -578,7 +581,7 @@ namespace BelveNex.Communications.Server
                 TransportHelper.SecureServerPropertiesContruct(Request.ServerProperties, true);
             }
             string Compressed = "***Compressed***";
-            if (Request.ServerProperties != null)
+            if (Request != null && Request.ServerProperties != null)
             {
                 if (!String.IsNullOrEmpty(Request.ServerProperties.DefaultHolidays) && Request.ServerProperties.DefaultHolidays.StartsWith(Compressed))
                 {
@@ -600,7 +603,7 @@ namespace BelveNex.Communications.Server
             }
             // compress
             string Compressed2 = "***Compressed***";
-            if (Response.ServerProperties != null)
+            if (Response != null && Response.ServerProperties != null)
             {
                 if (!String.IsNullOrEmpty(Response.ServerProperties.DefaultHolidays))
                 {

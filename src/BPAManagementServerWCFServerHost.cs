@@ -47,19 +47,17 @@ namespace BelveNex.Communications.Server
             try
             {
                 ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls13
-                                                        | SecurityProtocolType.Tls12
-                                                        | SecurityProtocolType.Tls11
-                                                        | SecurityProtocolType.Tls;
+                                                        | SecurityProtocolType.Tls12;
 
                 ThreadPool.SetMinThreads(MAXRECEIVEDMESSAGESIZE_MEGABYTES, 600);
 
                 //Setup the reader quotas for the WCF hosts
                 XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
                 quotas.MaxStringContentLength = 104857600;
-                quotas.MaxArrayLength = int.MaxValue;
-                // Setting depth and array length to int.MaxValue removes those reader limits
-                // entirely; only string content stays capped at 100 MB.
-                quotas.MaxDepth = int.MaxValue;
+                quotas.MaxArrayLength = 104857600;
+                // Arrays and strings are capped at 100 MB, as the message is; the depth keeps the
+                // reader's default of 32.
+                quotas.MaxDepth = 32;
 
                 string s, status;
 
@@ -80,15 +78,14 @@ namespace BelveNex.Communications.Server
 
                 // Create a basic HTTP binding
                 BasicHttpBinding httpbinding = new BasicHttpBinding();
-                // Overwritten below by 0x7fffffff, so the 100 MB value has no effect.
                 httpbinding.MaxReceivedMessageSize = 104857600;
                 httpbinding.ReceiveTimeout = new TimeSpan(24, 0, 0, 0, 0);
                 httpbinding.ReaderQuotas = quotas;
                 httpbinding.MaxBufferPoolSize = 0x7fffffff; // 2147483647;
                 // In buffered transfer mode WCF requires MaxBufferSize to equal
-                // MaxReceivedMessageSize, so both are raised to int.MaxValue together.
-                httpbinding.MaxBufferSize = int.MaxValue;
-                httpbinding.MaxReceivedMessageSize = 0x7fffffff;
+                // MaxReceivedMessageSize, so both are 100 MB.
+                httpbinding.MaxBufferSize = 104857600;
+                httpbinding.MaxReceivedMessageSize = 104857600;
                 if (!m_UseSecurity)
                 {
                     httpbinding.Security.Mode = BasicHttpSecurityMode.None;

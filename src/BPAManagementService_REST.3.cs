@@ -174,6 +174,14 @@ namespace BelveNex.Communications.Server
                 },
                 delegate(Response<object> theResponse, BPAManagementServerSession theSession)
                 {
+                    // Authenticate the user
+
+                    if (AuthorizeOperation(theSession.User.ID, ConstructID, theType, null, ItemPermissionType.Edit) == false)
+                    {
+                        SetUserUnAuthorizedReponse(theResponse);
+                        return;
+                    }
+
                     // Create a new request message for the Server to process
 
                     ModifyItemPermissionsRequestMessage Request = new ModifyItemPermissionsRequestMessage();
@@ -303,6 +311,14 @@ namespace BelveNex.Communications.Server
                 },
                 delegate(Response<object> theResponse, BPAManagementServerSession theSession)
                 {
+                    // Authenticate the user
+
+                    if (AuthorizeOperation(theSession.User.ID, ConstructID, theType, null, ItemPermissionType.Edit) == false)
+                    {
+                        SetUserUnAuthorizedReponse(theResponse);
+                        return;
+                    }
+
                     // Create a new request message for the Server to process
 
                     ModifyItemPermissionsRequestMessage Request = new ModifyItemPermissionsRequestMessage();

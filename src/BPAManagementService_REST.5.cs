@@ -314,8 +314,8 @@ namespace BelveNex.Communications.Server
                     string sortValue = string.Empty;
                     foreach (var comp in base_comps)  //Create list of children according to Created or Locked By
                     {
-                        if (SortFieldName == "CreatedByDisplay") sortValue = comp.CreatedBy;
-                        if (SortFieldName == "LockedByDisplay") sortValue = comp.LockedBy;
+                        if (SortFieldName == "CreatedByDisplay") sortValue = comp.CreatedBy ?? string.Empty;
+                        if (SortFieldName == "LockedByDisplay") sortValue = comp.LockedBy ?? string.Empty;
                         // Items are grouped by raw owner ID. Within a group, items keep their
                         // order from the filtered list.
                         if (!childMap.ContainsKey(sortValue))
@@ -332,14 +332,16 @@ namespace BelveNex.Communications.Server
                     foreach (var pair in CondenseLookupTable)
                     {
                         sortValue = pair.ID;
-                        // An item whose owner ID is not in the condensed lookup table is dropped
-                        // from the sorted result. Only IDs that resolved to a name come through.
                         if (childMap.ContainsKey(sortValue))
                         {
                             childList = childMap[sortValue];
                             sortedConstructs.AddRange(childList);
+                            childMap.Remove(sortValue);
                         }
                     }
+                    // Items whose owner ID resolves to no name, unlocked ones among them, follow.
+                    foreach (var pair in childMap)
+                        sortedConstructs.AddRange(pair.Value);
                     base_comps = sortedConstructs;
                 }
                 else

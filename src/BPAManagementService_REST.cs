@@ -193,7 +193,7 @@ namespace BelveNex.Communications.Server
         #region Lookup Table Helper Methods
         /// <summary>
         /// Parses text of the form {"a, 1"|"b,2"} into a name/value map. Only the text between the
-        /// first '{' and the next '}' is kept, and all double quotes are dropped. That example
+        /// first '{' and the next '}' (or the end) is kept, and all double quotes are dropped. That example
         /// gives a-&gt;"1" and b-&gt;"2". Spaces are removed anywhere in a name, but only at the
         /// ends of a value. A value that contains a comma gives three parts and throws
         /// FormatException. If a name repeats, the first value is kept, and blank names are
@@ -207,7 +207,7 @@ namespace BelveNex.Communications.Server
             int lbi = Variables.IndexOf('{');
             Variables = Variables.Remove(0, lbi+1);
             lbi = Variables.IndexOf('}');
-            Variables = Variables.Remove(lbi, Variables.Length - lbi);
+            if (lbi >= 0) Variables = Variables.Remove(lbi, Variables.Length - lbi);
             Variables = Variables.Replace("\"", string.Empty);
 
             Dictionary<string, string> VariablesDic = new Dictionary<string, string>();

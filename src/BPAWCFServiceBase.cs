@@ -54,24 +54,25 @@ namespace BelveNex.Communications.Server
 		}
 
 		/// <summary>
-		/// Unlike Open, a throwing Close stops the remaining hosts from closing.
+		/// A host that faulted, for instance one that failed to open, is aborted, since Close
+		/// throws on it and would stop the remaining hosts from closing.
 		/// </summary>
 		public void Close()
 		{
 			//Shut down the WCF services
 			if (m_TCPServiceHost != null)
 			{
-				m_TCPServiceHost.Close();
+				if (m_TCPServiceHost.State == CommunicationState.Faulted) m_TCPServiceHost.Abort(); else m_TCPServiceHost.Close();
 			}
 
 			if (m_HTTPServiceHost != null)
 			{
-				m_HTTPServiceHost.Close();
+				if (m_HTTPServiceHost.State == CommunicationState.Faulted) m_HTTPServiceHost.Abort(); else m_HTTPServiceHost.Close();
 			}
 
 			if (m_RESTServiceHost != null)
 			{
-				m_RESTServiceHost.Close();
+				if (m_RESTServiceHost.State == CommunicationState.Faulted) m_RESTServiceHost.Abort(); else m_RESTServiceHost.Close();
 			}
 		}
 

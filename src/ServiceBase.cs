@@ -77,8 +77,8 @@ namespace BelveNex.Communications.Server
 			//Reader quotas
 			System.Xml.XmlDictionaryReaderQuotas readerQuota = new System.Xml.XmlDictionaryReaderQuotas();
 			readerQuota.MaxStringContentLength = 104857600;
-			readerQuota.MaxArrayLength = int.MaxValue;
-			readerQuota.MaxDepth = int.MaxValue;						
+			readerQuota.MaxArrayLength = 104857600;
+			readerQuota.MaxDepth = 32;						
 
 			string URI;
 
@@ -97,8 +97,8 @@ namespace BelveNex.Communications.Server
 			binding.ReceiveTimeout = new TimeSpan(24, 0, 0, 0, 0);
 			binding.ReaderQuotas = readerQuota;
 			binding.MaxBufferPoolSize = int.MaxValue;
-			binding.MaxBufferSize = int.MaxValue;
-			binding.MaxReceivedMessageSize = int.MaxValue;
+			binding.MaxBufferSize = 104857600;
+			binding.MaxReceivedMessageSize = 104857600;
 
 			if (SecureTransport == false)
 			{
@@ -523,10 +523,14 @@ namespace BelveNex.Communications.Server
                         case "!in":
                             break;
                         default:
+                            // The operation is written into the expression, so only a comparison
+                            // is taken; the value goes in as a parameter.
+                            if (!new[] { "=", "==", "!=", "<>", "<", ">", "<=", ">=" }.Contains(FilterOperation))
+                                throw new BelveNexException("Filter operation not valid");
                             if (SpecifiedFilterFieldInfo.PropertyType == typeof(string))
                             {
                                 bool ExactMatch = FilterValue.StartsWith("\"") ? FilterValue.EndsWith("\"") : false;
-                                if (!ExactMatch) FilterValue = "\"" + FilterValue + "\"";
+                                if (ExactMatch) FilterValue = FilterValue.Substring(1, FilterValue.Length - 2);
                             }
                             else
                             {
@@ -557,18 +561,20 @@ namespace BelveNex.Communications.Server
                             {
                                 //Special Case: Date Times
                                 string Filter = string.Empty;
+                                object[] FilterArguments = { FilterValue };
                                 if (SpecifiedFilterFieldInfo.PropertyType == typeof(DateTime))
                                 {
                                     DateTime theDateTime = InfoManager.GetMinDateTime();
+                                    // A date that does not parse matches nothing; the set is still counted.
                                     if (!DateTime.TryParse(FilterValue, out theDateTime))
                                     {
-                                        continue;
+                                        break;
                                     }
-                                    FilterValue = string.Format("DateTime({0})", theDateTime.Ticks);
+                                    FilterValue = "@0";
+                                    FilterArguments = new object[] { theDateTime, theDateTime.AddMilliseconds(999D) };
                                     if (theDateTime.Millisecond == 0)
                                     {
-                                        DateTime NewTime = theDateTime.AddMilliseconds(999D);
-                                        string FilterValue2 = string.Format("DateTime({0})", NewTime.Ticks);
+                                        string FilterValue2 = "@1";
                                         if (FilterOperation == "=")
                                             Filter = string.Format("{0} >= {1} AND {0} <= {2}", FilterFieldName, FilterValue, FilterValue2);
                                         else if (FilterOperation == "!=")
@@ -579,6 +585,12 @@ namespace BelveNex.Communications.Server
                                             FilterValue = FilterValue2;
                                     }
                                 }
+                                else
+                                {
+                                    if (SpecifiedFilterFieldInfo.PropertyType != typeof(string))
+                                        FilterArguments[0] = Convert.ChangeType(FilterValue, SpecifiedFilterFieldInfo.PropertyType, System.Globalization.CultureInfo.InvariantCulture);
+                                    FilterValue = "@0";
+                                }
 
                                 if (Filter == string.Empty)
                                     Filter = string.Format("{0} {1} {2}", FilterFieldName, FilterOperation, FilterValue);
@@ -587,7 +599,7 @@ namespace BelveNex.Communications.Server
 
                                 try
                                 {
-                                    var iQueryable = theList.AsQueryable().Where(Filter);
+                                    var iQueryable = theList.AsQueryable().Where(Filter, FilterArguments);
                                     var result = iQueryable.Select("it");
 
                                     InterResult = result.Cast<T>().ToList();

@@ -124,15 +124,19 @@ namespace Backend.Tests
         {
             string quiet = OpenAgent(m_Services);
             string busy = OpenAgent(m_Services);
+            // A client that is no agent is also checked on its channel, which stays open.
+            string busyApp = (string)m_Services.PostJsonRead(m_Services.AgentRest("session/open"), new { ClientType = (int)ClientType.WindowsApp, ClientVersion = "22.1.0.70" })["ConnectionID"];
             // The monitor checks every 15 seconds and drops a session that sent nothing since the
             // last check.
             for (int i = 0; i < 40 && m_Services.Program.ExecutionServer.GetSessionFromSessionID(quiet) != null; i++)
             {
                 TakeMessages(m_Services, busy);
+                TakeMessages(m_Services, busyApp);
                 Thread.Sleep(1000);
             }
             Assert.Null(m_Services.Program.ExecutionServer.GetSessionFromSessionID(quiet));
             Assert.NotNull(m_Services.Program.ExecutionServer.GetSessionFromSessionID(busy));
+            Assert.NotNull(m_Services.Program.ExecutionServer.GetSessionFromSessionID(busyApp));
         }
 
         [Fact]

@@ -174,6 +174,8 @@ namespace Backend.Tests
             Assert.Equal("alpha,gamma", Names(Filter("\"Name\",\"contains\",\"alpha\"||\"Name\",\"contains\",\"gamma\"") + "&sort_field=Name"));
             Assert.Equal("gamma", Names(Filter("\"Name\",\"contains\",\"a\"&&\"Name\",\"contains\",\"g\"")));
             Assert.Equal("beta", Names("sort_field=Name&sort_order=DSC&start_index=1&page_size=1"));
+            Assert.Equal("alpha,beta,gamma", Names(Filter("\"Name\",\"!=\",\"say \\\"hi\\\"\"") + "&sort_field=Name"));
+            Assert.Equal(3, Names("sort_field=LockedByDisplay").Split(',').Length);
 
             Assert.Equal("Bad Filter Parameters", (string)Licensed(HttpMethod.Get, "tasks/list?" + Filter("\"NoSuchField\",\"=\",\"x\""))["Info"]);
             Assert.Equal("Bad Sort Parameters", (string)Licensed(HttpMethod.Get, "tasks/list?sort_field=NoSuchField")["Info"]);
@@ -197,6 +199,14 @@ namespace Backend.Tests
             string task = Create("tasks", 1, TasksRoot, "Guarded " + Guid.NewGuid());
             Assert.Equal("success", (string)Licensed(HttpMethod.Get, "tasks/index", user: name, password: "pw")["Result"]);
             Assert.Equal("unauthorized", (string)Licensed(HttpMethod.Get, "tasks/" + task + "/get", user: name, password: "pw")["Result"]);
+
+            const string refused = "The user does not have the permissions to perform this action";
+            var edit = new { UserID = user, Permission = (int)ItemPermissionType.Edit };
+            Assert.Equal(refused, (string)Licensed(HttpMethod.Post, "tasks/" + task + "/permissions/create", edit, name, "pw")["Info"]);
+            Success(HttpMethod.Post, "tasks/" + task + "/permissions/create", new { UserID = user, Permission = (int)ItemPermissionType.View });
+            string permission = (string)((JArray)Success(HttpMethod.Get, "tasks/" + task + "/permissions/index")["Data"]).Single();
+            Assert.Equal(refused, (string)Licensed(HttpMethod.Post, "tasks/" + task + "/permissions/" + permission + "/update", edit, name, "pw")["Info"]);
+            Assert.Equal((int)ItemPermissionType.View, (int)Success(HttpMethod.Get, "tasks/" + task + "/permissions/" + permission + "/get")["Data"]["Permission"]);
         }
 
         [Fact]
