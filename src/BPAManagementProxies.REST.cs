@@ -830,12 +830,7 @@ namespace BelveNex.Communications.Server
                 },
                 delegate(Response<List<AgentMetrics>> theResponse, BPAManagementServerSession theSession) {
                     // Validate that the client session has the appropriate permission.
-                    ValidateSystemPermissionRequestMessage msg = new ValidateSystemPermissionRequestMessage();
-                    msg.Operation = SystemPermissionType.ServerMetrics;
-                    msg.UserID = theSession.User.ID;
-                    ValidateSystemPermissionResponseMessage sys_perm = null;
-                    sys_perm = m_ServerImplementor.ValidateSystemPermissionRequest(msg, theSession);
-                    if (sys_perm.Result == false) {
+                    if (!AuthorizeOperation(theSession.User.ID, null, null, SystemPermissionType.ServerMetrics, null)) {
                         this.SetUserUnAuthorizedReponse(theResponse);
                         return;
                     }
@@ -860,12 +855,7 @@ namespace BelveNex.Communications.Server
                 },
                 delegate(Response<AgentMetrics> theResponse, BPAManagementServerSession theSession) {
                     // Validate that the client session has the appropriate permission.
-                    ValidateSystemPermissionRequestMessage msg = new ValidateSystemPermissionRequestMessage();
-                    msg.Operation = SystemPermissionType.ServerMetrics;
-                    msg.UserID = theSession.User.ID;
-                    ValidateSystemPermissionResponseMessage sys_perm = null;
-                    sys_perm = m_ServerImplementor.ValidateSystemPermissionRequest(msg, theSession);
-                    if (sys_perm.Result == false) {
+                    if (!AuthorizeOperation(theSession.User.ID, null, null, SystemPermissionType.ServerMetrics, null)) {
                         this.SetUserUnAuthorizedReponse(theResponse);
                         return;
                     }
