@@ -22,7 +22,7 @@ namespace BelveNex.Communications.Server
 
         #region Condition Logic
 
-        #region Method trio #3 -- For Conditions.  Returns all condition IDs and summaries.
+        #region Conditions.  Returns all condition IDs and summaries.
 
         ///GetListOfIDsOfAllConditions
         public Response<List<string>> GetListOfIDsOfAllConditions(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -39,7 +39,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Conditions.  Creates, returns, updates, deletes, enables and disables a Condition.
+        #region Conditions.  Creates, returns, updates, deletes, enables and disables a Condition.
 
         ///CreateCondition
         public Response<object> CreateCondition(TriggerConstruct newCondition)
@@ -79,7 +79,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Conditions.  Condition permissions.
+        #region Conditions.  Condition permissions.
 
         ///GetListOfIDsOfAllConditionPermissions
         public Response<List<string>> GetListOfIDsOfAllConditionPermissions(string ConditionID)
@@ -113,7 +113,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Conditions.  Condition audit and execution events.
+        #region Conditions.  Condition audit and execution events.
 
         ///GetListOfIDsOfAllConditionAuditEvents
         public Response<List<string>> GetListOfIDsOfAllConditionAuditEvents(string ConditionID)
@@ -141,7 +141,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Conditions.  Returns the workflows that use a Condition.
+        #region Conditions.  Returns the workflows that use a Condition.
 
         ///ListWorkflowsThatUseThisCondition
         public Response<List<DependentItem>> ListWorkflowsThatUseThisCondition(string ConditionID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
@@ -155,7 +155,7 @@ namespace BelveNex.Communications.Server
 
         #region Folder Logic
 
-        #region Method trio #3 -- For Folders.  Returns all folder IDs and summaries.
+        #region Folders.  Returns all folder IDs and summaries.
 
         ///GetListOfIDsOfAllFolders
         public Response<List<string>> GetListOfIDsOfAllFolders(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -172,7 +172,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Folders.  Creates, returns, updates and deletes a Folder.
+        #region Folders.  Creates, returns, updates and deletes a Folder.
 
         ///CreateFolder
         public Response<object> CreateFolder(FolderConstruct newFolder)
@@ -200,7 +200,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Folders.  Folder permissions and audit events.
+        #region Folders.  Folder permissions and audit events.
 
         ///GetListOfIDsOfAllFolderPermissions
         public Response<List<string>> GetListOfIDsOfAllFolderPermissions(string FolderID)
@@ -250,7 +250,7 @@ namespace BelveNex.Communications.Server
 
         #region Agent Logic
 
-        #region Method trio #3 -- For Agents.  Returns all agent IDs and summaries.
+        #region Agents.  Returns all agent IDs and summaries.
 
         ///GetListOfIDsOfAllAgents
         public Response<List<string>> GetListOfIDsOfAllAgents(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -267,7 +267,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Agents.  Creates, returns, updates, deletes, enables and disables an Agent.
+        #region Agents.  Creates, returns, updates, deletes, enables and disables an Agent.
 
         ///CreateAgent
         public Response<object> CreateAgent(AgentConstruct newAgent)
@@ -307,7 +307,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Agents.  Returns and updates the Agent Properties.
+        #region Agents.  Returns and updates the Agent Properties.
 
         ///GetAgentProperties
         public Response<AgentPropertiesConstruct> GetAgentProperties(string AgentID)
@@ -375,7 +375,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Agents.  Agent permissions.
+        #region Agents.  Agent permissions.
 
         ///GetListOfIDsOfAllAgentPermissions
         public Response<List<string>> GetListOfIDsOfAllAgentPermissions(string AgentID)
@@ -409,7 +409,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Agents.  Agent audit and execution events.
+        #region Agents.  Agent audit and execution events.
 
         ///GetListOfIDsOfAllAgentAuditEvents
         public Response<List<string>> GetListOfIDsOfAllAgentAuditEvents(string AgentID)

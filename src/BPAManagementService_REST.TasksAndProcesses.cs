@@ -142,7 +142,7 @@ namespace BelveNex.Communications.Server
 
         #region Task Logic
 
-        #region Method trio #3 -- For Tasks.  Returns all task IDs.
+        #region Tasks.  Returns all task IDs.
 
         ///GetListOfIDsOfAllTasks
         public Response<List<string>> GetListOfIDsOfAllTasks(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -152,7 +152,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Tasks.  Returns all task summaries.
+        #region Tasks.  Returns all task summaries.
 
         ///GetListOfAllTasks
         public Response<List<TaskConstructEx>> GetListOfAllTasks(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -163,7 +163,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Tasks.  Creates, returns, updates, deletes, enables and disables a Task.
+        #region Tasks.  Creates, returns, updates, deletes, enables and disables a Task.
 
         ///CreateTask
         public Response<object> CreateTask(TaskConstruct newTask)
@@ -203,7 +203,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Tasks.  Runs a Task.
+        #region Tasks.  Runs a Task.
 
         ///RunTask
         public Response<List<string>> RunTask(string TaskID, string AgentID, string AgentGroupID, string Variables = null)
@@ -253,7 +253,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Tasks.  Returns and updates the Task Properties.
+        #region Tasks.  Returns and updates the Task Properties.
 
         ///GetTaskProperties
         public Response<TaskPropertiesConstruct> GetTaskProperties(string TaskID)
@@ -321,7 +321,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Tasks.  Task permissions.
+        #region Tasks.  Task permissions.
 
         ///GetListOfIDsOfAllTaskPermissions
         public Response<List<string>> GetListOfIDsOfAllTaskPermissions(string TaskID)
@@ -355,7 +355,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Tasks.  Task audit and execution events.
+        #region Tasks.  Task audit and execution events.
 
         ///GetListOfIDsOfAllTaskAuditEvents
         public Response<List<string>> GetListOfIDsOfAllTaskAuditEvents(string TaskID)
@@ -383,7 +383,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Tasks.  Task instances and running instances.
+        #region Tasks.  Task instances and running instances.
 
         ///GetListOfIDsOfAllTaskInstances
         public Response<List<string>> GetListOfIDsOfAllTaskInstances(string TaskID)
@@ -489,7 +489,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Tasks.  Returns the workflows that use a Task.
+        #region Tasks.  Returns the workflows that use a Task.
 
         ///ListWorkflowsThatUseThisTask
         public Response<List<DependentItem>> ListWorkflowsThatUseThisTask(string TaskID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
@@ -503,7 +503,7 @@ namespace BelveNex.Communications.Server
 
         #region Process Logic
 
-        #region Method trio #3 -- For Processes.  Returns all process IDs and summaries.
+        #region Processes.  Returns all process IDs and summaries.
 
         ///GetListOfIDsOfAllProcesses
         public Response<List<string>> GetListOfIDsOfAllProcesses(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -520,7 +520,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Processes.  Creates, returns, updates, deletes, enables and disables a Process.
+        #region Processes.  Creates, returns, updates, deletes, enables and disables a Process.
 
         ///CreateProcess
         public Response<object> CreateProcess(ProcessConstruct newProcess)
@@ -560,7 +560,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Processes.  Runs a Process.
+        #region Processes.  Runs a Process.
 
         ///RunProcess
         public Response<List<string>> RunProcess(string ProcessID, string ProcessAgentID, string AgentGroupID)
@@ -599,7 +599,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Processes.  Process permissions.
+        #region Processes.  Process permissions.
 
         ///GetListOfIDsOfAllProcessPermissions
         public Response<List<string>> GetListOfIDsOfAllProcessPermissions(string ProcessID)
@@ -633,7 +633,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Processes.  Process audit and execution events.
+        #region Processes.  Process audit and execution events.
 
         ///GetListOfIDsOfAllProcessAuditEvents
         public Response<List<string>> GetListOfIDsOfAllProcessAuditEvents(string ProcessID)
@@ -661,7 +661,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Processes.  Process instances and running instances.
+        #region Processes.  Process instances and running instances.
 
         ///GetListOfIDsOfAllProcessInstances
         public Response<List<string>> GetListOfIDsOfAllProcessInstances(string ProcessID)
@@ -677,7 +677,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Processes.  Returns the workflows that use a Process.
+        #region Processes.  Returns the workflows that use a Process.
 
         ///ListWorkflowsThatUseThisProcess
         public Response<List<DependentItem>> ListWorkflowsThatUseThisProcess(string ProcessID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)

@@ -96,7 +96,7 @@ namespace BelveNex.Communications.Server
         } 
         #endregion
 
-        #region Method trio #3 -- For AgentGroups.  Returns all agent group IDs.
+        #region AgentGroups.  Returns all agent group IDs.
 
         ///GetListOfIDsOfAllAgentGroups
         public Response<List<String>> GetListOfIDsOfAllAgentGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -106,7 +106,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For AgentGroups.  Returns all agent group summaries.
+        #region AgentGroups.  Returns all agent group summaries.
 
         ///GetListOfAllAgentGroups
         public Response<List<AgentGroupConstruct>> GetListOfAllAgentGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -117,7 +117,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Creates a new Agent Group.
+        #region AgentGroups.  Creates a new Agent Group.
 
         ///CreateAgentGroup
         public Response<Object> CreateAgentGroup(AgentGroupConstruct newAgentGroup)
@@ -127,7 +127,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Returns an existing Agent Group.
+        #region AgentGroups.  Returns an existing Agent Group.
 
         ///GetAgentGroupByID
         public Response<AgentGroupConstruct> GetAgentGroupByID(string ID)
@@ -137,7 +137,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Updates an existing Agent Group.
+        #region AgentGroups.  Updates an existing Agent Group.
 
         ///UpdateAgentGroup
         public Response<Object> UpdateAgentGroup(String ID, AgentGroupConstruct theAgentGroup)
@@ -147,7 +147,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Deletes an existing Agent Group.
+        #region AgentGroups.  Deletes an existing Agent Group.
 
         ///DeleteAgentGroup
         public Response<Object> DeleteAgentGroup(string ID)
@@ -157,7 +157,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Enables an existing Agent Group.
+        #region AgentGroups.  Enables an existing Agent Group.
 
         ///EnableAgentGroup
         public Response<Object> EnableAgentGroup(string ID)
@@ -167,7 +167,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Disables an existing Agent Group.
+        #region AgentGroups.  Disables an existing Agent Group.
 
         ///DisableAgentGroup
         public Response<Object> DisableAgentGroup(string ID)
@@ -178,7 +178,7 @@ namespace BelveNex.Communications.Server
         #endregion
 
 
-        #region Method trio #3 -- For AgentGroups.  Returns all agent group permission summaries
+        #region AgentGroups.  Returns all agent group permission summaries
 
         ///GetListOfAllAgentGroupPermissions
         public Response<List<ItemPermissionsConstruct>> GetListOfAllAgentGroupPermissions(string AgentGroupID)
@@ -188,7 +188,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For AgentGroups.  Returns all agent group permission IDs
+        #region AgentGroups.  Returns all agent group permission IDs
 
         ///GetListOfIDsOfAllAgentGroupPermissions
         public Response<List<String>> GetListOfIDsOfAllAgentGroupPermissions(string AgentGroupID)
@@ -198,7 +198,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Creates a new AgentGroup permission (i.e., mapping subject to permission).
+        #region AgentGroups.  Creates a new AgentGroup permission (i.e., mapping subject to permission).
 
         ///CreateAgentGroupPermission
         public Response<Object> CreateAgentGroupPermission(string AgentGroupID, ItemPermissionsConstruct newPermission)
@@ -208,7 +208,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Returns an existing AgentGroup permission.
+        #region AgentGroups.  Returns an existing AgentGroup permission.
 
         ///GetAgentGroupPermissionByID
         public Response<ItemPermissionsConstruct> GetAgentGroupPermissionByID(string AgentGroupID, string PermissionID)
@@ -218,7 +218,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Updates an existing AgentGroup permission.
+        #region AgentGroups.  Updates an existing AgentGroup permission.
 
         ///UpdateAgentGroupPermission
         public Response<Object> UpdateAgentGroupPermission(string AgentGroupID, string PermissionID, ItemPermissionsConstruct thePermission)
@@ -228,7 +228,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroups.  Deletes an existing and mapped permission.
+        #region AgentGroups.  Deletes an existing and mapped permission.
 
         ///DeleteAgentGroupPermission
         public Response<Object> DeleteAgentGroupPermission(string AgentGroupID, string PermissionID)
@@ -238,7 +238,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For AgentGroups.  Returns all agent group audit event IDs.
+        #region AgentGroups.  Returns all agent group audit event IDs.
 
         ///GetListOfIDsOfAllAgentGroupAuditEvents
         public Response<List<String>> GetListOfIDsOfAllAgentGroupAuditEvents(string AgentGroupID)
@@ -248,7 +248,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For AgentGroup.  Returns an existing agent group audit event.
+        #region AgentGroup.  Returns an existing agent group audit event.
 
         ///GetAgentGroupAuditEventByID
         public Response<GeneralEventConstruct> GetAgentGroupAuditEventByID(string AgentGroupID, string AuditEventID)
@@ -261,7 +261,7 @@ namespace BelveNex.Communications.Server
         #region User Logic
 
 
-        #region Method trio #3 -- For Users.  Returns all user IDs.
+        #region Users.  Returns all user IDs.
 
         ///GetListOfIDsOfAllUsers
         public Response<List<String>> GetListOfIDsOfAllUsers(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -271,7 +271,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Users.  Returns all user summaries.
+        #region Users.  Returns all user summaries.
 
         ///GetListOfAllUsers
         public Response<List<UserConstruct>> GetListOfAllUsers(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -282,7 +282,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Creates a new User.
+        #region Users.  Creates a new User.
 
         ///CreateUser
         public Response<Object> CreateUser(UserConstruct newUser)
@@ -292,7 +292,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Returns an existing User.
+        #region Users.  Returns an existing User.
 
         ///GetUserByID
         public Response<UserConstruct> GetUserByID(string ID)
@@ -302,7 +302,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Updates an existing User.
+        #region Users.  Updates an existing User.
 
         ///UpdateUser
         public Response<Object> UpdateUser(String ID, UserConstruct theUser)
@@ -312,7 +312,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Deletes an existing User.
+        #region Users.  Deletes an existing User.
 
         ///DeleteUser
         public Response<Object> DeleteUser(string ID)
@@ -322,7 +322,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Enables an existing User.
+        #region Users.  Enables an existing User.
 
         ///EnableUser
         public Response<Object> EnableUser(string ID)
@@ -332,7 +332,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Disables an existing User.
+        #region Users.  Disables an existing User.
 
         ///DisableUser
         public Response<Object> DisableUser(string ID)
@@ -343,7 +343,7 @@ namespace BelveNex.Communications.Server
         #endregion
 
 
-        #region Method trio #3 -- For Users.  Returns all user permission summaries
+        #region Users.  Returns all user permission summaries
 
         ///GetListOfAllUserPermissions
         public Response<List<ItemPermissionsConstruct>> GetListOfAllUserPermissions(string UserID)
@@ -353,7 +353,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Users.  Returns all user permission IDs
+        #region Users.  Returns all user permission IDs
 
         ///GetListOfIDsOfAllUserPermissions
         public Response<List<String>> GetListOfIDsOfAllUserPermissions(string UserID)
@@ -363,7 +363,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Creates a new User permission (i.e., mapping subject to permission).
+        #region Users.  Creates a new User permission (i.e., mapping subject to permission).
 
         ///CreateUserPermission
         public Response<Object> CreateUserPermission(string UserID, ItemPermissionsConstruct newPermission)
@@ -373,7 +373,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Returns an existing User permission.
+        #region Users.  Returns an existing User permission.
 
         ///GetUserPermissionByID
         public Response<ItemPermissionsConstruct> GetUserPermissionByID(string UserID, string PermissionID)
@@ -383,7 +383,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Updates an existing User permission.
+        #region Users.  Updates an existing User permission.
 
         ///UpdateUserPermission
         public Response<Object> UpdateUserPermission(string UserID, string PermissionID, ItemPermissionsConstruct thePermission)
@@ -393,7 +393,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Deletes an existing and mapped permission.
+        #region Users.  Deletes an existing and mapped permission.
 
         ///DeleteUserPermission
         public Response<Object> DeleteUserPermission(string UserID, string PermissionID)
@@ -403,7 +403,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Users.  Returns all user audit event IDs.
+        #region Users.  Returns all user audit event IDs.
 
         ///GetListOfIDsOfAllUserAuditEvents
         public Response<List<String>> GetListOfIDsOfAllUserAuditEvents(string UserID)
@@ -413,7 +413,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Returns an existing User audit event.
+        #region Users.  Returns an existing User audit event.
 
         ///GetUserAuditEventByID
         public Response<GeneralEventConstruct> GetUserAuditEventByID(string UserID, string AuditEventID)
@@ -423,7 +423,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Users.  Returns all user execution event IDs.
+        #region Users.  Returns all user execution event IDs.
 
         ///GetListOfIDsOfAllUserExecutionEvents
         public Response<List<String>> GetListOfIDsOfAllUserExecutionEvents(string UserID)
@@ -433,7 +433,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For Users.  Returns an existing User execution event.
+        #region Users.  Returns an existing User execution event.
 
         ///GetUserExecutionEventByID
         public Response<ExecutionEventConstruct> GetUserExecutionEventByID(string UserID, string ExecutionEventID)
@@ -466,7 +466,7 @@ namespace BelveNex.Communications.Server
         #region User Group Logic
 
 
-        #region Method trio #3 -- For UserGroups.  Returns all user group IDs.
+        #region UserGroups.  Returns all user group IDs.
 
         ///GetListOfIDsOfAllUserGroups
         public Response<List<String>> GetListOfIDsOfAllUserGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -476,7 +476,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For UserGroups.  Returns all user group summaries.
+        #region UserGroups.  Returns all user group summaries.
 
         ///GetListOfAllUserGroups
         public Response<List<UserGroupConstruct>> GetListOfAllUserGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -487,7 +487,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Creates a new User Group.
+        #region UserGroups.  Creates a new User Group.
 
         ///CreateUserGroup
         public Response<Object> CreateUserGroup(UserGroupConstruct newUserGroup)
@@ -497,7 +497,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Returns an existing User Group.
+        #region UserGroups.  Returns an existing User Group.
 
         ///GetUserGroupByID
         public Response<UserGroupConstruct> GetUserGroupByID(string ID)
@@ -507,7 +507,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Updates an existing User Group.
+        #region UserGroups.  Updates an existing User Group.
 
         ///UpdateUserGroup
         public Response<Object> UpdateUserGroup(String ID, UserGroupConstruct theUserGroup)
@@ -517,7 +517,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Deletes an existing User Group.
+        #region UserGroups.  Deletes an existing User Group.
 
         ///DeleteUserGroup
         public Response<Object> DeleteUserGroup(string ID)
@@ -527,7 +527,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Enables an existing User Group.
+        #region UserGroups.  Enables an existing User Group.
 
         ///EnableUserGroup
         public Response<Object> EnableUserGroup(string ID)
@@ -537,7 +537,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Disables an existing User Group.
+        #region UserGroups.  Disables an existing User Group.
 
         ///DisableUserGroup
         public Response<Object> DisableUserGroup(string ID)
@@ -548,7 +548,7 @@ namespace BelveNex.Communications.Server
         #endregion
 
 
-        #region Method trio #3 -- For UserGroups.  Returns all user group permission summaries
+        #region UserGroups.  Returns all user group permission summaries
 
         ///GetListOfAllUserGroupPermissions
         public Response<List<ItemPermissionsConstruct>> GetListOfAllUserGroupPermissions(string UserGroupID)
@@ -558,7 +558,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For UserGroups.  Returns all user group permission IDs
+        #region UserGroups.  Returns all user group permission IDs
 
         ///GetListOfIDsOfAllUserGroupPermissions
         public Response<List<String>> GetListOfIDsOfAllUserGroupPermissions(string UserGroupID)
@@ -568,7 +568,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Creates a new User Group permission (i.e., mapping subject to permission).
+        #region UserGroups.  Creates a new User Group permission (i.e., mapping subject to permission).
 
         ///CreateUserGroupPermission
         public Response<Object> CreateUserGroupPermission(string UserGroupID, ItemPermissionsConstruct newPermission)
@@ -578,7 +578,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Returns an existing User Group permission.
+        #region UserGroups.  Returns an existing User Group permission.
 
         ///GetUserGroupPermissionByID
         public Response<ItemPermissionsConstruct> GetUserGroupPermissionByID(string UserGroupID, string PermissionID)
@@ -588,7 +588,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Updates an existing User Group permission.
+        #region UserGroups.  Updates an existing User Group permission.
 
         ///UpdateUserGroupPermission
         public Response<Object> UpdateUserGroupPermission(string UserGroupID, string PermissionID, ItemPermissionsConstruct thePermission)
@@ -598,7 +598,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Deletes an existing and mapped permission.
+        #region UserGroups.  Deletes an existing and mapped permission.
 
         ///DeleteUserGroupPermission
         public Response<Object> DeleteUserGroupPermission(string UserGroupID, string PermissionID)
@@ -608,7 +608,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For UserGroups.  Returns all user group audit event IDs.
+        #region UserGroups.  Returns all user group audit event IDs.
 
         ///GetListOfIDsOfAllUserGroupAuditEvents
         public Response<List<String>> GetListOfIDsOfAllUserGroupAuditEvents(string UserGroupID)
@@ -618,7 +618,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #2 -- For UserGroups.  Returns an existing User Group audit event.
+        #region UserGroups.  Returns an existing User Group audit event.
 
         ///GetUserGroupAuditEventByID
         public Response<GeneralEventConstruct> GetUserGroupAuditEventByID(string UserGroupID, string AuditEventID)
@@ -728,7 +728,7 @@ namespace BelveNex.Communications.Server
                 });
         }	// GetCalendarEvents()
 
-        #region Method trio #3 -- For Instances. Returns all instancesmatching the specified parameters.
+        #region Instances. Returns all instancesmatching the specified parameters.
 
         ///GetInstances
         public Response<List<InstanceConstruct>> GetInstances(string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
@@ -738,7 +738,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Instances. Returns all incomplete instances matching the specified parameters.
+        #region Instances. Returns all incomplete instances matching the specified parameters.
 
         ///GetRunningInstances
         public Response<List<InstanceConstruct>> GetRunningInstances(string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
@@ -748,7 +748,7 @@ namespace BelveNex.Communications.Server
 
         #endregion
 
-        #region Method trio #3 -- For Instances. Returns all completed instances matching the specified parameters.
+        #region Instances. Returns all completed instances matching the specified parameters.
 
         ///GetCompletedInstances
         public Response<List<InstanceConstruct>> GetCompletedInstances(string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
