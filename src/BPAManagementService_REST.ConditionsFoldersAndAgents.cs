@@ -27,7 +27,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllConditions
         public Response<List<string>> GetListOfIDsOfAllConditions(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.Trigger, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.Trigger, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllConditions
 
         ///GetListOfAllConditions
@@ -44,37 +44,37 @@ namespace BelveNex.Communications.Server
         ///CreateCondition
         public Response<object> CreateCondition(TriggerConstruct newCondition)
         {
-            return Createxxx(newCondition);
+            return CreateConstruct(newCondition);
         }	// CreateCondition
 
         ///GetConditionByID
         public Response<TriggerConstruct> GetConditionByID(string ConditionID)
         {
-            return GetxxxByID<TriggerConstruct>(ConstructType.Trigger, ConditionID);
+            return GetConstructByID<TriggerConstruct>(ConstructType.Trigger, ConditionID);
         }	// GetConditionByID
 
         ///UpdateCondition
         public Response<object> UpdateCondition(string ConditionID, TriggerConstruct theCondition)
         {
-            return Updatexxx(ConditionID, theCondition);
+            return UpdateConstruct(ConditionID, theCondition);
         }	// UpdateCondition
 
         ///DeleteCondition
         public Response<object> DeleteCondition(string ConditionID)
         {
-            return Deletexxx(ConstructType.Trigger, ConditionID);
+            return DeleteConstruct(ConstructType.Trigger, ConditionID);
         }	// DeleteCondition
 
         ///EnableCondition
         public Response<object> EnableCondition(string ConditionID)
         {
-            return Enablexxx(ConstructType.Trigger, ConditionID);
+            return EnableConstruct(ConstructType.Trigger, ConditionID);
         }	// EnableCondition
 
         ///DisableCondition
         public Response<object> DisableCondition(string ConditionID)
         {
-            return Disablexxx(ConstructType.Trigger, ConditionID);
+            return DisableConstruct(ConstructType.Trigger, ConditionID);
         }	// DisableCondition
 
         #endregion
@@ -84,31 +84,31 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllConditionPermissions
         public Response<List<string>> GetListOfIDsOfAllConditionPermissions(string ConditionID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.Trigger, ConditionID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.Trigger, ConditionID);
         }	// GetListOfIDsOfAllConditionPermissions
 
         ///CreateConditionPermission
         public Response<object> CreateConditionPermission(string ConditionID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.Trigger, ConditionID, newPermission);
+            return CreateConstructPermission(ConstructType.Trigger, ConditionID, newPermission);
         }	// CreateConditionPermission
 
         ///GetConditionPermissionByID
         public Response<ItemPermissionsConstruct> GetConditionPermissionByID(string ConditionID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.Trigger, ConditionID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.Trigger, ConditionID, PermissionID);
         }	// GetConditionPermissionByID
 
         ///UpdateConditionPermission
         public Response<object> UpdateConditionPermission(string ConditionID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.Trigger, ConditionID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.Trigger, ConditionID, PermissionID, thePermission);
         }	// UpdateConditionPermission
 
         ///DeleteConditionPermission
         public Response<object> DeleteConditionPermission(string ConditionID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.Trigger, ConditionID, PermissionID);
+            return DeleteConstructPermission(ConstructType.Trigger, ConditionID, PermissionID);
         }	// DeleteConditionPermission
 
         #endregion
@@ -118,25 +118,25 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllConditionAuditEvents
         public Response<List<string>> GetListOfIDsOfAllConditionAuditEvents(string ConditionID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.Trigger, ConditionID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.Trigger, ConditionID);
         }	// GetListOfIDsOfAllConditionAuditEvents
 
         ///GetConditionAuditEventByID
         public Response<GeneralEventConstruct> GetConditionAuditEventByID(string ConditionID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.Trigger, ConditionID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.Trigger, ConditionID, AuditEventID);
         }	// GetConditionAuditEventByID
 
         ///GetListOfIDsOfAllConditionExecutionEvents
         public Response<List<string>> GetListOfIDsOfAllConditionExecutionEvents(string ConditionID)
         {
-            return GetListOfIDsOfAllxxxExecutionEvents(ConstructType.Trigger, ConditionID);
+            return GetListOfIDsOfAllConstructExecutionEvents(ConstructType.Trigger, ConditionID);
         }	// GetListOfIDsOfAllConditionExecutionEvents
 
         ///GetConditionExecutionEventByID
         public Response<ExecutionEventConstruct> GetConditionExecutionEventByID(string ConditionID, string ExecutionEventID)
         {
-            return GetxxxExecutionEventByID(ConstructType.Trigger, ConditionID, ExecutionEventID);
+            return GetConstructExecutionEventByID(ConstructType.Trigger, ConditionID, ExecutionEventID);
         }	// GetConditionExecutionEventByID
 
         #endregion
@@ -146,7 +146,7 @@ namespace BelveNex.Communications.Server
         ///ListWorkflowsThatUseThisCondition
         public Response<List<DependentItem>> ListWorkflowsThatUseThisCondition(string ConditionID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
         {
-            return ListWorkflowsThatUseThisXXX(ConstructType.Trigger, ConditionID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
+            return ListWorkflowsThatUseThisConstruct(ConstructType.Trigger, ConditionID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
         }	// ListWorkflowsThatUseThisCondition
 
         #endregion
@@ -160,7 +160,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllFolders
         public Response<List<string>> GetListOfIDsOfAllFolders(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.Folder, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.Folder, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllFolders
 
         ///GetListOfAllFolders
@@ -177,25 +177,25 @@ namespace BelveNex.Communications.Server
         ///CreateFolder
         public Response<object> CreateFolder(FolderConstruct newFolder)
         {
-            return Createxxx(newFolder);
+            return CreateConstruct(newFolder);
         }	// CreateFolder
 
         ///GetFolderByID
         public Response<FolderConstruct> GetFolderByID(string FolderID)
         {
-            return GetxxxByID<FolderConstruct>(ConstructType.Folder, FolderID);
+            return GetConstructByID<FolderConstruct>(ConstructType.Folder, FolderID);
         }	// GetFolderByID
 
         ///UpdateFolder
         public Response<object> UpdateFolder(string FolderID, FolderConstruct theFolder)
         {
-            return Updatexxx(FolderID, theFolder);
+            return UpdateConstruct(FolderID, theFolder);
         }	// UpdateFolder
 
         ///DeleteFolder
         public Response<object> DeleteFolder(string FolderID)
         {
-            return Deletexxx(ConstructType.Folder, FolderID);
+            return DeleteConstruct(ConstructType.Folder, FolderID);
         }	// DeleteFolder
 
         #endregion
@@ -205,43 +205,43 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllFolderPermissions
         public Response<List<string>> GetListOfIDsOfAllFolderPermissions(string FolderID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.Folder, FolderID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.Folder, FolderID);
         }	// GetListOfIDsOfAllFolderPermissions
 
         ///CreateFolderPermission
         public Response<object> CreateFolderPermission(string FolderID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.Folder, FolderID, newPermission);
+            return CreateConstructPermission(ConstructType.Folder, FolderID, newPermission);
         }	// CreateFolderPermission
 
         ///GetFolderPermissionByID
         public Response<ItemPermissionsConstruct> GetFolderPermissionByID(string FolderID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.Folder, FolderID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.Folder, FolderID, PermissionID);
         }	// GetFolderPermissionByID
 
         ///UpdateFolderPermission
         public Response<object> UpdateFolderPermission(string FolderID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.Folder, FolderID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.Folder, FolderID, PermissionID, thePermission);
         }	// UpdateFolderPermission
 
         ///DeleteFolderPermission
         public Response<object> DeleteFolderPermission(string FolderID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.Folder, FolderID, PermissionID);
+            return DeleteConstructPermission(ConstructType.Folder, FolderID, PermissionID);
         }	// DeleteFolderPermission
 
         ///GetListOfIDsOfAllFolderAuditEvents
         public Response<List<string>> GetListOfIDsOfAllFolderAuditEvents(string FolderID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.Folder, FolderID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.Folder, FolderID);
         }	// GetListOfIDsOfAllFolderAuditEvents
 
         ///GetFolderAuditEventByID
         public Response<GeneralEventConstruct> GetFolderAuditEventByID(string FolderID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.Folder, FolderID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.Folder, FolderID, AuditEventID);
         }	// GetFolderAuditEventByID
 
         #endregion
@@ -255,7 +255,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllAgents
         public Response<List<string>> GetListOfIDsOfAllAgents(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.Agent, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.Agent, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllAgents
 
         ///GetListOfAllAgents
@@ -272,37 +272,37 @@ namespace BelveNex.Communications.Server
         ///CreateAgent
         public Response<object> CreateAgent(AgentConstruct newAgent)
         {
-            return Createxxx(newAgent);
+            return CreateConstruct(newAgent);
         }	// CreateAgent
 
         ///GetAgentByID
         public Response<AgentConstruct> GetAgentByID(string AgentID)
         {
-            return GetxxxByID<AgentConstruct>(ConstructType.Agent, AgentID);
+            return GetConstructByID<AgentConstruct>(ConstructType.Agent, AgentID);
         }	// GetAgentByID
 
         ///UpdateAgent
         public Response<object> UpdateAgent(string AgentID, AgentConstruct theAgent)
         {
-            return Updatexxx(AgentID, theAgent);
+            return UpdateConstruct(AgentID, theAgent);
         }	// UpdateAgent
 
         ///DeleteAgent
         public Response<object> DeleteAgent(string AgentID)
         {
-            return Deletexxx(ConstructType.Agent, AgentID);
+            return DeleteConstruct(ConstructType.Agent, AgentID);
         }	// DeleteAgent
 
         ///EnableAgent
         public Response<object> EnableAgent(string AgentID)
         {
-            return Enablexxx(ConstructType.Agent, AgentID);
+            return EnableConstruct(ConstructType.Agent, AgentID);
         }	// EnableAgent
 
         ///DisableAgent
         public Response<object> DisableAgent(string AgentID)
         {
-            return Disablexxx(ConstructType.Agent, AgentID);
+            return DisableConstruct(ConstructType.Agent, AgentID);
         }	// DisableAgent
 
         #endregion
@@ -380,31 +380,31 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllAgentPermissions
         public Response<List<string>> GetListOfIDsOfAllAgentPermissions(string AgentID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.Agent, AgentID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.Agent, AgentID);
         }	// GetListOfIDsOfAllAgentPermissions
 
         ///CreateAgentPermission
         public Response<object> CreateAgentPermission(string AgentID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.Agent, AgentID, newPermission);
+            return CreateConstructPermission(ConstructType.Agent, AgentID, newPermission);
         }	// CreateAgentPermission
 
         ///GetAgentPermissionByID
         public Response<ItemPermissionsConstruct> GetAgentPermissionByID(string AgentID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.Agent, AgentID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.Agent, AgentID, PermissionID);
         }	// GetAgentPermissionByID
 
         ///UpdateAgentPermission
         public Response<object> UpdateAgentPermission(string AgentID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.Agent, AgentID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.Agent, AgentID, PermissionID, thePermission);
         }	// UpdateAgentPermission
 
         ///DeleteAgentPermission
         public Response<object> DeleteAgentPermission(string AgentID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.Agent, AgentID, PermissionID);
+            return DeleteConstructPermission(ConstructType.Agent, AgentID, PermissionID);
         }	// DeleteAgentPermission
 
         #endregion
@@ -414,25 +414,25 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllAgentAuditEvents
         public Response<List<string>> GetListOfIDsOfAllAgentAuditEvents(string AgentID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.Agent, AgentID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.Agent, AgentID);
         }	// GetListOfIDsOfAllAgentAuditEvents
 
         ///GetAgentAuditEventByID
         public Response<GeneralEventConstruct> GetAgentAuditEventByID(string AgentID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.Agent, AgentID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.Agent, AgentID, AuditEventID);
         }	// GetAgentAuditEventByID
 
         ///GetListOfIDsOfAllAgentExecutionEvents
         public Response<List<string>> GetListOfIDsOfAllAgentExecutionEvents(string AgentID)
         {
-            return GetListOfIDsOfAllxxxExecutionEvents(ConstructType.Agent, AgentID);
+            return GetListOfIDsOfAllConstructExecutionEvents(ConstructType.Agent, AgentID);
         }	// GetListOfIDsOfAllAgentExecutionEvents
 
         ///GetAgentExecutionEventByID
         public Response<ExecutionEventConstruct> GetAgentExecutionEventByID(string AgentID, string ExecutionEventID)
         {
-            return GetxxxExecutionEventByID(ConstructType.Agent, AgentID, ExecutionEventID);
+            return GetConstructExecutionEventByID(ConstructType.Agent, AgentID, ExecutionEventID);
         }	// GetAgentExecutionEventByID
 
         #endregion

@@ -20,7 +20,7 @@ namespace BelveNex.Communications.Server
         /// The construct's Type picks both the log line and the request message, so Type must match
         /// the runtime class of the object.
         /// </summary>
-        private Response<object> Updatexxx(string ConstructID, AutomationConstruct theConstruct)
+        private Response<object> UpdateConstruct(string ConstructID, AutomationConstruct theConstruct)
         {
             // The first delegate writes the log entry text. The second does the work with the
             // outgoing response and the caller's session.
@@ -171,13 +171,13 @@ namespace BelveNex.Communications.Server
                         theResponse.Result = SUCCESS;
                 }
             );
-        } //end method 'Updatexxx'
+        } //end method 'UpdateConstruct'
 
         /// <summary>
         /// Deletes one construct by ID after checking that the caller holds Delete permission on
         /// it.
         /// </summary>
-        private Response<object> Deletexxx(ConstructType theType, string ConstructID)
+        private Response<object> DeleteConstruct(ConstructType theType, string ConstructID)
         {
             return this.BaseMethod<object>(
                 Entry =>
@@ -273,13 +273,13 @@ namespace BelveNex.Communications.Server
                         theResponse.Result = SUCCESS;
                 }
             );
-        } //end method 'Deletexxx'
+        } //end method 'DeleteConstruct'
 
         /// <summary>
-        /// Creates one construct. It follows the same pattern as Updatexxx, but with
+        /// Creates one construct. It follows the same pattern as UpdateConstruct, but with
         /// ActionType.Create, and no AuthorizeOperation call is made here.
         /// </summary>
-        private Response<object> Createxxx(AutomationConstruct theConstruct)
+        private Response<object> CreateConstruct(AutomationConstruct theConstruct)
         {
             return this.BaseMethod<object>(
                 Entry =>
@@ -418,12 +418,12 @@ namespace BelveNex.Communications.Server
         /// <summary>
         /// Enabling and disabling share one path. Only the target state differs.
         /// </summary>
-        private Response<object> Enablexxx(ConstructType theType, string ConstructID)
+        private Response<object> EnableConstruct(ConstructType theType, string ConstructID)
         {
             return this.ToggleConstructEnableState(theType, ConstructID, true);
         }
 
-        private Response<object> Disablexxx(ConstructType theType, string ConstructID)
+        private Response<object> DisableConstruct(ConstructType theType, string ConstructID)
         {
             return this.ToggleConstructEnableState(theType, ConstructID, false);
         }

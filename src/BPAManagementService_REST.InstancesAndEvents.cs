@@ -17,7 +17,7 @@ namespace BelveNex.Communications.Server
 		/// pick which status groups are kept, and IncludeRelatives switches paging from single
 		/// instances to whole transaction groups.
 		/// </summary>
-		private Response<List<BelveNex.Constructs.v11.InstanceConstruct>> GetxxxInstances(bool Completed, bool Running, string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
+		private Response<List<BelveNex.Constructs.v11.InstanceConstruct>> GetInstancesByStatus(bool Completed, bool Running, string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
 		{
 			return
 				this.BaseMethod<List<BelveNex.Constructs.v11.InstanceConstruct>>(
@@ -292,7 +292,7 @@ namespace BelveNex.Communications.Server
 		/// Returns the IDs of audit events whose primary construct is ConstructID. Read permission
 		/// on that construct is checked before any query is made.
 		/// </summary>
-		private Response<List<string>> GetListOfIDsOfAllxxxAuditEvents(BelveNex.Constructs.v11.ConstructType theType, string ConstructID)
+		private Response<List<string>> GetListOfIDsOfAllConstructAuditEvents(BelveNex.Constructs.v11.ConstructType theType, string ConstructID)
 		{
 			return
 				this.BaseMethod<List<string>>(
@@ -383,7 +383,7 @@ namespace BelveNex.Communications.Server
 		/// Fetches a single audit event by ID. It returns it only when it belongs to ConstructID,
 		/// the construct whose read permission was checked.
 		/// </summary>
-		private Response<BelveNex.Constructs.v11.GeneralEventConstruct> GetxxxAuditEventByID(BelveNex.Constructs.v11.ConstructType theType,string ConstructID,string AuditEventID)
+		private Response<BelveNex.Constructs.v11.GeneralEventConstruct> GetConstructAuditEventByID(BelveNex.Constructs.v11.ConstructType theType,string ConstructID,string AuditEventID)
 		{
 			return
 				this.BaseMethod<BelveNex.Constructs.v11.GeneralEventConstruct>(
@@ -474,7 +474,7 @@ namespace BelveNex.Communications.Server
 		/// Returns the IDs of execution events for ConstructID. For agents the events are matched
 		/// on AgentID instead of ConstructID.
 		/// </summary>
-		private Response<List<string>> GetListOfIDsOfAllxxxExecutionEvents(BelveNex.Constructs.v11.ConstructType theType, string ConstructID)
+		private Response<List<string>> GetListOfIDsOfAllConstructExecutionEvents(BelveNex.Constructs.v11.ConstructType theType, string ConstructID)
 		{
 			return
 				this.BaseMethod<List<string>>(
@@ -553,7 +553,7 @@ namespace BelveNex.Communications.Server
 		/// Fetches a single execution event by ID, scoped to ConstructID in the same way as the
 		/// audit-event lookup.
 		/// </summary>
-		private Response<BelveNex.Constructs.v11.ExecutionEventConstruct> GetxxxExecutionEventByID(BelveNex.Constructs.v11.ConstructType theType, string ConstructID, string ExecutionEventID)
+		private Response<BelveNex.Constructs.v11.ExecutionEventConstruct> GetConstructExecutionEventByID(BelveNex.Constructs.v11.ConstructType theType, string ConstructID, string ExecutionEventID)
 		{
 			return
 				this.BaseMethod<BelveNex.Constructs.v11.ExecutionEventConstruct>(

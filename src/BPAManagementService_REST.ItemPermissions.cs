@@ -17,7 +17,7 @@ namespace BelveNex.Communications.Server
     {
         #region Permissions Methods
 
-        public Response<List<string>> GetListOfIDsOfAllxxxPermissions(ConstructType theType, string ConstructID)
+        public Response<List<string>> GetListOfIDsOfAllConstructPermissions(ConstructType theType, string ConstructID)
         {
             return BaseMethod<List<string>>(
                 delegate(StringBuilder Entry)
@@ -86,7 +86,7 @@ namespace BelveNex.Communications.Server
                 });
         }
 
-        public Response<List<ItemPermissionsConstruct>> GetListOfAllxxxPermissions(ConstructType theType, string ConstructID)
+        public Response<List<ItemPermissionsConstruct>> GetListOfAllConstructPermissions(ConstructType theType, string ConstructID)
         {
             return BaseMethod<List<ItemPermissionsConstruct>>(
                 delegate(StringBuilder Entry)
@@ -151,7 +151,7 @@ namespace BelveNex.Communications.Server
                 });
         }
 
-        public Response<object> CreatexxxPermission(ConstructType theType, string ConstructID, ItemPermissionsConstruct newPermission)
+        public Response<object> CreateConstructPermission(ConstructType theType, string ConstructID, ItemPermissionsConstruct newPermission)
         {
             return BaseMethod<object>(
                 delegate(StringBuilder Entry)
@@ -209,7 +209,7 @@ namespace BelveNex.Communications.Server
                 });
         }
 
-        public Response<ItemPermissionsConstruct> GetxxxPermissionByID(ConstructType theType, string ConstructID, string PermissionID)
+        public Response<ItemPermissionsConstruct> GetConstructPermissionByID(ConstructType theType, string ConstructID, string PermissionID)
         {
             return BaseMethod<ItemPermissionsConstruct>(
                 delegate(StringBuilder Entry)
@@ -287,7 +287,7 @@ namespace BelveNex.Communications.Server
                 });
         }
 
-        public Response<object> UpdatexxxPermission(ConstructType theType, string ConstructID, string PermissionID, ItemPermissionsConstruct thePermission)
+        public Response<object> UpdateConstructPermission(ConstructType theType, string ConstructID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
             return BaseMethod<object>(
                 delegate(StringBuilder Entry)
@@ -347,7 +347,7 @@ namespace BelveNex.Communications.Server
                 });
         }
 
-        public Response<object> DeletexxxPermission(ConstructType theType, string ConstructID, string PermissionID)
+        public Response<object> DeleteConstructPermission(ConstructType theType, string ConstructID, string PermissionID)
         {
             return BaseMethod<object>(
                 delegate(StringBuilder Entry)

@@ -147,7 +147,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllTasks
         public Response<List<string>> GetListOfIDsOfAllTasks(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.Task, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.Task, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllTasks
 
         #endregion
@@ -168,37 +168,37 @@ namespace BelveNex.Communications.Server
         ///CreateTask
         public Response<object> CreateTask(TaskConstruct newTask)
         {
-            return Createxxx(newTask);
+            return CreateConstruct(newTask);
         }	// CreateTask
 
         ///GetTaskByID
         public Response<TaskConstruct> GetTaskByID(string TaskID)
         {
-            return GetxxxByID<TaskConstruct>(ConstructType.Task, TaskID);
+            return GetConstructByID<TaskConstruct>(ConstructType.Task, TaskID);
         }	// GetTaskByID
 
         ///UpdateTask
         public Response<object> UpdateTask(string TaskID, TaskConstruct theTask)
         {
-            return Updatexxx(TaskID, theTask);
+            return UpdateConstruct(TaskID, theTask);
         }	// UpdateTask
 
         ///DeleteTask
         public Response<object> DeleteTask(string TaskID)
         {
-            return Deletexxx(ConstructType.Task, TaskID);
+            return DeleteConstruct(ConstructType.Task, TaskID);
         }	// DeleteTask
 
         ///EnableTask
         public Response<object> EnableTask(string TaskID)
         {
-            return Enablexxx(ConstructType.Task, TaskID);
+            return EnableConstruct(ConstructType.Task, TaskID);
         }	// EnableTask
 
         ///DisableTask
         public Response<object> DisableTask(string TaskID)
         {
-            return Disablexxx(ConstructType.Task, TaskID);
+            return DisableConstruct(ConstructType.Task, TaskID);
         }	// DisableTask
 
         #endregion
@@ -326,31 +326,31 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllTaskPermissions
         public Response<List<string>> GetListOfIDsOfAllTaskPermissions(string TaskID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.Task, TaskID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.Task, TaskID);
         }	// GetListOfIDsOfAllTaskPermissions
 
         ///CreateTaskPermission
         public Response<object> CreateTaskPermission(string TaskID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.Task, TaskID, newPermission);
+            return CreateConstructPermission(ConstructType.Task, TaskID, newPermission);
         }	// CreateTaskPermission
 
         ///GetTaskPermissionByID
         public Response<ItemPermissionsConstruct> GetTaskPermissionByID(string TaskID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.Task, TaskID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.Task, TaskID, PermissionID);
         }	// GetTaskPermissionByID
 
         ///UpdateTaskPermission
         public Response<object> UpdateTaskPermission(string TaskID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.Task, TaskID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.Task, TaskID, PermissionID, thePermission);
         }	// UpdateTaskPermission
 
         ///DeleteTaskPermission
         public Response<object> DeleteTaskPermission(string TaskID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.Task, TaskID, PermissionID);
+            return DeleteConstructPermission(ConstructType.Task, TaskID, PermissionID);
         }	// DeleteTaskPermission
 
         #endregion
@@ -360,25 +360,25 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllTaskAuditEvents
         public Response<List<string>> GetListOfIDsOfAllTaskAuditEvents(string TaskID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.Task, TaskID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.Task, TaskID);
         }	// GetListOfIDsOfAllTaskAuditEvents
 
         ///GetTaskAuditEventByID
         public Response<GeneralEventConstruct> GetTaskAuditEventByID(string TaskID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.Task, TaskID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.Task, TaskID, AuditEventID);
         }	// GetTaskAuditEventByID
 
         ///GetListOfIDsOfAllTaskExecutionEvents
         public Response<List<string>> GetListOfIDsOfAllTaskExecutionEvents(string TaskID)
         {
-            return GetListOfIDsOfAllxxxExecutionEvents(ConstructType.Task, TaskID);
+            return GetListOfIDsOfAllConstructExecutionEvents(ConstructType.Task, TaskID);
         }	// GetListOfIDsOfAllTaskExecutionEvents
 
         ///GetTaskExecutionEventByID
         public Response<ExecutionEventConstruct> GetTaskExecutionEventByID(string TaskID, string ExecutionEventID)
         {
-            return GetxxxExecutionEventByID(ConstructType.Task, TaskID, ExecutionEventID);
+            return GetConstructExecutionEventByID(ConstructType.Task, TaskID, ExecutionEventID);
         }	// GetTaskExecutionEventByID
 
         #endregion
@@ -388,13 +388,13 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllTaskInstances
         public Response<List<string>> GetListOfIDsOfAllTaskInstances(string TaskID)
         {
-            return GetListOfIDsOfAllxxxInstances(ConstructType.Task, TaskID);
+            return GetListOfIDsOfAllConstructInstances(ConstructType.Task, TaskID);
         }	// GetListOfIDsOfAllTaskInstances
 
         ///GetListOfIDsOfAllTaskRunningInstances
         public Response<List<string>> GetListOfIDsOfAllTaskRunningInstances(string TaskID)
         {
-            return GetListOfIDsOfAllxxxRunningInstances(ConstructType.Task, TaskID);
+            return GetListOfIDsOfAllConstructRunningInstances(ConstructType.Task, TaskID);
         }	// GetListOfIDsOfAllTaskRunningInstances
 
         ///StopTaskInstance
@@ -494,7 +494,7 @@ namespace BelveNex.Communications.Server
         ///ListWorkflowsThatUseThisTask
         public Response<List<DependentItem>> ListWorkflowsThatUseThisTask(string TaskID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
         {
-            return ListWorkflowsThatUseThisXXX(ConstructType.Task, TaskID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
+            return ListWorkflowsThatUseThisConstruct(ConstructType.Task, TaskID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
         }	// ListWorkflowsThatUseThisTask
 
         #endregion
@@ -508,7 +508,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllProcesses
         public Response<List<string>> GetListOfIDsOfAllProcesses(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.Process, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.Process, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllProcesses
 
         ///GetListOfAllProcesses
@@ -525,37 +525,37 @@ namespace BelveNex.Communications.Server
         ///CreateProcess
         public Response<object> CreateProcess(ProcessConstruct newProcess)
         {
-            return Createxxx(newProcess);
+            return CreateConstruct(newProcess);
         }	// CreateProcess
 
         ///GetProcessByID
         public Response<ProcessConstruct> GetProcessByID(string ProcessID)
         {
-            return GetxxxByID<ProcessConstruct>(ConstructType.Process, ProcessID);
+            return GetConstructByID<ProcessConstruct>(ConstructType.Process, ProcessID);
         }	// GetProcessByID
 
         ///UpdateProcess
         public Response<object> UpdateProcess(string ProcessID, ProcessConstruct theProcess)
         {
-            return Updatexxx(ProcessID, theProcess);
+            return UpdateConstruct(ProcessID, theProcess);
         }	// UpdateProcess
 
         ///DeleteProcess
         public Response<object> DeleteProcess(string ProcessID)
         {
-            return Deletexxx(ConstructType.Process, ProcessID);
+            return DeleteConstruct(ConstructType.Process, ProcessID);
         }	// DeleteProcess
 
         ///EnableProcess
         public Response<object> EnableProcess(string ProcessID)
         {
-            return Enablexxx(ConstructType.Process, ProcessID);
+            return EnableConstruct(ConstructType.Process, ProcessID);
         }	// EnableProcess
 
         ///DisableProcess
         public Response<object> DisableProcess(string ProcessID)
         {
-            return Disablexxx(ConstructType.Process, ProcessID);
+            return DisableConstruct(ConstructType.Process, ProcessID);
         }	// DisableProcess
 
         #endregion
@@ -604,31 +604,31 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllProcessPermissions
         public Response<List<string>> GetListOfIDsOfAllProcessPermissions(string ProcessID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.Process, ProcessID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.Process, ProcessID);
         }	// GetListOfIDsOfAllProcessPermissions
 
         ///CreateProcessPermission
         public Response<object> CreateProcessPermission(string ProcessID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.Process, ProcessID, newPermission);
+            return CreateConstructPermission(ConstructType.Process, ProcessID, newPermission);
         }	// CreateProcessPermission
 
         ///GetProcessPermissionByID
         public Response<ItemPermissionsConstruct> GetProcessPermissionByID(string ProcessID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.Process, ProcessID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.Process, ProcessID, PermissionID);
         }	// GetProcessPermissionByID
 
         ///UpdateProcessPermission
         public Response<object> UpdateProcessPermission(string ProcessID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.Process, ProcessID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.Process, ProcessID, PermissionID, thePermission);
         }	// UpdateProcessPermission
 
         ///DeleteProcessPermission
         public Response<object> DeleteProcessPermission(string ProcessID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.Process, ProcessID, PermissionID);
+            return DeleteConstructPermission(ConstructType.Process, ProcessID, PermissionID);
         }	// DeleteProcessPermission
 
         #endregion
@@ -638,25 +638,25 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllProcessAuditEvents
         public Response<List<string>> GetListOfIDsOfAllProcessAuditEvents(string ProcessID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.Process, ProcessID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.Process, ProcessID);
         }	// GetListOfIDsOfAllProcessAuditEvents
 
         ///GetProcessAuditEventByID
         public Response<GeneralEventConstruct> GetProcessAuditEventByID(string ProcessID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.Process, ProcessID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.Process, ProcessID, AuditEventID);
         }	// GetProcessAuditEventByID
 
         ///GetListOfIDsOfAllProcessExecutionEvents
         public Response<List<string>> GetListOfIDsOfAllProcessExecutionEvents(string ProcessID)
         {
-            return GetListOfIDsOfAllxxxExecutionEvents(ConstructType.Process, ProcessID);
+            return GetListOfIDsOfAllConstructExecutionEvents(ConstructType.Process, ProcessID);
         }	// GetListOfIDsOfAllProcessExecutionEvents
 
         ///GetProcessExecutionEventByID
         public Response<ExecutionEventConstruct> GetProcessExecutionEventByID(string ProcessID, string ExecutionEventID)
         {
-            return GetxxxExecutionEventByID(ConstructType.Process, ProcessID, ExecutionEventID);
+            return GetConstructExecutionEventByID(ConstructType.Process, ProcessID, ExecutionEventID);
         }	// GetProcessExecutionEventByID
 
         #endregion
@@ -666,13 +666,13 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllProcessInstances
         public Response<List<string>> GetListOfIDsOfAllProcessInstances(string ProcessID)
         {
-            return GetListOfIDsOfAllxxxInstances(ConstructType.Process, ProcessID);
+            return GetListOfIDsOfAllConstructInstances(ConstructType.Process, ProcessID);
         }	// GetListOfIDsOfAllProcessInstances
 
         ///GetListOfIDsOfAllProcessRunningInstances
         public Response<List<string>> GetListOfIDsOfAllProcessRunningInstances(string ProcessID)
         {
-            return GetListOfIDsOfAllxxxRunningInstances(ConstructType.Process, ProcessID);
+            return GetListOfIDsOfAllConstructRunningInstances(ConstructType.Process, ProcessID);
         }	// GetListOfIDsOfAllProcessRunningInstances
 
         #endregion
@@ -682,7 +682,7 @@ namespace BelveNex.Communications.Server
         ///ListWorkflowsThatUseThisProcess
         public Response<List<DependentItem>> ListWorkflowsThatUseThisProcess(string ProcessID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
         {
-            return ListWorkflowsThatUseThisXXX(ConstructType.Process, ProcessID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
+            return ListWorkflowsThatUseThisConstruct(ConstructType.Process, ProcessID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
         }	// ListWorkflowsThatUseThisProcess
 
         #endregion
@@ -693,7 +693,7 @@ namespace BelveNex.Communications.Server
         /// Lists the instance IDs found in the execution events of a task or process, each once,
         /// as GetListOfIDsOfAllWorkflowInstances does for workflows.
         /// </summary>
-        private Response<List<string>> GetListOfIDsOfAllxxxInstances(ConstructType theType, string ConstructID)
+        private Response<List<string>> GetListOfIDsOfAllConstructInstances(ConstructType theType, string ConstructID)
         {
             return BaseMethod<List<string>>((Entry) =>
             {
@@ -739,7 +739,7 @@ namespace BelveNex.Communications.Server
         /// Lists the IDs of the running instances of a task or process over the last 31 days, with
         /// the running states GetListOfIDsOfAllWorkflowRunningInstances uses.
         /// </summary>
-        private Response<List<string>> GetListOfIDsOfAllxxxRunningInstances(ConstructType theType, string ConstructID)
+        private Response<List<string>> GetListOfIDsOfAllConstructRunningInstances(ConstructType theType, string ConstructID)
         {
             return BaseMethod<List<string>>((Entry) =>
             {

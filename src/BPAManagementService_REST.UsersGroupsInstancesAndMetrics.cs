@@ -101,7 +101,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllAgentGroups
         public Response<List<String>> GetListOfIDsOfAllAgentGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.AgentGroup, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.AgentGroup, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllAgentGroups
 
         #endregion
@@ -122,7 +122,7 @@ namespace BelveNex.Communications.Server
         ///CreateAgentGroup
         public Response<Object> CreateAgentGroup(AgentGroupConstruct newAgentGroup)
         {
-            return Createxxx(newAgentGroup);
+            return CreateConstruct(newAgentGroup);
         }	// CreateAgentGroup
 
         #endregion
@@ -132,7 +132,7 @@ namespace BelveNex.Communications.Server
         ///GetAgentGroupByID
         public Response<AgentGroupConstruct> GetAgentGroupByID(string ID)
         {
-            return GetxxxByID<AgentGroupConstruct>(ConstructType.AgentGroup, ID);
+            return GetConstructByID<AgentGroupConstruct>(ConstructType.AgentGroup, ID);
         }	// GetAgentGroupByID
 
         #endregion
@@ -142,7 +142,7 @@ namespace BelveNex.Communications.Server
         ///UpdateAgentGroup
         public Response<Object> UpdateAgentGroup(String ID, AgentGroupConstruct theAgentGroup)
         {
-            return Updatexxx(ID, theAgentGroup);
+            return UpdateConstruct(ID, theAgentGroup);
         }	// UpdateAgentGroup
 
         #endregion
@@ -152,7 +152,7 @@ namespace BelveNex.Communications.Server
         ///DeleteAgentGroup
         public Response<Object> DeleteAgentGroup(string ID)
         {
-            return Deletexxx(ConstructType.AgentGroup, ID);
+            return DeleteConstruct(ConstructType.AgentGroup, ID);
         }	// DeleteAgentGroup
 
         #endregion
@@ -162,7 +162,7 @@ namespace BelveNex.Communications.Server
         ///EnableAgentGroup
         public Response<Object> EnableAgentGroup(string ID)
         {
-            return Enablexxx(ConstructType.AgentGroup, ID);
+            return EnableConstruct(ConstructType.AgentGroup, ID);
         }	// EnableAgentGroup
 
         #endregion
@@ -172,7 +172,7 @@ namespace BelveNex.Communications.Server
         ///DisableAgentGroup
         public Response<Object> DisableAgentGroup(string ID)
         {
-            return Disablexxx(ConstructType.AgentGroup, ID);
+            return DisableConstruct(ConstructType.AgentGroup, ID);
         }	// DisableAgentGroup
 
         #endregion
@@ -183,7 +183,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfAllAgentGroupPermissions
         public Response<List<ItemPermissionsConstruct>> GetListOfAllAgentGroupPermissions(string AgentGroupID)
         {
-            return GetListOfAllxxxPermissions(ConstructType.AgentGroup, AgentGroupID);
+            return GetListOfAllConstructPermissions(ConstructType.AgentGroup, AgentGroupID);
         }	// GetListOfAllAgentGroupPermissions
 
         #endregion
@@ -193,7 +193,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllAgentGroupPermissions
         public Response<List<String>> GetListOfIDsOfAllAgentGroupPermissions(string AgentGroupID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.AgentGroup, AgentGroupID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.AgentGroup, AgentGroupID);
         }	// GetListOfIDsOfAllAgentGroupPermissions
 
         #endregion
@@ -203,7 +203,7 @@ namespace BelveNex.Communications.Server
         ///CreateAgentGroupPermission
         public Response<Object> CreateAgentGroupPermission(string AgentGroupID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.AgentGroup, AgentGroupID, newPermission);
+            return CreateConstructPermission(ConstructType.AgentGroup, AgentGroupID, newPermission);
         }	// CreateAgentGroupPermission
 
         #endregion
@@ -213,7 +213,7 @@ namespace BelveNex.Communications.Server
         ///GetAgentGroupPermissionByID
         public Response<ItemPermissionsConstruct> GetAgentGroupPermissionByID(string AgentGroupID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.AgentGroup, AgentGroupID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.AgentGroup, AgentGroupID, PermissionID);
         }	// GetAgentGroupPermissionByID
 
         #endregion
@@ -223,7 +223,7 @@ namespace BelveNex.Communications.Server
         ///UpdateAgentGroupPermission
         public Response<Object> UpdateAgentGroupPermission(string AgentGroupID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.AgentGroup, AgentGroupID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.AgentGroup, AgentGroupID, PermissionID, thePermission);
         }	// UpdateAgentGroupPermission
 
         #endregion
@@ -233,7 +233,7 @@ namespace BelveNex.Communications.Server
         ///DeleteAgentGroupPermission
         public Response<Object> DeleteAgentGroupPermission(string AgentGroupID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.AgentGroup, AgentGroupID, PermissionID);
+            return DeleteConstructPermission(ConstructType.AgentGroup, AgentGroupID, PermissionID);
         }	// DeleteAgentGroupPermission
 
         #endregion
@@ -243,7 +243,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllAgentGroupAuditEvents
         public Response<List<String>> GetListOfIDsOfAllAgentGroupAuditEvents(string AgentGroupID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.AgentGroup, AgentGroupID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.AgentGroup, AgentGroupID);
         }	// GetListOfIDsOfAllAgentGroupAuditEvents
 
         #endregion
@@ -253,7 +253,7 @@ namespace BelveNex.Communications.Server
         ///GetAgentGroupAuditEventByID
         public Response<GeneralEventConstruct> GetAgentGroupAuditEventByID(string AgentGroupID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.AgentGroup, AgentGroupID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.AgentGroup, AgentGroupID, AuditEventID);
         }	// GetAgentGroupAuditEventByID
 
         #endregion
@@ -266,7 +266,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUsers
         public Response<List<String>> GetListOfIDsOfAllUsers(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.User, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.User, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllUsers
 
         #endregion
@@ -287,7 +287,7 @@ namespace BelveNex.Communications.Server
         ///CreateUser
         public Response<Object> CreateUser(UserConstruct newUser)
         {
-            return Createxxx(newUser);
+            return CreateConstruct(newUser);
         }	// CreateUser
 
         #endregion
@@ -297,7 +297,7 @@ namespace BelveNex.Communications.Server
         ///GetUserByID
         public Response<UserConstruct> GetUserByID(string ID)
         {
-            return GetxxxByID<UserConstruct>(ConstructType.User, ID);
+            return GetConstructByID<UserConstruct>(ConstructType.User, ID);
         }	// GetUserByID
 
         #endregion
@@ -307,7 +307,7 @@ namespace BelveNex.Communications.Server
         ///UpdateUser
         public Response<Object> UpdateUser(String ID, UserConstruct theUser)
         {
-            return Updatexxx(ID, theUser);
+            return UpdateConstruct(ID, theUser);
         }	// UpdateUser
 
         #endregion
@@ -317,7 +317,7 @@ namespace BelveNex.Communications.Server
         ///DeleteUser
         public Response<Object> DeleteUser(string ID)
         {
-            return Deletexxx(ConstructType.User, ID);
+            return DeleteConstruct(ConstructType.User, ID);
         }	// DeleteUser
 
         #endregion
@@ -327,7 +327,7 @@ namespace BelveNex.Communications.Server
         ///EnableUser
         public Response<Object> EnableUser(string ID)
         {
-            return Enablexxx(ConstructType.User, ID);
+            return EnableConstruct(ConstructType.User, ID);
         }	// EnableUser
 
         #endregion
@@ -337,7 +337,7 @@ namespace BelveNex.Communications.Server
         ///DisableUser
         public Response<Object> DisableUser(string ID)
         {
-            return Disablexxx(ConstructType.User, ID);
+            return DisableConstruct(ConstructType.User, ID);
         }	// DisableUser
 
         #endregion
@@ -348,7 +348,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfAllUserPermissions
         public Response<List<ItemPermissionsConstruct>> GetListOfAllUserPermissions(string UserID)
         {
-            return GetListOfAllxxxPermissions(ConstructType.User, UserID);
+            return GetListOfAllConstructPermissions(ConstructType.User, UserID);
         }	// GetListOfAllUserPermissions
 
         #endregion
@@ -358,7 +358,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUserPermissions
         public Response<List<String>> GetListOfIDsOfAllUserPermissions(string UserID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.User, UserID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.User, UserID);
         }	// GetListOfIDsOfAllUserPermissions
 
         #endregion
@@ -368,7 +368,7 @@ namespace BelveNex.Communications.Server
         ///CreateUserPermission
         public Response<Object> CreateUserPermission(string UserID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.User, UserID, newPermission);
+            return CreateConstructPermission(ConstructType.User, UserID, newPermission);
         }	// CreateUserPermission
 
         #endregion
@@ -378,7 +378,7 @@ namespace BelveNex.Communications.Server
         ///GetUserPermissionByID
         public Response<ItemPermissionsConstruct> GetUserPermissionByID(string UserID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.User, UserID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.User, UserID, PermissionID);
         }	// GetUserPermissionByID
 
         #endregion
@@ -388,7 +388,7 @@ namespace BelveNex.Communications.Server
         ///UpdateUserPermission
         public Response<Object> UpdateUserPermission(string UserID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.User, UserID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.User, UserID, PermissionID, thePermission);
         }	// UpdateUserPermission
 
         #endregion
@@ -398,7 +398,7 @@ namespace BelveNex.Communications.Server
         ///DeleteUserPermission
         public Response<Object> DeleteUserPermission(string UserID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.User, UserID, PermissionID);
+            return DeleteConstructPermission(ConstructType.User, UserID, PermissionID);
         }	// DeleteUserPermission
 
         #endregion
@@ -408,7 +408,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUserAuditEvents
         public Response<List<String>> GetListOfIDsOfAllUserAuditEvents(string UserID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.User, UserID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.User, UserID);
         }	// GetListOfIDsOfAllUserAuditEvents
 
         #endregion
@@ -418,7 +418,7 @@ namespace BelveNex.Communications.Server
         ///GetUserAuditEventByID
         public Response<GeneralEventConstruct> GetUserAuditEventByID(string UserID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.User, UserID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.User, UserID, AuditEventID);
         }	// GetUserAuditEventByID
 
         #endregion
@@ -428,7 +428,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUserExecutionEvents
         public Response<List<String>> GetListOfIDsOfAllUserExecutionEvents(string UserID)
         {
-            return GetListOfIDsOfAllxxxExecutionEvents(ConstructType.User, UserID);
+            return GetListOfIDsOfAllConstructExecutionEvents(ConstructType.User, UserID);
         }	// GetListOfIDsOfAllUserExecutionEvents
 
         #endregion
@@ -438,7 +438,7 @@ namespace BelveNex.Communications.Server
         ///GetUserExecutionEventByID
         public Response<ExecutionEventConstruct> GetUserExecutionEventByID(string UserID, string ExecutionEventID)
         {
-            return GetxxxExecutionEventByID(ConstructType.User, UserID, ExecutionEventID);
+            return GetConstructExecutionEventByID(ConstructType.User, UserID, ExecutionEventID);
         }	// GetUserExecutionEventByID
 
         #endregion
@@ -471,7 +471,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUserGroups
         public Response<List<String>> GetListOfIDsOfAllUserGroups(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.UserGroup, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.UserGroup, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }	// GetListOfIDsOfAllUserGroups
 
         #endregion
@@ -492,7 +492,7 @@ namespace BelveNex.Communications.Server
         ///CreateUserGroup
         public Response<Object> CreateUserGroup(UserGroupConstruct newUserGroup)
         {
-            return Createxxx(newUserGroup);
+            return CreateConstruct(newUserGroup);
         }	// CreateUserGroup
 
         #endregion
@@ -502,7 +502,7 @@ namespace BelveNex.Communications.Server
         ///GetUserGroupByID
         public Response<UserGroupConstruct> GetUserGroupByID(string ID)
         {
-            return GetxxxByID<UserGroupConstruct>(ConstructType.UserGroup, ID);
+            return GetConstructByID<UserGroupConstruct>(ConstructType.UserGroup, ID);
         }	// GetUserGroupByID
 
         #endregion
@@ -512,7 +512,7 @@ namespace BelveNex.Communications.Server
         ///UpdateUserGroup
         public Response<Object> UpdateUserGroup(String ID, UserGroupConstruct theUserGroup)
         {
-            return Updatexxx(ID, theUserGroup);
+            return UpdateConstruct(ID, theUserGroup);
         }	// UpdateUserGroup
 
         #endregion
@@ -522,7 +522,7 @@ namespace BelveNex.Communications.Server
         ///DeleteUserGroup
         public Response<Object> DeleteUserGroup(string ID)
         {
-            return Deletexxx(ConstructType.UserGroup, ID);
+            return DeleteConstruct(ConstructType.UserGroup, ID);
         }	// DeleteUserGroup
 
         #endregion
@@ -532,7 +532,7 @@ namespace BelveNex.Communications.Server
         ///EnableUserGroup
         public Response<Object> EnableUserGroup(string ID)
         {
-            return Enablexxx(ConstructType.UserGroup, ID);
+            return EnableConstruct(ConstructType.UserGroup, ID);
         }	// EnableUserGroup
 
         #endregion
@@ -542,7 +542,7 @@ namespace BelveNex.Communications.Server
         ///DisableUserGroup
         public Response<Object> DisableUserGroup(string ID)
         {
-            return Disablexxx(ConstructType.UserGroup, ID);
+            return DisableConstruct(ConstructType.UserGroup, ID);
         }	// DisableUserGroup
 
         #endregion
@@ -553,7 +553,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfAllUserGroupPermissions
         public Response<List<ItemPermissionsConstruct>> GetListOfAllUserGroupPermissions(string UserGroupID)
         {
-            return GetListOfAllxxxPermissions(ConstructType.UserGroup, UserGroupID);
+            return GetListOfAllConstructPermissions(ConstructType.UserGroup, UserGroupID);
         }	// GetListOfAllUserGroupPermissions
 
         #endregion
@@ -563,7 +563,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUserGroupPermissions
         public Response<List<String>> GetListOfIDsOfAllUserGroupPermissions(string UserGroupID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.UserGroup, UserGroupID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.UserGroup, UserGroupID);
         }	// GetListOfIDsOfAllUserGroupPermissions
 
         #endregion
@@ -573,7 +573,7 @@ namespace BelveNex.Communications.Server
         ///CreateUserGroupPermission
         public Response<Object> CreateUserGroupPermission(string UserGroupID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.UserGroup, UserGroupID, newPermission);
+            return CreateConstructPermission(ConstructType.UserGroup, UserGroupID, newPermission);
         }	// CreateUserGroupPermission
 
         #endregion
@@ -583,7 +583,7 @@ namespace BelveNex.Communications.Server
         ///GetUserGroupPermissionByID
         public Response<ItemPermissionsConstruct> GetUserGroupPermissionByID(string UserGroupID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.UserGroup, UserGroupID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.UserGroup, UserGroupID, PermissionID);
         }	// GetUserGroupPermissionByID
 
         #endregion
@@ -593,7 +593,7 @@ namespace BelveNex.Communications.Server
         ///UpdateUserGroupPermission
         public Response<Object> UpdateUserGroupPermission(string UserGroupID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.UserGroup, UserGroupID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.UserGroup, UserGroupID, PermissionID, thePermission);
         }	// UpdateUserGroupPermission
 
         #endregion
@@ -603,7 +603,7 @@ namespace BelveNex.Communications.Server
         ///DeleteUserGroupPermission
         public Response<Object> DeleteUserGroupPermission(string UserGroupID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.UserGroup, UserGroupID, PermissionID);
+            return DeleteConstructPermission(ConstructType.UserGroup, UserGroupID, PermissionID);
         }	// DeleteUserGroupPermission
 
         #endregion
@@ -613,7 +613,7 @@ namespace BelveNex.Communications.Server
         ///GetListOfIDsOfAllUserGroupAuditEvents
         public Response<List<String>> GetListOfIDsOfAllUserGroupAuditEvents(string UserGroupID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.UserGroup, UserGroupID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.UserGroup, UserGroupID);
         }	// GetListOfIDsOfAllUserGroupAuditEvents
 
         #endregion
@@ -623,7 +623,7 @@ namespace BelveNex.Communications.Server
         ///GetUserGroupAuditEventByID
         public Response<GeneralEventConstruct> GetUserGroupAuditEventByID(string UserGroupID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.UserGroup, UserGroupID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.UserGroup, UserGroupID, AuditEventID);
         }	// GetUserGroupAuditEventByID
 
         #endregion
@@ -733,7 +733,7 @@ namespace BelveNex.Communications.Server
         ///GetInstances
         public Response<List<InstanceConstruct>> GetInstances(string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
         {
-            return GetxxxInstances(true, true, RangeStart, RangeEnd, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize, IncludeRelatives);
+            return GetInstancesByStatus(true, true, RangeStart, RangeEnd, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize, IncludeRelatives);
         }	// GetInstances
 
         #endregion
@@ -743,7 +743,7 @@ namespace BelveNex.Communications.Server
         ///GetRunningInstances
         public Response<List<InstanceConstruct>> GetRunningInstances(string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
         {
-            return GetxxxInstances(false, true, RangeStart, RangeEnd, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize, IncludeRelatives);
+            return GetInstancesByStatus(false, true, RangeStart, RangeEnd, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize, IncludeRelatives);
         }	// GetRunningInstances
 
         #endregion
@@ -753,7 +753,7 @@ namespace BelveNex.Communications.Server
         ///GetCompletedInstances
         public Response<List<InstanceConstruct>> GetCompletedInstances(string RangeStart, string RangeEnd, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize, bool IncludeRelatives)
         {
-            return GetxxxInstances(true, false, RangeStart, RangeEnd, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize, IncludeRelatives);
+            return GetInstancesByStatus(true, false, RangeStart, RangeEnd, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize, IncludeRelatives);
         }	// GetCompletedInstances
 
         #endregion

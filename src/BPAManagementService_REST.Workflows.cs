@@ -20,7 +20,7 @@ namespace BelveNex.Communications.Server
 
         #region Workflow Methods
 
-        public Response<List<DependentItem>> ListWorkflowsThatUseThisXXX(ConstructType theType, string ConstructID
+        public Response<List<DependentItem>> ListWorkflowsThatUseThisConstruct(ConstructType theType, string ConstructID
             , string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
         {
             return BaseMethod<List<DependentItem>>((Entry) =>
@@ -169,7 +169,7 @@ namespace BelveNex.Communications.Server
 
         public Response<List<string>> GetListOfIDsOfAllWorkflows(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
-            return GetListOfIDsOfAllxxx(ConstructType.WorkFlow, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
+            return GetListOfIDsOfAllConstructs(ConstructType.WorkFlow, FilterSets, SortFieldName, SortOrder, FolderID, PageStartIndex, PageSize);
         }
 
         public Response<List<WorkFlowConstructEx>> GetListOfAllWorkflows(string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
@@ -181,64 +181,64 @@ namespace BelveNex.Communications.Server
 
         public Response<object> CreateWorkflow(WorkFlowConstruct newWorkflow)
         {
-            return Createxxx(newWorkflow);
+            return CreateConstruct(newWorkflow);
         }
 
         public Response<WorkFlowConstruct> GetWorkflowByID(string ID)
         {
-            return GetxxxByID<WorkFlowConstruct>(ConstructType.WorkFlow, ID);
+            return GetConstructByID<WorkFlowConstruct>(ConstructType.WorkFlow, ID);
         }
 
         public Response<object> UpdateWorkflow(string ID, WorkFlowConstruct theWorkflow)
         {
-            return Updatexxx(ID, theWorkflow);
+            return UpdateConstruct(ID, theWorkflow);
         }
 
         public Response<object> DeleteWorkflow(string ID)
         {
-            return Deletexxx(ConstructType.WorkFlow, ID);
+            return DeleteConstruct(ConstructType.WorkFlow, ID);
         }
 
         public Response<object> EnableWorkflow(string ID)
         {
-            return Enablexxx(ConstructType.WorkFlow, ID);
+            return EnableConstruct(ConstructType.WorkFlow, ID);
         }
 
         public Response<object> DisableWorkflow(string ID)
         {
-            return Disablexxx(ConstructType.WorkFlow, ID);
+            return DisableConstruct(ConstructType.WorkFlow, ID);
         }
 
         #region Permissions
 
         public Response<List<ItemPermissionsConstruct>> GetListOfAllWorkflowPermissions(string WorkflowID)
         {
-            return GetListOfAllxxxPermissions(ConstructType.WorkFlow, WorkflowID);
+            return GetListOfAllConstructPermissions(ConstructType.WorkFlow, WorkflowID);
         }
 
         public Response<List<string>> GetListOfIDsOfAllWorkflowPermissions(string WorkflowID)
         {
-            return GetListOfIDsOfAllxxxPermissions(ConstructType.WorkFlow, WorkflowID);
+            return GetListOfIDsOfAllConstructPermissions(ConstructType.WorkFlow, WorkflowID);
         }
 
         public Response<object> CreateWorkflowPermission(string WorkflowID, ItemPermissionsConstruct newPermission)
         {
-            return CreatexxxPermission(ConstructType.WorkFlow, WorkflowID, newPermission);
+            return CreateConstructPermission(ConstructType.WorkFlow, WorkflowID, newPermission);
         }
 
         public Response<ItemPermissionsConstruct> GetWorkflowPermissionByID(string WorkflowID, string PermissionID)
         {
-            return GetxxxPermissionByID(ConstructType.WorkFlow, WorkflowID, PermissionID);
+            return GetConstructPermissionByID(ConstructType.WorkFlow, WorkflowID, PermissionID);
         }
 
         public Response<object> UpdateWorkflowPermission(string WorkflowID, string PermissionID, ItemPermissionsConstruct thePermission)
         {
-            return UpdatexxxPermission(ConstructType.WorkFlow, WorkflowID, PermissionID, thePermission);
+            return UpdateConstructPermission(ConstructType.WorkFlow, WorkflowID, PermissionID, thePermission);
         }
 
         public Response<object> DeleteWorkflowPermission(string WorkflowID, string PermissionID)
         {
-            return DeletexxxPermission(ConstructType.WorkFlow, WorkflowID, PermissionID);
+            return DeleteConstructPermission(ConstructType.WorkFlow, WorkflowID, PermissionID);
         }
         #endregion
 
@@ -246,12 +246,12 @@ namespace BelveNex.Communications.Server
 
         public Response<List<string>> GetListOfIDsOfAllWorkflowAuditEvents(string WorkflowID)
         {
-            return GetListOfIDsOfAllxxxAuditEvents(ConstructType.WorkFlow, WorkflowID);
+            return GetListOfIDsOfAllConstructAuditEvents(ConstructType.WorkFlow, WorkflowID);
         }
 
         public Response<GeneralEventConstruct> GetWorkflowAuditEventByID(string WorkflowID, string AuditEventID)
         {
-            return GetxxxAuditEventByID(ConstructType.WorkFlow, WorkflowID, AuditEventID);
+            return GetConstructAuditEventByID(ConstructType.WorkFlow, WorkflowID, AuditEventID);
         }
         #endregion
 
@@ -259,12 +259,12 @@ namespace BelveNex.Communications.Server
 
         public Response<List<string>> GetListOfIDsOfAllWorkflowExecutionEvents(string WorkflowID)
         {
-            return GetListOfIDsOfAllxxxExecutionEvents(ConstructType.WorkFlow, WorkflowID);
+            return GetListOfIDsOfAllConstructExecutionEvents(ConstructType.WorkFlow, WorkflowID);
         }
 
         public Response<ExecutionEventConstruct> GetWorkflowExecutionEventByID(string WorkflowID, string ExecutionEventID)
         {
-            return GetxxxExecutionEventByID(ConstructType.WorkFlow, WorkflowID, ExecutionEventID);
+            return GetConstructExecutionEventByID(ConstructType.WorkFlow, WorkflowID, ExecutionEventID);
         }
         #endregion
 
@@ -667,7 +667,7 @@ namespace BelveNex.Communications.Server
 
         public Response<List<DependentItem>> ListWorkflowsThatUseThisWorkFlow(string WorkflowID, string SortFieldName, string SortOrder, int PageStartIndex, int PageSize, string FolderID)
         {
-            return ListWorkflowsThatUseThisXXX(ConstructType.WorkFlow, WorkflowID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
+            return ListWorkflowsThatUseThisConstruct(ConstructType.WorkFlow, WorkflowID, SortFieldName, SortOrder, PageStartIndex, PageSize, FolderID);
         }
 
         #endregion

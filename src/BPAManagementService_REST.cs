@@ -158,7 +158,7 @@ namespace BelveNex.Communications.Server
         }
 
         /// <summary>
-        /// The name one output field is given, as GetListOfAllxxx writes it into each item.
+        /// The name one output field is given, as GetListOfAllConstructs writes it into each item.
         /// </summary>
         private class PropertyValue
         {
@@ -291,7 +291,7 @@ namespace BelveNex.Communications.Server
             lock (LookupTable)
             {
                 // Root folder names here use a leading backslash. They line up with the path text
-                // made by the fixup at the end of GetxxxByID, such as "PROCESSES" and "TASKS".
+                // made by the fixup at the end of GetConstructByID, such as "PROCESSES" and "TASKS".
                 LookupTable.Add("{B1114A8C-6429-49ca-85AA-B09711BBCAB6}", "\\REPOSITORY");
                 LookupTable.Add("{589D12C2-1282-4466-B7E3-FE547509AF31}", "\\WORKFLOWS");
                 LookupTable.Add("{E893A7FD-2758-4315-9181-93F8728332E5}", "\\TASKS");
@@ -474,7 +474,7 @@ namespace BelveNex.Communications.Server
         /// PageStartIndex and PageSize count items left after filtering. An empty filter, sort
         /// field, sort order or folder falls back to no filter, "ID", "ASC" and all folders.
         /// </summary>
-        private Response<List<string>> GetListOfIDsOfAllxxx(ConstructType theType, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
+        private Response<List<string>> GetListOfIDsOfAllConstructs(ConstructType theType, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
             return BaseMethod<List<string>>((Entry) =>
                 {
@@ -614,7 +614,7 @@ namespace BelveNex.Communications.Server
         /// accept an ExpandoObject, such as object or dynamic, or the cast below throws
         /// InvalidCastException.
         /// </summary>
-        private Response<List<T>> GetListOfAllxxx<T>(ConstructType theType, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
+        private Response<List<T>> GetListOfAllConstructs<T>(ConstructType theType, string FilterSets, string SortFieldName, string SortOrder, string FolderID, int PageStartIndex, int PageSize)
         {
             return BaseMethod<List<T>>((Entry) =>
                 {
@@ -767,7 +767,7 @@ namespace BelveNex.Communications.Server
         /// response is an authentication failure. Any other failure passes the server's error text
         /// through.
         /// </summary>
-        private Response<T> GetxxxByID<T>(ConstructType theType, string ConstructID)
+        private Response<T> GetConstructByID<T>(ConstructType theType, string ConstructID)
         {
             return BaseMethod<T>((Entry) =>
                 {
