@@ -298,7 +298,7 @@ namespace BelveNex.Communications.Server
                 // version comparison
                 string[] delimits = new string[] { "." };
                 string[] minAgentVer = "22.1.0.64".Split(delimits, StringSplitOptions.RemoveEmptyEntries);
-                int[] agentVer = new int[] { int.Parse(minAgentVer[0]), int.Parse(minAgentVer[1]), int.Parse(minAgentVer[2]) };
+                int[] minVer = new int[] { int.Parse(minAgentVer[0]), int.Parse(minAgentVer[1]), int.Parse(minAgentVer[2]) };
 
                 foreach (var session in m_Sessions.Values)
                 {
@@ -315,11 +315,11 @@ namespace BelveNex.Communications.Server
                         {
                             string[] sessClientVer = session.ClientVersion.Split(delimits, StringSplitOptions.RemoveEmptyEntries);
                             int[] clientVer = new int[] { int.Parse(sessClientVer[0]), int.Parse(sessClientVer[1]), int.Parse(sessClientVer[2]) };
-                            if (agentVer[0] > clientVer[0])
+                            if (minVer[0] > clientVer[0])
                                 connectionInformation.Version = session.ClientVersion;
-                            else if (agentVer[0] == clientVer[0] && agentVer[1] > clientVer[1])
+                            else if (minVer[0] == clientVer[0] && minVer[1] > clientVer[1])
                                 connectionInformation.Version = session.ClientVersion;
-                            else if (agentVer[0] == clientVer[0] && agentVer[1] == clientVer[1] && agentVer[2] > clientVer[2])
+                            else if (minVer[0] == clientVer[0] && minVer[1] == clientVer[1] && minVer[2] > clientVer[2])
                                 connectionInformation.Version = session.ClientVersion;
 
                         }

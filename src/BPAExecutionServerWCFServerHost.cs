@@ -61,10 +61,9 @@ namespace BelveNex.Communications.Server
                 ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls13
                                                         | SecurityProtocolType.Tls12;
 
-                // Reuses the 100 megabyte constant as the minimum worker thread count, with 600 as
-                // the minimum I/O completion thread count. Raising these minimums lets bursts of
-                // calls start without waiting for the pool to grow.
-                ThreadPool.SetMinThreads(MAXRECEIVEDMESSAGESIZE_MEGABYTES, 600);
+                // At least 100 worker threads and 600 I/O completion threads. Raising these
+                // minimums lets bursts of calls start without waiting for the pool to grow.
+                ThreadPool.SetMinThreads(100, 600);
 
                 //Setup the reader quotas for the WCF hosts
                 XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
@@ -197,19 +196,19 @@ namespace BelveNex.Communications.Server
                 WebHttpBehavior webHttpBehavior = new WebHttpBehavior();
                 endpoint.EndpointBehaviors.Add(webHttpBehavior);
 
-                ServiceThrottlingBehavior ttl = null;
-                ttl = m_RESTServiceHost.Description.Behaviors.Find<ServiceThrottlingBehavior>();
-                if (ttl == null)
+                ServiceThrottlingBehavior restThrottling = null;
+                restThrottling = m_RESTServiceHost.Description.Behaviors.Find<ServiceThrottlingBehavior>();
+                if (restThrottling == null)
                 {
-                    ttl = new ServiceThrottlingBehavior();
-                    m_RESTServiceHost.Description.Behaviors.Add(ttl);
+                    restThrottling = new ServiceThrottlingBehavior();
+                    m_RESTServiceHost.Description.Behaviors.Add(restThrottling);
                 }
                 // might already have an instance of ServiceThrottlingBehavior
 
                 //Enable throttling.
-                ttl.MaxConcurrentSessions = 2000;
-                ttl.MaxConcurrentInstances = 2000;
-                ttl.MaxConcurrentCalls = 1000;
+                restThrottling.MaxConcurrentSessions = 2000;
+                restThrottling.MaxConcurrentInstances = 2000;
+                restThrottling.MaxConcurrentCalls = 1000;
             }
             catch (Exception ex)
             {
@@ -223,13 +222,13 @@ namespace BelveNex.Communications.Server
         /// thumbprint, every non-hex character is stripped first, so "AB CD:12" becomes "ABCD12".
         /// Whatever matches first is returned, with no check on validity (validOnly is false).
         /// </summary>
-        private X509Certificate2 GetCertificate(StoreLocation location, StoreName storeName, X509FindType findtype, string thumbprint)
+        private X509Certificate2 GetCertificate(StoreLocation location, StoreName storeName, X509FindType findtype, string findValue)
         {
             string s = string.Empty;
 
             if (findtype == X509FindType.FindBySerialNumber || findtype == X509FindType.FindByThumbprint)
             {
-                thumbprint = Regex.Replace(thumbprint, @"[^\da-fA-F]", string.Empty);
+                findValue = Regex.Replace(findValue, @"[^\da-fA-F]", string.Empty);
             }
 
             X509Store store = new X509Store(storeName, location);
@@ -237,13 +236,13 @@ namespace BelveNex.Communications.Server
             {
                 store.Open(OpenFlags.ReadOnly);
                 var certs = store.Certificates;
-                var foundCerts = certs.Find(findtype, thumbprint, false);
+                var foundCerts = certs.Find(findtype, findValue, false);
                 // On no match the notice is only logged, and indexing [0] on the empty collection
                 // then throws ArgumentOutOfRangeException. The message text always says "local
                 // machine" whatever the store location is.
                 if (foundCerts.Count == 0)
                 {
-                    s = string.Format("Cert with :" + findtype.ToString().Replace("FindBy", "") + " '{0}' not found in local machine cert store.", thumbprint);
+                    s = string.Format("Cert with :" + findtype.ToString().Replace("FindBy", "") + " '{0}' not found in local machine cert store.", findValue);
                     StringManager.GuardedWriteToEventLog(m_EventLogSourceName, s, System.Diagnostics.EventLogEntryType.Information);
                 }
 

@@ -212,9 +212,9 @@ namespace BelveNex.Communications.Server
                     theSession.Used = false;
                 }
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                ExceptionManager.HandleException(ex2);
+                ExceptionManager.HandleException(ex);
             }
         }
         /// <summary>

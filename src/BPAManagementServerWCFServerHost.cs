@@ -49,7 +49,7 @@ namespace BelveNex.Communications.Server
                 ServicePointManager.SecurityProtocol |= SecurityProtocolType.Tls13
                                                         | SecurityProtocolType.Tls12;
 
-                ThreadPool.SetMinThreads(MAXRECEIVEDMESSAGESIZE_MEGABYTES, 600);
+                ThreadPool.SetMinThreads(100, 600);
 
                 //Setup the reader quotas for the WCF hosts
                 XmlDictionaryReaderQuotas quotas = new XmlDictionaryReaderQuotas();
@@ -162,13 +162,13 @@ namespace BelveNex.Communications.Server
         /// thumbprints, the first match is returned, and an empty result is logged and then throws
         /// on [0].
         /// </summary>
-        private X509Certificate2 GetCertificate(StoreLocation location, StoreName storeName, X509FindType findtype, string thumbprint)
+        private X509Certificate2 GetCertificate(StoreLocation location, StoreName storeName, X509FindType findtype, string findValue)
         {
             string s = string.Empty;
 
             if (findtype == X509FindType.FindBySerialNumber || findtype == X509FindType.FindByThumbprint)
             {
-                thumbprint = Regex.Replace(thumbprint, @"[^\da-fA-F]", string.Empty);
+                findValue = Regex.Replace(findValue, @"[^\da-fA-F]", string.Empty);
             }
 
             X509Store store = new X509Store(storeName, location);
@@ -176,10 +176,10 @@ namespace BelveNex.Communications.Server
             {
                 store.Open(OpenFlags.ReadOnly);
                 var certs = store.Certificates;
-                var foundCerts = certs.Find(findtype, thumbprint, false);
+                var foundCerts = certs.Find(findtype, findValue, false);
                 if (foundCerts.Count == 0)
                 {
-                    s = string.Format("Cert with :" + findtype.ToString().Replace("FindBy", "") +  " '{0}' not found in local machine cert store.", thumbprint);
+                    s = string.Format("Cert with :" + findtype.ToString().Replace("FindBy", "") +  " '{0}' not found in local machine cert store.", findValue);
                     StringManager.GuardedWriteToEventLog(m_EventLogSourceName, s, System.Diagnostics.EventLogEntryType.Information);
                 }
 

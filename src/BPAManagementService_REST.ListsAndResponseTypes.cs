@@ -291,7 +291,7 @@ namespace BelveNex.Communications.Server
 
             // The condensed table is built from the filtered list before sorting and paging. It
             // can therefore name IDs that do not appear on the returned page.
-            var CondenseLookupTable = this.CondenseLookupTable(CondensedLookupIDs, CompleteLookupTable);
+            var condensedLookupTable = this.CondenseLookupTable(CondensedLookupIDs, CompleteLookupTable);
 
             #endregion condense look up table
 
@@ -307,7 +307,7 @@ namespace BelveNex.Communications.Server
 
                     // SortOrder is applied here, to the lookup names, so it also decides the order
                     // of the owner groups.
-                    CondenseLookupTable = Sort_List(SortOrder, "Name", CondenseLookupTable);   //Organize children by Name
+                    condensedLookupTable = Sort_List(SortOrder, "Name", condensedLookupTable);   //Organize children by Name
 
                     var childMap = new Dictionary<string, List<AutomationConstruct>>();
                     List<AutomationConstruct> childList = null;
@@ -329,7 +329,7 @@ namespace BelveNex.Communications.Server
 
                     //Create new overall list
                     var sortedConstructs = new List<AutomationConstruct>();
-                    foreach (var pair in CondenseLookupTable)
+                    foreach (var pair in condensedLookupTable)
                     {
                         sortValue = pair.ID;
                         if (childMap.ContainsKey(sortValue))
@@ -368,7 +368,7 @@ namespace BelveNex.Communications.Server
             theResponse.Data = base_comps.Cast<T>().ToList();
             theResponse.Result = "success";
             theResponse.Paging = paging;
-            theResponse.LookupTable = CondenseLookupTable;
+            theResponse.LookupTable = condensedLookupTable;
         }
 
         #pragma warning restore 612, 618

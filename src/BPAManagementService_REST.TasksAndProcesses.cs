@@ -764,9 +764,9 @@ namespace BelveNex.Communications.Server
                 string filter = null;
                 List<string> instanceIDs = new List<string>();
 
-                List<InstanceConstruct> solution = m_ServerImplementor.GetInstances(filter, MinValue, MaxValue);
+                List<InstanceConstruct> instances = m_ServerImplementor.GetInstances(filter, MinValue, MaxValue);
 
-                foreach (InstanceConstruct ic in solution)
+                foreach (InstanceConstruct ic in instances)
                 {
                     if (
                         ic.Status == (int)Status.Running

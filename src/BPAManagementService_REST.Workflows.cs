@@ -156,12 +156,12 @@ namespace BelveNex.Communications.Server
                         return;
                     }
 
-                    Paging LPS_Paging;
+                    Paging thePaging;
                     dependentItems = Page_List<DependentItem>(PageStartIndex,
-                        PageSize, dependentItems, out LPS_Paging);
+                        PageSize, dependentItems, out thePaging);
 
                     theResponse.Data = dependentItems;
-                    theResponse.Paging = LPS_Paging;
+                    theResponse.Paging = thePaging;
                     theResponse.Result = SUCCESS;
                 }
             });
@@ -430,9 +430,9 @@ namespace BelveNex.Communications.Server
                 string filter = null;
                 List<string> instanceIDs = new List<string>();
 
-                List<InstanceConstruct> solution = m_ServerImplementor.GetInstances(filter, MinValue, MaxValue);
+                List<InstanceConstruct> instances = m_ServerImplementor.GetInstances(filter, MinValue, MaxValue);
 
-                foreach (InstanceConstruct ic in solution)
+                foreach (InstanceConstruct ic in instances)
                 {
                     if (
                         ic.Status == (int)Status.Running

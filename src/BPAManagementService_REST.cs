@@ -42,7 +42,7 @@ namespace BelveNex.Communications.Server
             set
             {
                 m_ServerImplementor = value;
-                this.ct = value;
+                this.m_ServiceImplementor = value;
             }
         }
         private IBPAManagementServer m_ServerImplementor = null;
@@ -64,14 +64,14 @@ namespace BelveNex.Communications.Server
         /// </summary>
         private bool AuthorizeOperation(string userID, string constructID, ConstructType? theConstructType, SystemPermissionType? sysPermission, ItemPermissionType? itemPermision)
         {
-            bool userHassysPermission = sysPermission.HasValue;
-            bool userHasItemPermission = itemPermision.HasValue;        //	  Does an item permission apply to this method?
+            bool sysPermissionGiven = sysPermission.HasValue;
+            bool itemPermissionGiven = itemPermision.HasValue;        //	  Does an item permission apply to this method?
 
-            if (userHassysPermission && userHasItemPermission)
+            if (sysPermissionGiven && itemPermissionGiven)
                 return m_ServerImplementor.AuthorizeAction(userID, constructID.ToString(), theConstructType.Value, sysPermission.Value, itemPermision.Value);   //	authorize for item and user
-            else if (userHassysPermission && !userHasItemPermission)
+            else if (sysPermissionGiven && !itemPermissionGiven)
                 return m_ServerImplementor.AuthorizeAction(userID, sysPermission.Value);				//	just authorize for sys permission
-            else if (!userHassysPermission && userHasItemPermission)
+            else if (!sysPermissionGiven && itemPermissionGiven)
                 return m_ServerImplementor.AuthorizeAction(userID, constructID.ToString(), theConstructType.Value, itemPermision.Value);	//	just authorize for item permission
             else
                 return false;   //	No permissions; this shouldn't happen
@@ -83,8 +83,7 @@ namespace BelveNex.Communications.Server
         /// </summary>
         private bool AuthorizeApiOperaion(string userID, ApiPermissionType apiPermission)
         {
-            bool retVal = m_ServerImplementor.AuthorizeAction(userID, apiPermission);
-            return retVal;
+            return m_ServerImplementor.AuthorizeAction(userID, apiPermission);
         }
 
         #endregion
@@ -160,7 +159,7 @@ namespace BelveNex.Communications.Server
         /// <summary>
         /// The name one output field is given, as GetListOfAllConstructs writes it into each item.
         /// </summary>
-        private class PropertyValue
+        private class OutputFieldName
         {
             public string Value { get; set; }
         }
@@ -170,9 +169,9 @@ namespace BelveNex.Communications.Server
         /// read them: every data member, under its DataMember name where one is set, and any other
         /// property that SortFieldName or FilterSets names, under its own name.
         /// </summary>
-        private List<KeyValuePair<PropertyValue, PropertyInfo>> FilterProperties(string FilterSets, string SortFieldName, AutomationConstruct theConstruct)
+        private List<KeyValuePair<OutputFieldName, PropertyInfo>> FilterProperties(string FilterSets, string SortFieldName, AutomationConstruct theConstruct)
         {
-            List<KeyValuePair<PropertyValue, PropertyInfo>> thePairs = new List<KeyValuePair<PropertyValue, PropertyInfo>>();
+            List<KeyValuePair<OutputFieldName, PropertyInfo>> thePairs = new List<KeyValuePair<OutputFieldName, PropertyInfo>>();
             foreach (PropertyInfo theProperty in theConstruct.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 if (!theProperty.CanRead || theProperty.GetIndexParameters().Length > 0)
@@ -181,9 +180,9 @@ namespace BelveNex.Communications.Server
                 bool isNamed = theProperty.Name == SortFieldName || (FilterSets ?? string.Empty).Contains("\"" + theProperty.Name + "\"");
                 if (theMember == null && !isNamed)
                     continue;
-                PropertyValue theName = new PropertyValue();
+                OutputFieldName theName = new OutputFieldName();
                 theName.Value = (theMember != null && !string.IsNullOrEmpty(theMember.Name)) ? theMember.Name : theProperty.Name;
-                thePairs.Add(new KeyValuePair<PropertyValue, PropertyInfo>(theName, theProperty));
+                thePairs.Add(new KeyValuePair<OutputFieldName, PropertyInfo>(theName, theProperty));
             }
             return thePairs;
         }
@@ -204,10 +203,10 @@ namespace BelveNex.Communications.Server
             if (string.IsNullOrWhiteSpace(Variables)) return new Dictionary<string, string>();
 
             // With no '{', IndexOf gives -1 and Remove(0, 0) leaves the text as it is.
-            int lbi = Variables.IndexOf('{');
-            Variables = Variables.Remove(0, lbi+1);
-            lbi = Variables.IndexOf('}');
-            if (lbi >= 0) Variables = Variables.Remove(lbi, Variables.Length - lbi);
+            int braceIndex = Variables.IndexOf('{');
+            Variables = Variables.Remove(0, braceIndex+1);
+            braceIndex = Variables.IndexOf('}');
+            if (braceIndex >= 0) Variables = Variables.Remove(braceIndex, Variables.Length - braceIndex);
             Variables = Variables.Replace("\"", string.Empty);
 
             Dictionary<string, string> VariablesDic = new Dictionary<string, string>();
@@ -727,8 +726,8 @@ namespace BelveNex.Communications.Server
                     List<T> retList = new List<T>();
 
                     //pair off requested properties with corresponding properties of returned object
-                    List<KeyValuePair<PropertyValue, PropertyInfo>> listOfPropertyPairs = theConstructList.Count == 0 ?
-                        new List<KeyValuePair<PropertyValue, PropertyInfo>>() :
+                    List<KeyValuePair<OutputFieldName, PropertyInfo>> listOfPropertyPairs = theConstructList.Count == 0 ?
+                        new List<KeyValuePair<OutputFieldName, PropertyInfo>>() :
                         FilterProperties(FilterSetsParam, SortFieldNameParam, theConstructList.First());
 
                     //	it is not really necessary to create a  new list of anonymous item; rather we could just 
@@ -738,15 +737,15 @@ namespace BelveNex.Communications.Server
                     foreach (var theConstruct in theConstructList)
                     {   
                         // Each item becomes a dictionary-backed object, so the output keys are the
-                        // PropertyValue names rather than the CLR property names. A repeated key
+                        // output field names rather than the CLR property names. A repeated key
                         // would make Add throw.
                         var newObj = new ExpandoObject();
                         var newObjDictionary = (IDictionary<string, object>)newObj;
 
-                        foreach (var theValue in listOfPropertyPairs)
+                        foreach (var thePair in listOfPropertyPairs)
                         {
-                            var obj = theValue.Value.GetValue(theConstruct);
-                            newObjDictionary.Add(theValue.Key.Value, obj);
+                            var theFieldValue = thePair.Value.GetValue(theConstruct);
+                            newObjDictionary.Add(thePair.Key.Value, theFieldValue);
                         }
                         retList.Add((T)(object)newObj);
                     }

@@ -579,12 +579,12 @@ namespace BelveNex.Communications.Server
         /// Each dictionary in the returned list maps a string to a construct. Callers must not
         /// assume the list or the dictionaries hold any entries.
         /// </summary>
-        List<Dictionary<string, AutomationConstruct>> GetWhereConstructIsUsed(string TaskID);
+        List<Dictionary<string, AutomationConstruct>> GetWhereConstructIsUsed(string ConstructID);
 
         /// <summary>
-        /// The parameter is named TaskID but is passed the trigger being looked up.
+        /// Like GetWhereConstructIsUsed, for the trigger being looked up.
         /// </summary>
-        List<Dictionary<string, AutomationConstruct>> GetWhereTriggerIsUsed(string TaskID);
+        List<Dictionary<string, AutomationConstruct>> GetWhereTriggerIsUsed(string TriggerID);
 
         /// <summary>
         /// Triggers that are tied to the given agent.

@@ -43,7 +43,7 @@ namespace BelveNex.Communications.Server
 
         protected const int DEFAULT_MAX_QUERYLIMIT = 100000;
 
-        protected IServiceImplementor ct = null;
+        protected IServiceImplementor m_ServiceImplementor = null;
 
         protected StringBuilder m_Log = null;
         protected string m_LogFilePathAndName = null;
@@ -255,7 +255,7 @@ namespace BelveNex.Communications.Server
 
 		protected bool ValidateAuthenticationData(out BPAManagementServerSession theSession)
 		{
-            bool Result = ValidateAuthenticationData1(out theSession);
+            bool Result = ValidateAuthorizationHeader(out theSession);
 
             if (!Result)
             {
@@ -267,7 +267,7 @@ namespace BelveNex.Communications.Server
             return Result;
 		}
 
-        protected bool ValidateAuthenticationData1(out BPAManagementServerSession theSession)
+        protected bool ValidateAuthorizationHeader(out BPAManagementServerSession theSession)
         {
             theSession = null;
             WebOperationContext ctx = WebOperationContext.Current;
@@ -289,7 +289,7 @@ namespace BelveNex.Communications.Server
                     string[] items = authorization.Split(new string[] { ":" }, StringSplitOptions.None);
                     string userName = items[0];
                     string userPwd = items[1];
-                    UserConstruct foundUser = ct.GetUserRequest(userName);
+                    UserConstruct foundUser = m_ServiceImplementor.GetUserRequest(userName);
                     if (foundUser != null)
                     {
                         if (foundUser.ValidatePassword(userPwd) == true)
@@ -322,7 +322,7 @@ namespace BelveNex.Communications.Server
 
         protected bool ApiEnabled()
         {
-            return ct.APIEnabled();
+            return m_ServiceImplementor.APIEnabled();
         }
 
         protected void ValidateApiStatus()
@@ -423,7 +423,7 @@ namespace BelveNex.Communications.Server
             foreach (var argType in theTypes)
             {
                 List<object> ObjectsToFilter = theList.Where(temp => temp.GetType() == argType).ToList();
-                var methodInfoA = requesterType.GetMethod("Filter_List2", BindingFlags.Instance | BindingFlags.NonPublic);
+                var methodInfoA = requesterType.GetMethod("Filter_ListAs", BindingFlags.Instance | BindingFlags.NonPublic);
                 var methodInfoB = methodInfoA.MakeGenericMethod(argType);
 
                 List<object> Result = (List<object>)methodInfoB.Invoke(this, new object[] { FilterSets, ObjectsToFilter });
@@ -443,7 +443,7 @@ namespace BelveNex.Communications.Server
         {
             Type requesterType = this.GetType();
             Type argType = theList[0].GetType();
-            var methodInfoA = requesterType.GetMethod("Filter_List2", BindingFlags.Instance | BindingFlags.NonPublic);
+            var methodInfoA = requesterType.GetMethod("Filter_ListAs", BindingFlags.Instance | BindingFlags.NonPublic);
             var methodInfoB = methodInfoA.MakeGenericMethod(argType);
 
             List<object> Result = (List<object>)methodInfoB.Invoke(this, new object[] { FilterSets, theList });
@@ -452,10 +452,10 @@ namespace BelveNex.Communications.Server
 
         }
 
-        protected List<object> Filter_List2<T>(string FilterSets, List<object> theList)
+        protected List<object> Filter_ListAs<T>(string FilterSets, List<object> theList)
         {
-            List<T> Her = theList.Cast<T>().ToList();
-            List<T> Result = this.Filter_List<T>(FilterSets, Her);
+            List<T> typedList = theList.Cast<T>().ToList();
+            List<T> Result = this.Filter_List<T>(FilterSets, typedList);
             return Result.Cast<object>().ToList();
         }
 
@@ -620,8 +620,8 @@ namespace BelveNex.Communications.Server
                         {
                             for (int i = 0; i < Result.Count; i++)
                             {
-                                T Jobs = Result[i];
-                                if (!InterResult.Contains(Jobs))
+                                T theItem = Result[i];
+                                if (!InterResult.Contains(theItem))
                                 {
                                     Result.RemoveAt(i); i--;
                                 }
@@ -629,10 +629,10 @@ namespace BelveNex.Communications.Server
                         }
                         if (FilterSets[SetIndex] == '|')
                         {
-                            foreach (var Job in InterResult)
+                            foreach (var theItem in InterResult)
                             {
-                                if (!Result.Contains(Job))
-                                    Result.Add(Job);
+                                if (!Result.Contains(theItem))
+                                    Result.Add(theItem);
                             }
                         }
                     }
@@ -780,7 +780,7 @@ namespace BelveNex.Communications.Server
 
 
                 //Check to see if the API is still enabled
-                if (ct.APIEnabled() == false)
+                if (m_ServiceImplementor.APIEnabled() == false)
                 {
                     WebOperationContext.Current.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.Forbidden;
                     this.SetAPIDisabledReponse(theResponse);
@@ -801,7 +801,7 @@ namespace BelveNex.Communications.Server
                 }
 
                 //Check License registration
-                if (ct.IsValidAPILicense() == false)
+                if (m_ServiceImplementor.IsValidAPILicense() == false)
                 {
                     WebOperationContext.Current.OutgoingResponse.StatusCode = System.Net.HttpStatusCode.PaymentRequired;
                     this.SetInvalidLicenseResponse(theResponse);
@@ -812,7 +812,7 @@ namespace BelveNex.Communications.Server
                 }
 
                 //Check to see if user's role is API User or Admin role
-                if (ct.IsValidAPIUser(theSession.User.Username) == false)
+                if (m_ServiceImplementor.IsValidAPIUser(theSession.User.Username) == false)
                 {
                     this.SetUserUnAuthorizedReponse(theResponse);
 

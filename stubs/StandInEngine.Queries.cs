@@ -338,14 +338,14 @@ namespace BelveNex.Communications.Server.StandIn
             return theEvents;
         }
 
-        public List<Dictionary<string, AutomationConstruct>> GetWhereConstructIsUsed(string TaskID)
+        public List<Dictionary<string, AutomationConstruct>> GetWhereConstructIsUsed(string ConstructID)
         {
-            return WhereUsed(TaskID);
+            return WhereUsed(ConstructID);
         }
 
-        public List<Dictionary<string, AutomationConstruct>> GetWhereTriggerIsUsed(string TaskID)
+        public List<Dictionary<string, AutomationConstruct>> GetWhereTriggerIsUsed(string TriggerID)
         {
-            return WhereUsed(TaskID);
+            return WhereUsed(TriggerID);
         }
 
         public List<TriggerConstruct> GetWhereTriggerIsUsedByAgent(string AgentID)
