@@ -326,8 +326,7 @@ namespace BelveNex.Communications.Server
 
                         if (session.Agent != null)
                         {
-                            string agentId = session.Agent.ID;
-                            connectionInformation.AgentID = agentId;
+                            connectionInformation.AgentID = session.Agent.ID;
                             AgentConstruct agent = session.Agent;
                             if (agent != null)
                                 connectionInformation.Name = agent.Name;
@@ -509,10 +508,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            GetTriggersForAgentResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.GetTriggersForAgentRequest(Request, theSession);
-
-            return ResponseMessage;
+            return m_ServerImplementor.GetTriggersForAgentRequest(Request, theSession);
         }
 
         public NotifyOfTriggerFiringResponseMessage NotifyOfTriggerFiringRequest(NotifyOfTriggerFiringRequestMessage Request, string SessionID)
@@ -527,10 +523,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            NotifyOfTriggerFiringResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.NotifyOfTriggerFiringRequest(Request, theSession);
-
-            return ResponseMessage;
+            return m_ServerImplementor.NotifyOfTriggerFiringRequest(Request, theSession);
         }
 
         public NotifyOfTaskRunCompletedResponseMessage NotifyOfTaskRunCompletedRequest(NotifyOfTaskRunCompletedRequestMessage Request, string SessionID)
@@ -545,9 +538,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            NotifyOfTaskRunCompletedResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.NotifyOfTaskRunCompletedRequest(Request, theSession);
-            return ResponseMessage;
+            return m_ServerImplementor.NotifyOfTaskRunCompletedRequest(Request, theSession);
         }
 
         public NotifyOfProcessRunCompletedResponseMessage NotifyOfProcessRunCompletedRequest(NotifyOfProcessRunCompletedRequestMessage Request, string SessionID)
@@ -562,9 +553,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            NotifyOfProcessRunCompletedResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.NotifyOfProcessRunCompletedRequest(Request, theSession);
-            return ResponseMessage;
+            return m_ServerImplementor.NotifyOfProcessRunCompletedRequest(Request, theSession);
         }
 
         public NotifyOfStepLoggingEventResponseMessage NotifyOfStepLoggingEventRequest(NotifyOfStepLoggingEventRequestMessage Request, string SessionID)
@@ -579,10 +568,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            NotifyOfStepLoggingEventResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.NotifyOfStepLoggingEventRequest(Request, theSession);
-
-            return ResponseMessage;
+            return m_ServerImplementor.NotifyOfStepLoggingEventRequest(Request, theSession);
         }
 
         public NotifyOfMetricsReportedResponseMessage NotifyOfMetricsReportedRequest(NotifyOfMetricsReportedRequestMessage Request, string SessionID)
@@ -597,9 +583,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            NotifyOfMetricsReportedResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.NotifyOfMetricsReportedRequest(Request, theSession);
-            return ResponseMessage;
+            return m_ServerImplementor.NotifyOfMetricsReportedRequest(Request, theSession);
         }
 
         public UpdateInstanceStatusResponseMessage UpdateInstanceStatusRequest(UpdateInstanceStatusRequestMessage Request, string SessionID)
@@ -614,10 +598,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            UpdateInstanceStatusResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.UpdateInstanceStatusRequest(Request, theSession);
-
-            return ResponseMessage;
+            return m_ServerImplementor.UpdateInstanceStatusRequest(Request, theSession);
         }        
 
         public QueryAgentMessageQueueResponseMessage QueryAgentMessageQueueRequest(QueryAgentMessageQueueRequestMessage Request, string SessionID)
@@ -632,10 +613,7 @@ namespace BelveNex.Communications.Server
 
             AcknowledgeMessage(theSession);
 
-            QueryAgentMessageQueueResponseMessage ResponseMessage = null;
-            ResponseMessage = m_ServerImplementor.QueryAgentMessageQueueRequest(Request, theSession);
-            
-            return ResponseMessage;
+            return m_ServerImplementor.QueryAgentMessageQueueRequest(Request, theSession);
         }
 
         public QueryAgentMessagesResponseMessage QueryAgentMessagesRequest(string ConnectionID)
@@ -654,11 +632,7 @@ namespace BelveNex.Communications.Server
 
                 QueryAgentMessageQueueRequestMessage request = new QueryAgentMessageQueueRequestMessage();
                 request.ConnectionID = ConnectionID;
-                QueryAgentMessagesResponseMessage response = null;
-
-                response = m_ServerImplementor.QueryAgentMessagesRequest(request, theSession);
-
-                return response;
+                return m_ServerImplementor.QueryAgentMessagesRequest(request, theSession);
             }
             catch (WebException webex)
             {
@@ -678,10 +652,7 @@ namespace BelveNex.Communications.Server
         {
             WCFDebuggingFunnel();
             Debug.WriteLine("HeartbeatRequest: " + DateTime.Now.ToLongTimeString());
-            HeartbeatResponseMessage ResponseMessage = null;
-
-            ResponseMessage = new HeartbeatResponseMessage();
-            return ResponseMessage;
+            return new HeartbeatResponseMessage();
         }
 
         #endregion
@@ -713,8 +684,7 @@ namespace BelveNex.Communications.Server
                     TransportHelper.SecureAgentPropertiesContruct(ResponseMessage.AgentProperties, false); //ensure no null references
                     ResponseMessage.ConnectionID = session.SessionID;
 
-                    OperationContext operationContext = callerContext;
-                    MessageProperties messageProperties = operationContext.IncomingMessageProperties;
+                    MessageProperties messageProperties = callerContext.IncomingMessageProperties;
                     var messageProperty = messageProperties[RemoteEndpointMessageProperty.Name] as RemoteEndpointMessageProperty;
 
                     try
@@ -729,7 +699,7 @@ namespace BelveNex.Communications.Server
 
                     try
                     {
-                        session.Channel = operationContext.Channel;
+                        session.Channel = callerContext.Channel;
                     }
                     catch (Exception)
                     {
@@ -1106,8 +1076,7 @@ namespace BelveNex.Communications.Server
 
             Task.Run(() =>
             {
-                NotifyOfMetricsReportedResponseMessage ResponseMessage = null;
-                ResponseMessage = m_ServerImplementor.NotifyOfMetricsReportedRequest(Request, theSession);
+                m_ServerImplementor.NotifyOfMetricsReportedRequest(Request, theSession);
             });
         }
 

@@ -354,9 +354,7 @@ namespace BelveNex.Communications.Server
             }
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
-            ModifyCredentialsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyCredentialsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyCredentialsRequest(Request, theSession);
         }
         public ModifyVaultConnectionsResponseMessage ModifyVaultConnectionsRequest(ModifyVaultConnectionsRequestMessage Request, string SessionID)
         {
@@ -368,9 +366,7 @@ namespace BelveNex.Communications.Server
             }
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
-            ModifyVaultConnectionsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyVaultConnectionsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyVaultConnectionsRequest(Request, theSession);
         }
 
 
@@ -389,9 +385,7 @@ namespace BelveNex.Communications.Server
             }
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
-            ModifyFolderResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyFolderRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyFolderRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyTaskRequest
@@ -409,9 +403,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyTaskResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyTaskRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyTaskRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyTriggerRequest
@@ -429,9 +421,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyTriggerResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyTriggerRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyTriggerRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyWorkflowRequest
@@ -449,9 +439,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyWorkflowResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyWorkflowRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyWorkflowRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyAgentRequest
@@ -470,9 +458,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyAgentResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyAgentRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyAgentRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyAgentGroupRequest
@@ -491,9 +477,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyAgentGroupResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyAgentGroupRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyAgentGroupRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyProcessRequest
@@ -512,9 +496,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyProcessResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyProcessRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyProcessRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyUserRequest
@@ -533,9 +515,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyUserResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyUserRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyUserRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyUserGroupRequest
@@ -554,9 +534,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyUserGroupResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyUserGroupRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyUserGroupRequest(Request, theSession);
         }
 
         /// <summary>
@@ -602,12 +580,10 @@ namespace BelveNex.Communications.Server
                 TransportHelper.SecureServerPropertiesContruct(Response.ServerProperties, false);
             }
             // compress
-            string Compressed2 = "***Compressed***";
             if (Response != null && Response.ServerProperties != null)
             {
                 if (!String.IsNullOrEmpty(Response.ServerProperties.DefaultHolidays))
                 {
-                    int nonCompressed = Response.ServerProperties.DefaultHolidays.Length;
                     byte[] bytes = Encoding.Unicode.GetBytes(Response.ServerProperties.DefaultHolidays);
                     MemoryStream memoryStream1 = new MemoryStream(bytes);
                     MemoryStream memoryStream2 = new MemoryStream();
@@ -620,8 +596,7 @@ namespace BelveNex.Communications.Server
 
                     // Get the byte array representing the compressed data
                     byte[] compressedData = memoryStream2.ToArray();
-                    Response.ServerProperties.DefaultHolidays = Compressed2 + Convert.ToBase64String(compressedData);
-                    int compressed = Response.ServerProperties.DefaultHolidays.Length;
+                    Response.ServerProperties.DefaultHolidays = Compressed + Convert.ToBase64String(compressedData);
                 }
             }
             return Response;
@@ -643,9 +618,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyWorkflowPropertiesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyWorkflowPropertiesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyWorkflowPropertiesRequest(Request, theSession);
         }
         public ModifyTaskPropertiesResponseMessage ModifyTaskPropertiesRequest(ModifyTaskPropertiesRequestMessage Request, string SessionID)
         {
@@ -658,9 +631,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyTaskPropertiesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyTaskPropertiesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyTaskPropertiesRequest(Request, theSession);
         }
         public ModifyAgentPropertiesResponseMessage ModifyAgentPropertiesRequest(ModifyAgentPropertiesRequestMessage Request, string SessionID)
         {
@@ -698,9 +669,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyWorkflowItemPropertiesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyWorkflowItemPropertiesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyWorkflowItemPropertiesRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyItemPermissionsRequest
@@ -719,9 +688,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyItemPermissionsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyItemPermissionsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyItemPermissionsRequest(Request, theSession);
         }
         /// <summary>
         /// ModifySystemPermissionsRequest
@@ -740,9 +707,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifySystemPermissionsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifySystemPermissionsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifySystemPermissionsRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyApiPermissionsRequest
@@ -761,9 +726,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyApiPermissionsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyApiPermissionsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyApiPermissionsRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyItemExclusionsRequest
@@ -782,9 +745,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyItemExclusionsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyItemExclusionsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyItemExclusionsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllFoldersRequest
@@ -802,9 +763,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllFoldersResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllFoldersRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllFoldersRequest(Request, theSession);
         }
         /// <summary>
         /// GetFolderContentsRequest
@@ -823,9 +782,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetFolderContentsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetFolderContentsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetFolderContentsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllRepositoryContentsRequest
@@ -844,9 +801,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllRepositoryContentsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllRepositoryContentsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllRepositoryContentsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllConnectedAgentsRequest
@@ -865,9 +820,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllConnectedAgentsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllConnectedAgentsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllConnectedAgentsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllAgentsRequest
@@ -886,9 +839,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllAgentsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllAgentsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllAgentsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllAgentGroupsRequest
@@ -907,9 +858,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllAgentGroupsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllAgentGroupsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllAgentGroupsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllUsersRequest
@@ -928,9 +877,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllUsersResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllUsersRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllUsersRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllUserGroupsRequest
@@ -949,9 +896,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllUserGroupsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllUserGroupsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllUserGroupsRequest(Request, theSession);
         }
         /// <summary>
         /// GetLogEventsRequest
@@ -969,9 +914,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetLogEventsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetLogEventsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetLogEventsRequest(Request, theSession);
         }
         public GetExecutedConstructsEventsResponseMessage GetExecutedConstructsEventsRequest(GetExecutedConstructsEventsRequestMessage Request, string SessionID)
         {
@@ -984,9 +927,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetExecutedConstructsEventsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetExecutedConstructsEventsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetExecutedConstructsEventsRequest(Request, theSession);
         }
         /// <summary>
         /// MoveConstructsRequest
@@ -1004,9 +945,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            MoveConstructsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.MoveConstructsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.MoveConstructsRequest(Request, theSession);
         }
         /// <summary>
         /// CopyConstructsRequest
@@ -1024,9 +963,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            CopyConstructsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.CopyConstructsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.CopyConstructsRequest(Request, theSession);
         }
         /// <summary>
         /// RenameConstructRequest
@@ -1044,9 +981,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            RenameConstructResponseMessage Response = null;
-            Response = this.m_ServerImplementor.RenameConstructRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.RenameConstructRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyConstructInfosRequest
@@ -1064,9 +999,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyConstructInfosResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyConstructInfosRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyConstructInfosRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyConstructsRequest
@@ -1085,9 +1018,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyConstructsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyConstructsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyConstructsRequest(Request, theSession);
         }
         /// <summary>
         /// DeleteConstructsRequest
@@ -1105,9 +1036,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            DeleteConstructsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.DeleteConstructsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.DeleteConstructsRequest(Request, theSession);
         }
         public ExportConstructsResponseMessage ExportConstructsRequest(ExportConstructsRequestMessage Request, string SessionID)
         {
@@ -1120,9 +1049,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ExportConstructsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ExportConstructsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ExportConstructsRequest(Request, theSession);
         }
         public ImportPackagesResponseMessage ImportPackagesRequest(ImportPackagesRequestMessage Request, string SessionID)
         {
@@ -1135,9 +1062,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ImportPackagesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ImportPackagesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ImportPackagesRequest(Request, theSession);
         }
         /// <summary>
         /// RunTasksRequest
@@ -1155,9 +1080,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            RunTasksResponseMessage Response = null;
-            Response = this.m_ServerImplementor.RunTasksRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.RunTasksRequest(Request, theSession);
         }
         /// <summary>
         /// RunProcessesRequest
@@ -1175,9 +1098,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            RunProcessesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.RunProcessesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.RunProcessesRequest(Request, theSession);
         }
         /// <summary>
         /// RunWorkflowRequest
@@ -1196,9 +1117,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            RunWorkflowResponseMessage Response = null;
-            Response = this.m_ServerImplementor.RunWorkflowRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.RunWorkflowRequest(Request, theSession);
         }
         /// <summary>
         /// StopWorkflowsRequest
@@ -1217,9 +1136,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            StopWorkflowsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.StopWorkflowsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.StopWorkflowsRequest(Request, theSession);
         }
         public StopAllWorkflowsResponseMessage StopAllWorkflowsRequest(StopAllWorkflowsRequestMessage Request, string SessionID)
         {
@@ -1232,9 +1149,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            StopAllWorkflowsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.StopAllWorkflowsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.StopAllWorkflowsRequest(Request, theSession);
         }
         /// <summary>
         /// StopWorkflowItemsRequest
@@ -1253,9 +1168,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            StopWorkflowItemsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.StopWorkflowItemsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.StopWorkflowItemsRequest(Request, theSession);
         }
         /// <summary>
         /// PauseWorkflowRequest
@@ -1274,9 +1187,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            PauseWorkflowResponseMessage Response = null;
-            Response = this.m_ServerImplementor.PauseWorkflowRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.PauseWorkflowRequest(Request, theSession);
         }
         /// <summary>
         /// PauseWorkflowItemsRequest
@@ -1295,9 +1206,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            PauseWorkflowItemsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.PauseWorkflowItemsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.PauseWorkflowItemsRequest(Request, theSession);
         }
         /// <summary>
         /// ResumeWorkflowRequest
@@ -1316,9 +1225,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ResumeWorkflowResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ResumeWorkflowRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ResumeWorkflowRequest(Request, theSession);
         }
         /// <summary>
         /// ResumeWorkflowItemsRequest
@@ -1337,9 +1244,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ResumeWorkflowItemsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ResumeWorkflowItemsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ResumeWorkflowItemsRequest(Request, theSession);
         }
         /// <summary>
         /// StepWorkflowItemRequest
@@ -1358,9 +1263,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            StepWorkflowItemResponseMessage Response = null;
-            Response = this.m_ServerImplementor.StepWorkflowItemRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.StepWorkflowItemRequest(Request, theSession);
         }
         /// <summary>
         /// AddWorkflowBreakpointRequest
@@ -1378,9 +1281,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            AddWorkflowBreakpointResponseMessage Response = null;
-            Response = this.m_ServerImplementor.AddWorkflowBreakpointRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.AddWorkflowBreakpointRequest(Request, theSession);
         }
         /// <summary>
         /// RemoveWorkflowBreakpointRequest
@@ -1398,9 +1299,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            RemoveWorkflowBreakpointResponseMessage Response = null;
-            Response = this.m_ServerImplementor.RemoveWorkflowBreakpointRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.RemoveWorkflowBreakpointRequest(Request, theSession);
         }
         /// <summary>
         /// ResumeFailedWorkflowRequest
@@ -1419,9 +1318,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ResumeFailedWorkflowResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ResumeFailedWorkflowRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ResumeFailedWorkflowRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllRunningWorkflowsRequest
@@ -1440,9 +1337,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllRunningWorkflowsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllRunningWorkflowsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllRunningWorkflowsRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllRunningTasksRequest
@@ -1461,9 +1356,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllRunningTasksResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllRunningTasksRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllRunningTasksRequest(Request, theSession);
         }
         /// <summary>
         /// GetAllRunningProcessesRequest
@@ -1482,9 +1375,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetAllRunningProcessesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetAllRunningProcessesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetAllRunningProcessesRequest(Request, theSession);
         }
         /// <summary>
         /// ModifyEventSubscriptionRequest
@@ -1503,9 +1394,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ModifyEventSubscriptionResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ModifyEventSubscriptionRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ModifyEventSubscriptionRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForTaskRequest
@@ -1524,9 +1413,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForTaskResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForTaskRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForTaskRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForProcessRequest
@@ -1545,9 +1432,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForProcessResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForProcessRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForProcessRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForWorkflowRequest
@@ -1566,9 +1451,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForWorkflowResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForWorkflowRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForWorkflowRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForTriggerRequest
@@ -1587,9 +1470,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForTriggerResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForTriggerRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForTriggerRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForAgentRequest
@@ -1608,9 +1489,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForAgentResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForAgentRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForAgentRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForAgentGroupRequest
@@ -1629,9 +1508,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForAgentGroupResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForAgentGroupRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForAgentGroupRequest(Request, theSession);
         }
         /// <summary>
         /// GetReportForUserRequest
@@ -1650,9 +1527,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetReportForUserResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetReportForUserRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetReportForUserRequest(Request, theSession);
         }
         /// <summary>
         /// QueryDoesObjectExistRequest
@@ -1671,9 +1546,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            QueryDoesObjectExistResponseMessage Response = null;
-            Response = this.m_ServerImplementor.QueryDoesObjectExistRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.QueryDoesObjectExistRequest(Request, theSession);
         }
         /// <summary>
         /// TrimLoggingTableRequest
@@ -1692,9 +1565,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            TrimLoggingTableResponseMessage Response = null;
-            Response = this.m_ServerImplementor.TrimLoggingTableRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.TrimLoggingTableRequest(Request, theSession);
         }
         /// <summary>
         /// TrimRevisionRequest
@@ -1713,9 +1584,7 @@ namespace BelveNex.Communications.Server
             theSession = m_Sessions[SessionID];
             if (theSession == null) return null;
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            TrimRevisionResponseMessage Response = null;
-            Response = this.m_ServerImplementor.TrimRevisionRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.TrimRevisionRequest(Request, theSession);
         }
         /// <summary>
         /// QueryDoTablesExistRequest
@@ -1737,9 +1606,7 @@ namespace BelveNex.Communications.Server
             }
 
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            QueryDoTablesExistResponseMessage Response = null;
-            Response = this.m_ServerImplementor.QueryDoTablesExistRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.QueryDoTablesExistRequest(Request, theSession);
         }
 
         /// <summary>
@@ -1761,9 +1628,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            CreateDatabaseTablesResponseMessage Response = null;
-            Response = this.m_ServerImplementor.CreateDatabaseTablesRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.CreateDatabaseTablesRequest(Request, theSession);
         }
         /// <summary>
         /// MigrateFromPreviousToCurrentDataStoreRequest
@@ -1784,9 +1649,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            MigrateFromPreviousToCurrentDataStoreResponseMessage Response = null;
-            Response = this.m_ServerImplementor.MigrateFromPreviousToCurrentDataStoreRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.MigrateFromPreviousToCurrentDataStoreRequest(Request, theSession);
         }
         /// <summary>
         /// TestConnectionToDataStoreRequest
@@ -1807,9 +1670,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            TestConnectionToDataStoreResponseMessage Response = null;
-            Response = this.m_ServerImplementor.TestConnectionToDataStoreRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.TestConnectionToDataStoreRequest(Request, theSession);
         }
         /// <summary>
         /// ValidateItemPermissionRequest
@@ -1830,9 +1691,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ValidateItemPermissionResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ValidateItemPermissionRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ValidateItemPermissionRequest(Request, theSession);
         }
         /// <summary>
         /// ValidateSystemPermissionRequest
@@ -1853,9 +1712,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            ValidateSystemPermissionResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ValidateSystemPermissionRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ValidateSystemPermissionRequest(Request, theSession);
         }
         public QueryScheduleForecastResponseMessage QueryScheduleForecastRequest(QueryScheduleForecastRequestMessage Request, string SessionID)
         {
@@ -1870,9 +1727,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            QueryScheduleForecastResponseMessage Response = null;
-            Response = this.m_ServerImplementor.QueryScheduleForecastRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.QueryScheduleForecastRequest(Request, theSession);
         }
         /// <summary>
         /// QueryMessageQueueRequest
@@ -1912,9 +1767,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            SearchResponseMessage Response = null;
-            Response = this.m_ServerImplementor.SearchRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.SearchRequest(Request, theSession);
         }
         /// <summary>
         /// GetSnapshotInfosRequest
@@ -1935,9 +1788,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetSnapshotInfosResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetSnapshotInfosRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetSnapshotInfosRequest(Request, theSession);
         }
         /// <summary>
         /// GetSnapshotRequest
@@ -1958,9 +1809,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetSnapshotResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetSnapshotRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetSnapshotRequest(Request, theSession);
         }
         /// <summary>
         /// DeleteSnapshotRequest
@@ -1981,9 +1830,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            DeleteSnapshotResponseMessage Response = null;
-            Response = this.m_ServerImplementor.DeleteSnapshotRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.DeleteSnapshotRequest(Request, theSession);
         }
         /// <summary>
         /// DeleteSnapshotsRequest
@@ -2004,9 +1851,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            DeleteSnapshotsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.DeleteSnapshotsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.DeleteSnapshotsRequest(Request, theSession);
         }
         /// <summary>
         /// RestoreSnapshotRequest
@@ -2027,9 +1872,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            RestoreSnapshotResponseMessage Response = null;
-            Response = this.m_ServerImplementor.RestoreSnapshotRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.RestoreSnapshotRequest(Request, theSession);
         }
         /// <summary>
         /// GetDifferenceReportRequest
@@ -2050,9 +1893,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            GetDifferenceReportResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetDifferenceReportRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetDifferenceReportRequest(Request, theSession);
         }
         /// <summary>
         /// UpdateRevisionRequest
@@ -2073,9 +1914,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            UpdateRevisionResponseMessage Response = null;
-            Response = this.m_ServerImplementor.UpdateRevisionRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.UpdateRevisionRequest(Request, theSession);
         }
         /// <summary>
         /// GetRecycleBinContentsRequest
@@ -2097,9 +1936,7 @@ namespace BelveNex.Communications.Server
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
 
-            GetRecycleBinContentsResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetRecycleBinContentsRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetRecycleBinContentsRequest(Request, theSession);
         }
         /// <summary>
         /// UpgradeAgentRequest
@@ -2120,9 +1957,7 @@ namespace BelveNex.Communications.Server
                 return null;
             }
             theSession.LastReceivedMessage = DateTime.UtcNow;
-            UpgradeAgentResponseMessage Response = null;
-            Response = this.m_ServerImplementor.UpgradeAgentRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.UpgradeAgentRequest(Request, theSession);
         }
         /// <summary>
         /// ApplyLicenseKeyRequest
@@ -2137,9 +1972,7 @@ namespace BelveNex.Communications.Server
             {
                 theSession = m_Sessions[SessionID];
             }
-            ApplyLicenseKeyResponseMessage Response = null;
-            Response = this.m_ServerImplementor.ApplyLicenseKeyRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.ApplyLicenseKeyRequest(Request, theSession);
         }
         /// <summary>
         /// GetLicenseKeyInfoRequest
@@ -2154,9 +1987,7 @@ namespace BelveNex.Communications.Server
             {
                 theSession = m_Sessions[SessionID];
             }
-            GetLicenseKeyInfoResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetLicenseKeyInfoRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetLicenseKeyInfoRequest(Request, theSession);
         }
         /// <summary>
         /// GetTrialLicenseKeyRequest
@@ -2171,9 +2002,7 @@ namespace BelveNex.Communications.Server
             {
                 theSession = m_Sessions[SessionID];
             }
-            GetTrialLicenseKeyResponseMessage Response = null;
-            Response = this.m_ServerImplementor.GetTrialLicenseKeyRequest(Request, theSession);
-            return Response;
+            return this.m_ServerImplementor.GetTrialLicenseKeyRequest(Request, theSession);
         }
         #endregion
     }

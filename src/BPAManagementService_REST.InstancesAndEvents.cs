@@ -351,7 +351,7 @@ namespace BelveNex.Communications.Server
 					theRequest.MinimumIndex = 0;
 					// At most 100000 events are requested from index 0. Any beyond that are not
 					// listed.
-					theRequest.PageSize = 100000;
+					theRequest.PageSize = DEFAULT_MAX_QUERYLIMIT;
 					GetLogEventsResponseMessage theResponseMessage= null;
 
 					theResponseMessage = m_ServerImplementor.GetLogEventsRequest(theRequest, theSession);
@@ -436,7 +436,7 @@ namespace BelveNex.Communications.Server
 					BelveNex.Messages.WCF.GetLogEventsRequestMessage theRequest = new GetLogEventsRequestMessage();
 					theRequest.WhereClause = String.Format("ID = '{0}'", EscapeChar.EscapeSingleQuotes(AuditEventID));
 					theRequest.MinimumIndex = 0;
-					theRequest.PageSize = 100000;
+					theRequest.PageSize = DEFAULT_MAX_QUERYLIMIT;
 					GetLogEventsResponseMessage theResponseMessage = null;
 
 					theResponseMessage = m_ServerImplementor.GetLogEventsRequest(theRequest, theSession);
@@ -523,7 +523,7 @@ namespace BelveNex.Communications.Server
 					else
 						theRequest.WhereClause = String.Format("ConstructID = '{0}'", EscapeChar.EscapeSingleQuotes(ConstructID));
 					theRequest.MinimumIndex = 0;
-					theRequest.PageSize = 100000;
+					theRequest.PageSize = DEFAULT_MAX_QUERYLIMIT;
 					GetExecutedConstructsEventsResponseMessage theResponseMessage = null;
 
 					theResponseMessage = m_ServerImplementor.GetExecutedConstructsEventsRequest(theRequest, theSession);
@@ -606,7 +606,7 @@ namespace BelveNex.Communications.Server
 					BelveNex.Messages.WCF.GetExecutedConstructsEventsRequestMessage theRequest = new GetExecutedConstructsEventsRequestMessage();
 					theRequest.WhereClause = String.Format("ID = '{0}'", EscapeChar.EscapeSingleQuotes(ExecutionEventID));
 					theRequest.MinimumIndex = 0;
-					theRequest.PageSize = 100000;
+					theRequest.PageSize = DEFAULT_MAX_QUERYLIMIT;
 					GetExecutedConstructsEventsResponseMessage theResponseMessage = null;
 
 					theResponseMessage = m_ServerImplementor.GetExecutedConstructsEventsRequest(theRequest, theSession);

@@ -145,8 +145,7 @@ namespace BelveNex.Communications.Server
 
                     // The operation succeeded, set a success message and return to the caller along with any response data
 
-                    List<ItemPermissionsConstruct> aCollection = Response.ItemPermissions;
-                    theResponse.Data = aCollection;
+                    theResponse.Data = Response.ItemPermissions;
                     theResponse.Result = SUCCESS;
                 });
         }

@@ -50,7 +50,7 @@ namespace BelveNex.Communications.Server
 
             // Authorization comes after the parameter defaults and before any construct is loaded
             // or the lookup task starts. An unauthorized caller therefore causes no data work.
-            if (!AuthorizeApiOperaion(((ObjectConstruct)theSession.User).ID, neededPermission))
+            if (!AuthorizeApiOperaion(theSession.User.ID, neededPermission))
             {
                 SetUserUnAuthorizedReponse(theResponse);
                 return;
@@ -366,7 +366,7 @@ namespace BelveNex.Communications.Server
             // Each element must be assignable to T, for example WorkFlowConstructEx when T is
             // WorkFlowConstruct.
             theResponse.Data = base_comps.Cast<T>().ToList();
-            theResponse.Result = "success";
+            theResponse.Result = SUCCESS;
             theResponse.Paging = paging;
             theResponse.LookupTable = condensedLookupTable;
         }

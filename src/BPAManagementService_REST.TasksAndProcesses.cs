@@ -713,7 +713,7 @@ namespace BelveNex.Communications.Server
 
                 req.WhereClause = string.Format("ConstructID = '{0}'", EscapeChar.EscapeSingleQuotes(ConstructID));
                 req.MinimumIndex = 0;
-                req.PageSize = 100000;
+                req.PageSize = DEFAULT_MAX_QUERYLIMIT;
 
                 GetExecutedConstructsEventsResponseMessage resp = null;
 

@@ -454,9 +454,7 @@ namespace BelveNex.Communications.Server
                     Entry.AppendLine("Authenticate");
                 },
                 delegate(Response<String> theResponse, BPAManagementServerSession theSession) {
-                    String theString = SUCCESS;
-
-                    theResponse.Data = theString;
+                    theResponse.Data = SUCCESS;
                     theResponse.Result = SUCCESS;
                 });
         }	// Authenticate

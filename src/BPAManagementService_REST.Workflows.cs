@@ -285,8 +285,6 @@ namespace BelveNex.Communications.Server
                 }
                 else
                 {
-                    WorkflowPropertiesConstruct construct = new WorkflowPropertiesConstruct();
-
                     ModifyWorkflowPropertiesRequestMessage req = new ModifyWorkflowPropertiesRequestMessage();
 
                     req.Action = ActionType.Get;
@@ -370,7 +368,7 @@ namespace BelveNex.Communications.Server
 
                 req.WhereClause = string.Format("ConstructID = '{0}'", EscapeChar.EscapeSingleQuotes(WorkflowID));
                 req.MinimumIndex = 0;
-                req.PageSize = 100000;
+                req.PageSize = DEFAULT_MAX_QUERYLIMIT;
 
                 GetExecutedConstructsEventsResponseMessage resp = null;
 

@@ -332,7 +332,6 @@ namespace BelveNex.Communications.Server
 
         protected List<T> Sort_List<T>(string sortDirection, string sortExpression, List<T> theList)
         {
-            List<T> Result = null;
             List<T> SortedList = new List<T>();
             if (theList.Count == 0)
                 return theList;
@@ -400,8 +399,7 @@ namespace BelveNex.Communications.Server
                     }
                     break;
             }
-            Result = SortedList;
-            return Result;
+            return SortedList;
         }
 
         protected List<object> Filter_List_All(string FilterSets, List<object> theList)
@@ -446,9 +444,7 @@ namespace BelveNex.Communications.Server
             var methodInfoA = requesterType.GetMethod("Filter_ListAs", BindingFlags.Instance | BindingFlags.NonPublic);
             var methodInfoB = methodInfoA.MakeGenericMethod(argType);
 
-            List<object> Result = (List<object>)methodInfoB.Invoke(this, new object[] { FilterSets, theList });
-
-            return Result;
+            return (List<object>)methodInfoB.Invoke(this, new object[] { FilterSets, theList });
 
         }
 
