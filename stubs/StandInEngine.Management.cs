@@ -784,8 +784,7 @@ namespace BelveNex.Communications.Server.StandIn
             if (!AuthorizeAction(theSession?.User?.ID, Request.WorkflowID, ConstructType.Workflow, ItemPermissionType.ResumeFromFailure))
                 return Refused<ResumeFailedWorkflowResponseMessage>();
 
-            var all = Instances();
-            var theFailed = all.Where(i => string.Equals(i.ConstructID, Request.WorkflowID, StringComparison.OrdinalIgnoreCase) && i.CompletionState == CompletionState.Failed)
+            var theFailed = Instances().Where(i => string.Equals(i.ConstructID, Request.WorkflowID, StringComparison.OrdinalIgnoreCase) && i.CompletionState == CompletionState.Failed)
                 .OrderByDescending(i => i.StartedOn).FirstOrDefault();
             if (theFailed == null)
                 return Answer<ResumeFailedWorkflowResponseMessage>(false, "the workflow has no failed instance");

@@ -63,9 +63,9 @@ namespace Backend.Tests
         private static string Filter(string filter) => "filter_sets=" + Uri.EscapeDataString(filter);
 
         /// <summary>Creates a construct (a create answers no ID) and finds it again by its name.</summary>
-        private string Create(string family, int type, string parentID, string name, object extra = null)
+        private string Create(string family, ConstructType type, string parentID, string name, object extra = null)
         {
-            var body = JObject.FromObject(new { Name = name, Type = type, ParentID = parentID, Enabled = true });
+            var body = JObject.FromObject(new { Name = name, Type = (int)type, ParentID = parentID, Enabled = true });
             if (extra != null) body.Merge(JObject.FromObject(extra));
             Success(HttpMethod.Post, family + "/create", body);
             return (string)((JArray)Success(HttpMethod.Get, family + "/list?" + Filter("\"Name\",\"=\",\"" + name + "\""))["Data"]).Single()["ID"];
@@ -79,10 +79,10 @@ namespace Backend.Tests
         public void Tasks_CreateGetUpdateDisablePermissionsEventsAndDelete()
         {
             string name = "Rest " + Guid.NewGuid().ToString("N");
-            string id = Create("tasks", 1, TasksRoot, name);
+            string id = Create("tasks", ConstructType.Task, TasksRoot, name);
             Assert.Equal(name, (string)Success(HttpMethod.Get, "tasks/" + id + "/get")["Data"]["Name"]);
 
-            Success(HttpMethod.Post, "tasks/" + id + "/update", new { Name = name + " renamed", Type = 1, ParentID = TasksRoot, Enabled = true });
+            Success(HttpMethod.Post, "tasks/" + id + "/update", new { Name = name + " renamed", Type = (int)ConstructType.Task, ParentID = TasksRoot, Enabled = true });
             Success(HttpMethod.Post, "tasks/" + id + "/disable");
             var read = Success(HttpMethod.Get, "tasks/" + id + "/get")["Data"];
             Assert.Equal(name + " renamed", (string)read["Name"]);
@@ -106,9 +106,9 @@ namespace Backend.Tests
         {
             string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
             string agent = Uri.EscapeDataString(agentID);
-            string task = Create("tasks", 1, TasksRoot, "Run " + Guid.NewGuid());
-            string process = Create("processes", 2, "{8E19BEB0-9625-4810-AF6E-5EAD7069E83C}", "Run " + Guid.NewGuid());
-            string workflow = Create("workflows", 0, "{589D12C2-1282-4466-B7E3-FE547509AF31}", "Run " + Guid.NewGuid(),
+            string task = Create("tasks", ConstructType.Task, TasksRoot, "Run " + Guid.NewGuid());
+            string process = Create("processes", ConstructType.Process, "{8E19BEB0-9625-4810-AF6E-5EAD7069E83C}", "Run " + Guid.NewGuid());
+            string workflow = Create("workflows", ConstructType.Workflow, WorkflowsRoot, "Run " + Guid.NewGuid(),
                 new { Items = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = task, AgentID = Uri.UnescapeDataString(agent) } } });
 
             // Mono binds a POST's missing query values from its body, so every value is sent.
@@ -126,7 +126,7 @@ namespace Backend.Tests
         [Fact]
         public void Properties_OfATaskRoundTrip()
         {
-            string task = Create("tasks", 1, TasksRoot, "Props " + Guid.NewGuid());
+            string task = Create("tasks", ConstructType.Task, TasksRoot, "Props " + Guid.NewGuid());
             Success(HttpMethod.Post, "tasks/" + task + "/properties/update", new { TaskID = task, Properties = new[] { new { Key = "Retries", Value = "3" } } });
             var properties = (JArray)Success(HttpMethod.Get, "tasks/" + task + "/properties/get")["Data"]["Properties"];
             Assert.Equal("3", (string)properties.Single(p => (string)p["Key"] == "Retries")["Value"]);
@@ -150,9 +150,9 @@ namespace Backend.Tests
         [Fact]
         public void SystemPermissions_CreateGetDelete()
         {
-            Success(HttpMethod.Post, "system_permissions/create", new { UserID = "{B0B0B0B0-0000-0000-0000-000000000002}", Permission = 1 });
+            Success(HttpMethod.Post, "system_permissions/create", new { UserID = "{B0B0B0B0-0000-0000-0000-000000000002}", Permission = (int)SystemPermissionType.ServerMetrics });
             string id = (string)((JArray)Success(HttpMethod.Get, "system_permissions/index?" + Filter("\"UserID\",\"=\",\"{B0B0B0B0-0000-0000-0000-000000000002}\""))["Data"]).Single();
-            Assert.Equal(1, (int)Success(HttpMethod.Get, "system_permissions/" + id + "/get")["Data"]["Permission"]);
+            Assert.Equal((int)SystemPermissionType.ServerMetrics, (int)Success(HttpMethod.Get, "system_permissions/" + id + "/get")["Data"]["Permission"]);
             Success(HttpMethod.Post, "system_permissions/" + id + "/delete");
             Assert.Equal(JTokenType.Null, Success(HttpMethod.Get, "system_permissions/" + id + "/get")["Data"].Type);
         }
@@ -161,9 +161,9 @@ namespace Backend.Tests
         public void Lists_FilterSortAndPage()
         {
             string tag = Guid.NewGuid().ToString("N");
-            string folder = Create("folders", 4, TasksRoot, "Folder " + tag);
+            string folder = Create("folders", ConstructType.Folder, TasksRoot, "Folder " + tag);
             foreach (var name in new[] { "alpha " + tag, "beta " + tag, "gamma " + tag })
-                Create("tasks", 1, folder, name);
+                Create("tasks", ConstructType.Task, folder, name);
             string Names(string query) => string.Join(",", ((JArray)Success(HttpMethod.Get, "tasks/list?folder_id=" + Uri.EscapeDataString(folder) + "&" + query)["Data"]).Select(t => ((string)t["Name"]).Split(' ')[0]));
 
             Assert.Equal("alpha", Names(Filter("\"Name\",\"contains\",\"ALPHA\"")));
@@ -185,7 +185,7 @@ namespace Backend.Tests
         public void Permissions_AnApiUserWithoutItemRightsIsRefusedAndOthersAreNoApiUsers()
         {
             string name = "api" + Guid.NewGuid().ToString("N");
-            string user = Create("users", 7, UsersRoot, name, new { Username = name, Password = "pw" });
+            string user = Create("users", ConstructType.User, UsersRoot, name, new { Username = name, Password = "pw" });
             Assert.Equal("unauthorized", (string)Licensed(HttpMethod.Get, "tasks/index", user: name, password: "pw")["Result"]);
 
             var soap = new ManagementServerTests(m_Services);
@@ -196,7 +196,7 @@ namespace Backend.Tests
             }, soap.OpenAdmin());
             Assert.True(granted.ResponseResult, granted.ResponseErrorText);
 
-            string task = Create("tasks", 1, TasksRoot, "Guarded " + Guid.NewGuid());
+            string task = Create("tasks", ConstructType.Task, TasksRoot, "Guarded " + Guid.NewGuid());
             Assert.Equal("success", (string)Licensed(HttpMethod.Get, "tasks/index", user: name, password: "pw")["Result"]);
             Assert.Equal("unauthorized", (string)Licensed(HttpMethod.Get, "tasks/" + task + "/get", user: name, password: "pw")["Result"]);
 
@@ -215,8 +215,8 @@ namespace Backend.Tests
             var soap = new ManagementServerTests(m_Services);
             string session = soap.OpenAdmin();
             string agentSession = ExecutionServerTests.OpenCommandedAgent(m_Services, out string agentID);
-            string folder = Create("folders", 4, TasksRoot, "Late " + Guid.NewGuid());
-            string task = Create("tasks", 1, folder, "Late " + Guid.NewGuid());
+            string folder = Create("folders", ConstructType.Folder, TasksRoot, "Late " + Guid.NewGuid());
+            string task = Create("tasks", ConstructType.Task, folder, "Late " + Guid.NewGuid());
             string runningList = "agents/" + Uri.EscapeDataString(agentID) + "/running_instances/list";
 
             string instance = (string)((JArray)Success(HttpMethod.Post, "tasks/" + task + "/run?agent_id=" + Uri.EscapeDataString(agentID) + "&agent_group_id=&variables=")["Data"]).Single();
@@ -248,7 +248,7 @@ namespace Backend.Tests
                 Trigger = new ScheduleTriggerConstruct { Name = "Hourly " + Guid.NewGuid(), ParentID = "{5B00CA35-3EFB-41ea-95C0-D8B50B9BFA9F}", NextLaunchDate = DateTime.UtcNow.AddHours(1).ToString("o") }
             }, session).Trigger.ID;
             string name = "Scheduled " + Guid.NewGuid();
-            string workflow = Create("workflows", 0, WorkflowsRoot, name, new { Triggers = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = trigger, AgentID = agentID } } });
+            string workflow = Create("workflows", ConstructType.Workflow, WorkflowsRoot, name, new { Triggers = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = trigger, AgentID = agentID } } });
             var calendar = (JArray)Success(HttpMethod.Get, "calendar/list")["Data"];
             Assert.Equal(name, (string)calendar.Single(c => (string)c["ConstructID"] == workflow)["Name"]);
         }
@@ -256,8 +256,8 @@ namespace Backend.Tests
         [Fact]
         public void Workflows_ListAWorkflowWhoseItemNamesNoAgent()
         {
-            string task = Create("tasks", 1, TasksRoot, "Unplaced " + Guid.NewGuid());
-            Create("workflows", 0, WorkflowsRoot, "No agent " + Guid.NewGuid(), new { Items = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = task } } });
+            string task = Create("tasks", ConstructType.Task, TasksRoot, "Unplaced " + Guid.NewGuid());
+            Create("workflows", ConstructType.Workflow, WorkflowsRoot, "No agent " + Guid.NewGuid(), new { Items = new[] { new { ID = "{" + Guid.NewGuid() + "}", ConstructID = task } } });
         }
 
         [Fact]
@@ -273,7 +273,7 @@ namespace Backend.Tests
             Assert.Equal(HttpStatusCode.Unauthorized, Send(HttpMethod.Get, "tasks/index", password: "wrong").StatusCode);
 
             var unlicensed = Send(HttpMethod.Get, "tasks/index");
-            Assert.Equal((HttpStatusCode)402, unlicensed.StatusCode);
+            Assert.Equal(HttpStatusCode.PaymentRequired, unlicensed.StatusCode);
             Assert.Contains("license", unlicensed.Content.ReadAsStringAsync().Result, StringComparison.OrdinalIgnoreCase);
 
             m_Services.Program.Engine.APIIsEnabled = false;

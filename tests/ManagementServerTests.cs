@@ -102,7 +102,7 @@ namespace Backend.Tests
             var created = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
             {
                 Action = ActionType.Create,
-                Task = new TaskConstruct { Name = "Nightly", ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+                Task = new TaskConstruct { Name = "Nightly", ParentID = TasksRoot }
             }, session);
             Assert.True(created.ResponseResult, created.ResponseErrorText);
 
@@ -129,24 +129,23 @@ namespace Backend.Tests
             var refused = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
             {
                 Action = ActionType.Create,
-                Task = new TaskConstruct { Name = "Not mine", ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+                Task = new TaskConstruct { Name = "Not mine", ParentID = TasksRoot }
             }, clerk);
             Assert.False(refused.ResponseResult);
             Assert.Equal(ResponseResultTypes.Unauthorized, refused.ResponseResultType);
 
-            const string tasksRoot = "{E893A7FD-2758-4315-9181-93F8728332E5}";
             var granted = Call<ModifyItemPermissionsResponseMessage>("ModifyItemPermissionsRequest", new ModifyItemPermissionsRequestMessage
             {
                 Action = ActionType.Create,
-                ItemPermissions = { new ItemPermissionsConstruct { ConstructID = tasksRoot, UserID = user.User.ID, Permission = ItemPermissionType.Edit } }
+                ItemPermissions = { new ItemPermissionsConstruct { ConstructID = TasksRoot, UserID = user.User.ID, Permission = ItemPermissionType.Edit } }
             }, admin);
             Assert.True(granted.ResponseResult, granted.ResponseErrorText);
-            Assert.True(Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = tasksRoot, UserID = user.User.ID, Operation = ItemPermissionType.Edit }, admin).ResponseResult);
-            Assert.False(Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = tasksRoot, UserID = user.User.ID, Operation = ItemPermissionType.Delete }, admin).ResponseResult);
+            Assert.True(Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = TasksRoot, UserID = user.User.ID, Operation = ItemPermissionType.Edit }, admin).ResponseResult);
+            Assert.False(Call<ValidateItemPermissionResponseMessage>("ValidateItemPermissionRequest", new ValidateItemPermissionRequestMessage { ItemID = TasksRoot, UserID = user.User.ID, Operation = ItemPermissionType.Delete }, admin).ResponseResult);
             Assert.True(Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
             {
                 Action = ActionType.Create,
-                Task = new TaskConstruct { Name = "Mine now", ParentID = tasksRoot }
+                Task = new TaskConstruct { Name = "Mine now", ParentID = TasksRoot }
             }, clerk).ResponseResult);
 
             Assert.False(Call<ValidateSystemPermissionResponseMessage>("ValidateSystemPermissionRequest", new ValidateSystemPermissionRequestMessage { UserID = user.User.ID, Operation = SystemPermissionType.ServerMetrics }, admin).Result);
@@ -166,7 +165,7 @@ namespace Backend.Tests
             var task = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
             {
                 Action = ActionType.Create,
-                Task = new TaskConstruct { Name = "Run me", ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+                Task = new TaskConstruct { Name = "Run me", ParentID = TasksRoot }
             }, session).Task;
 
             var run = Call<RunTasksResponseMessage>("RunTasksRequest", new RunTasksRequestMessage { TaskIDs = new System.Collections.Generic.List<string> { task.ID }, AgentID = agentID }, session);
@@ -222,7 +221,7 @@ namespace Backend.Tests
             string task = Call<ModifyTaskResponseMessage>("ModifyTaskRequest", new ModifyTaskRequestMessage
             {
                 Action = ActionType.Create,
-                Task = new TaskConstruct { Name = name, ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+                Task = new TaskConstruct { Name = name, ParentID = TasksRoot }
             }, session).Task.ID;
 
             Assert.Equal(task, Assert.Single(Call<SearchResponseMessage>("SearchRequest", new SearchRequestMessage { SearchText = name.ToUpperInvariant() }, session).ConstructInfos).ID);
@@ -449,7 +448,7 @@ namespace Backend.Tests
             => Call<ModifyFolderResponseMessage>("ModifyFolderRequest", new ModifyFolderRequestMessage
             {
                 Action = ActionType.Create,
-                Folder = new FolderConstruct { Name = name, ParentID = "{E893A7FD-2758-4315-9181-93F8728332E5}" }
+                Folder = new FolderConstruct { Name = name, ParentID = TasksRoot }
             }, session).Folder.ID;
 
         private System.Collections.Generic.List<AutomationObjectInfoConstruct> Contents(string session, string folder)
